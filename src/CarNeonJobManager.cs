@@ -3,10 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using TelvabexProfile;
-using TelvabexProfile.ProfileV0.Market;
-using TelvabexProfile.ProfileV0.Player;
-using TelvabexProfile.ProfileV0.Garage;
-using TelvabexProfile.ProfileV0.Inventory;
+using static TelvabexProfile.ProfileV0.Market;
 
 
 public class CarNeonJobManager

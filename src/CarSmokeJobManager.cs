@@ -6,7 +6,7 @@ using System;
 using TelvabexProfile;
 
 
-using TelvabexProfile.ProfileV0.Market;
+using static TelvabexProfile.ProfileV0.Market;
 
 using GUI = TelvabexGUI.MainGui;
 

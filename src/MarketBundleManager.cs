@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using TelvabexProfile;
-using TelvabexProfile.ProfileV0.Market;
+using static TelvabexProfile.ProfileV0.Market;
 using TelvabexProfile.Wizard;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using TelvabexProfile.ProfileV0.Market;
+using static TelvabexProfile.ProfileV0.Market;
 using TelvabexProfile;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using TelvabexProfile;
-using TelvabexProfile.ProfileV0.Market;
+using static TelvabexProfile.ProfileV0.Market;
 
 /// <summary>
 /// Shows the cars of one tier at a time across fixed, pre-built pages, with tier tabs and a

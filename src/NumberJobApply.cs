@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using TelvabexProfile.ProfileV0;
+using static TelvabexProfile.ProfileV0;
 using TelvabexProfile.Wizard;
 using TelvabexProfile;
 using UnityEngine;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Collections;
 using System.Collections.Generic;
-using TelvabexProfile.ProfileV0;
+using static TelvabexProfile.ProfileV0;
 using TelvabexProfile.Wizard;
 using TelvabexProfile;
 using LitJson;
