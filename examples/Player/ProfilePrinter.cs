@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TelvabexProfile;
+
+/// <summary>
+/// The Player's `profile` command: the player's money, gems, cars with their owned and equipped
+/// items, plates and achievements.
+/// </summary>
+public static class ProfilePrinter
+{
+	public static void Print(TextWriter o)
+	{
+		ProfileV0 p = WizardManager.Current.Profile;
+		o.WriteLine("player " + p.Name + "  money " + p.Money + "  gems " + p.Gems);
+		for (int i = 0; i < p.Garage.Cars.Count; i++)
+		{
+			CarV0 car = p.Garage.Cars[i];
+			o.WriteLine((i == p.Garage.PrimaryCar ? "* car " : "  car ") + i + " " + car.Key + "  plate " + (car.NumberPlate ?? ""));
+			Items(o, "paint", car.BodyColors, car.PrimaryColor);
+			Items(o, "neon", car.NeonColorItems, car.PrimaryNeonColor);
+			Items(o, "tire", car.TireColors, car.PrimaryTireColor);
+			Items(o, "smoke", car.SmokeItems, car.PrimarySmoke);
+		}
+		o.WriteLine("plates " + string.Join(", ", p.Garage.NumberPlates));
+		foreach (Achievement a in p.Achievements.achievements.Where(a => a.Count > 0))
+		{
+			o.WriteLine("achievement " + a.Key + " " + a.Count + "/" + a.CountToDo);
+		}
+	}
+
+	static void Items<T>(TextWriter o, string kind, List<T> items, int equipped) where T : MarketItem
+	{
+		for (int i = 0; i < items.Count; i++)
+		{
+			TimeSpan left = items[i].DeliverAt - DateTime.UtcNow;
+			o.WriteLine("    " + kind + " " + items[i].Key + (i == equipped ? " (equipped)" : "")
+				+ (left > TimeSpan.Zero ? " (delivery in " + (int)left.TotalMinutes + "m " + left.Seconds + "s)" : ""));
+		}
+	}
+}

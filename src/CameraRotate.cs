@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The garage camera's rotation; a panel turns it off while open and gives control back when it closes.
+/// </summary>
+public class CameraRotate : MonoBehaviour
+{
+	/// <summary>The main GUI shown again when a panel gives control back.</summary>
+	public GameObject gui;
+
+	/// <summary>Called by a closing panel (MechanicGUI, PdaGUI): rotation on, GUI shown.</summary>
+	public void EnableAll(MonoBehaviour caller)
+	{
+		enabled = true;
+		if (gui != null)
+			gui.SetActive(true);
+	}
+
+	/// <summary>The "EnableGUI" message a closing GUI object sends with itself.</summary>
+	void EnableGUI(GameObject closed)
+	{
+		enabled = true;
+	}
+}

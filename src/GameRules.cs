@@ -1,0 +1,72 @@
+/// <summary>
+/// Fixed game rules: the countries a plate can be bought for and the menu prefabs of each plate style.
+/// </summary>
+public static class GameRules
+{
+	/// <summary>A country that can be chosen for a plate.</summary>
+	public class CountryInfo
+	{
+		public string Code;
+		public string Name;
+
+		public CountryInfo(string code, string name)
+		{
+			Code = code;
+			Name = name;
+		}
+	}
+
+	/// <summary>A plate style: the prefabs (Resources paths) of an owned plate, a plate for sale and the country flag.</summary>
+	public class NumberPlate
+	{
+		public string Code;
+		public string MenuPrefab;
+		public string MenuPrefabBuy;
+		public string MenuPrefabFlag;
+
+		public NumberPlate(string code)
+		{
+			Code = code;
+			MenuPrefab = "NumberPlate/" + code + "/Menu";
+			MenuPrefabBuy = "NumberPlate/" + code + "/MenuBuy";
+			MenuPrefabFlag = "NumberPlate/" + code + "/Flag";
+		}
+	}
+
+	/// <summary>Country codes of plates; the first is the country chosen at start.</summary>
+	public static readonly string[] COUNTRIES = { "US", "GB", "DE", "FR", "IT", "ES", "CG" };
+
+	/// <summary>Countries shown in the flag list. Only two-letter codes get a flag.</summary>
+	public static readonly CountryInfo[] COUNTRY_INFOS =
+	{
+		new CountryInfo("US", "United States"),
+		new CountryInfo("GB", "United Kingdom"),
+		new CountryInfo("DE", "Germany"),
+		new CountryInfo("FR", "France"),
+		new CountryInfo("IT", "Italy"),
+		new CountryInfo("ES", "Spain"),
+		new CountryInfo("CG", "Generic"),
+		new CountryInfo("INT", "International"),
+		new CountryInfo("GB-WLS", "Wales"),
+	};
+
+	/// <summary>Plate styles. "CG" is the generic style that other codes fall back to; it comes first,
+	/// so a country without a style of its own borrows the generic flag.</summary>
+	public static readonly NumberPlate[] NUMBERPLATES =
+	{
+		new NumberPlate("CG"),
+		new NumberPlate("US"),
+		new NumberPlate("GB"),
+		new NumberPlate("DE"),
+		new NumberPlate("FR"),
+		new NumberPlate("IT"),
+		new NumberPlate("ES"),
+	};
+
+	/// <summary>The country code of a plate number "CC_TEXT": the part before the first underscore.</summary>
+	public static string NumberPlateCode(string number)
+	{
+		int i = number.IndexOf('_');
+		return i < 0 ? number : number.Substring(0, i);
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds the race in progress; the race scene sets it.
+/// </summary>
+public static class GameSessionManager
+{
+	public static PelriVio.GameSession Current { get; set; }
+}

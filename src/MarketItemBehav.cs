@@ -1,0 +1,51 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Base of a market cell: the item it shows, buying it, the owned count badge (Frequency, with a child "count")
+/// and the delivery timer a purchase starts.
+/// </summary>
+public class MarketItemBehav : MonoBehaviour
+{
+	public TelvabexProfile.ProfileV0.Market.Item MyItem;
+	public GameObject Frequency;
+	public int frequencyCount;
+	public bool startTimer;
+	/// <summary>When the bought item is delivered (UTC); startTimer is cleared then.</summary>
+	public DateTime ExpAt;
+
+	/// <summary>Takes the item; the owned badge hides until the derived cell shows a count.</summary>
+	public void Setup(TelvabexProfile.ProfileV0.Market.Item item)
+	{
+		MyItem = item;
+		frequencyCount = 0;
+		if (Frequency != null)
+			Frequency.SetActive(false);
+	}
+
+	/// <summary>Buys the item (in gold when it has a gold price); on success the delivery timer starts.</summary>
+	public bool Buy()
+	{
+		if (!WizardManager.Current.BuyItem(MyItem, MyItem.Gold > 0))
+			return false;
+		startTimer = true;
+		ExpAt = DateTime.UtcNow.AddMinutes((double)MyItem.WaitingTime);
+		return true;
+	}
+
+	/// <summary>Buys the item in the in-app store; once paid it is bought as any other.</summary>
+	public void BuyFromInApp()
+	{
+		GoogleInAppManager.Purchase(MyItem.Key, (productId, paid) =>
+		{
+			if (paid)
+				Buy();
+		});
+	}
+
+	void Update()
+	{
+		if (startTimer && DateTime.UtcNow >= ExpAt)
+			startTimer = false;
+	}
+}

@@ -1,0 +1,20 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The number plate screen's manager; its "no plate" entry takes the plate off the primary car.
+/// </summary>
+public class NumberCustomizationManager : MonoBehaviour
+{
+	/// <summary>An Action's click handler (also called with nulls): removes the primary car's plate.</summary>
+	public void StartNoCustomCoRoutine(Action self, object data)
+	{
+		StartCoroutine(NoCustom());
+	}
+
+	IEnumerator NoCustom()
+	{
+		WizardManager.Current.SetCarNumberPlate(WizardManager.Current.Profile.Garage.PrimaryCar, -1);
+		yield break;
+	}
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's main GUI: the scene sets its buttons; the click handlers ask for a screen.
+/// </summary>
+public static class TelvabexGUI
+{
+	/// <summary>
+	/// The main GUI's buttons and handlers (static, as the callers reach them through the type).
+	/// </summary>
+	public static class MainGui
+	{
+		public static Action shopButton;
+		public static Action buyHoodButton;
+		public static CameraRotate cameraRotate;
+		public static GameObject onlineGui;
+		public static GameObject mechanicButton;
+		public static GameObject driverButton;
+
+		/// <summary>The last screen asked for: "Market", "Calendar" or "Race".</summary>
+		public static string LastScreen;
+
+		/// <summary>The data of the last calendar request (a notification ID).</summary>
+		public static object LastScreenData;
+
+		public static void ToggleMechanicButton(bool show)
+		{
+			if (mechanicButton)
+				mechanicButton.SetActive(show);
+		}
+
+		public static void ToggleDriverButton(bool show)
+		{
+			if (driverButton)
+				driverButton.SetActive(show);
+		}
+
+		public static void onMarketClicked(Action self, object data)
+		{
+			Open("Market", data);
+		}
+
+		public static void onCalendarClicked(Action self, object data)
+		{
+			Open("Calendar", data);
+		}
+
+		public static void onRaceClicked(Action self, object data)
+		{
+			Open("Race", data);
+		}
+
+		/// <summary>Buys the unlock of hood tier data in the in-app store.</summary>
+		public static void buyHoodClicked(Action self, object data)
+		{
+			GoogleInAppManager.Purchase("Unlock_Next_Hood_" + data, null);
+		}
+
+		static void Open(string screen, object data)
+		{
+			LastScreen = screen;
+			LastScreenData = data;
+			Debug.Log("Screen requested: " + screen);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace TelvabexProfile
+{
+	/// <summary>
+	/// The kind of game a garage runs.
+	/// </summary>
+	public enum GameMode
+	{
+		Career,
+		TeamVSTeam,
+		CalendarEvent
+	}
+}
