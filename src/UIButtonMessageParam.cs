@@ -11,6 +11,6 @@ public class UIButtonMessageParam : MonoBehaviour
 
 	void OnClick()
 	{
-		(target != null ? target : gameObject).transform.SendMessage(functionName, parameter, SendMessageOptions.DontRequireReceiver);
+		(target != null ? target : gameObject).SendMessage(functionName, parameter, SendMessageOptions.DontRequireReceiver);
 	}
 }

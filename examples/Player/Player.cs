@@ -82,7 +82,7 @@ public static class Player
 				Engine.Frame();
 				break;
 			case "tap":
-				UICamera.lastHit = w.Length > 1 ? Find(w[1]) : null;
+				UICamera.hoveredObject = w.Length > 1 ? Find(w[1]) : null;
 				FingerGestures.FireTap(0, new Vector2(0, 0));
 				Engine.Frame();
 				break;

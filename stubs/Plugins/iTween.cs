@@ -1,0 +1,18 @@
+// Stand-in for the iTween animation plug-in: only its loop type enum is used.
+using UnityEngine;
+
+/// <summary>
+/// iTween's tween component; the game uses only its LoopType as a field type.
+/// </summary>
+public class iTween : MonoBehaviour
+{
+	/// <summary>
+	/// How a tween repeats.
+	/// </summary>
+	public enum LoopType
+	{
+		none,
+		loop,
+		pingPong,
+	}
+}

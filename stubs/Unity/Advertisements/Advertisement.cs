@@ -1,0 +1,50 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements): a plain ad service that shows nothing.
+namespace UnityEngine.Advertisements
+{
+	/// <summary>Ads are ready once initialized; Show reports <see cref="NextResult"/> to the callback at once.</summary>
+	public static class Advertisement
+	{
+		public static bool isSupported { get { return true; } }
+		public static bool allowPrecache { get; set; }
+		public static bool isInitialized { get; private set; }
+
+		/// <summary>Host setting: what the next Show reports (default Finished; reset by Engine.Reset).</summary>
+		public static ShowResult NextResult { get; set; } = ShowResult.Finished;
+
+		internal static void Reset()
+		{
+			isInitialized = false;
+			NextResult = ShowResult.Finished;
+		}
+
+		public static void Initialize(string appId, bool testMode = false)
+		{
+			isInitialized = true;
+		}
+
+		public static bool isReady(string zoneId = null)
+		{
+			return isInitialized;
+		}
+
+		public static void Show(string zoneId = null, ShowOptions options = null)
+		{
+			options?.resultCallback?.Invoke(NextResult);
+		}
+	}
+
+	/// <summary>How to show an ad and whom to tell the result.</summary>
+	public class ShowOptions
+	{
+		public bool pause { get; set; }
+		public System.Action<ShowResult> resultCallback { get; set; }
+	}
+
+	/// <summary>How an ad ended.</summary>
+	public enum ShowResult
+	{
+		Failed,
+		Skipped,
+		Finished
+	}
+}

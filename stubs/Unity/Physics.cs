@@ -1,0 +1,95 @@
+// Stand-in for the Unity engine (UnityEngine): ray casts and the per-frame overlap step.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	/// <summary>Ray casts against box colliders; the engine's frame runs Step for velocities and overlaps.</summary>
+	public static class Physics
+	{
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		static List<Collider> Colliders()
+		{
+			return Engine.objects.Where(g => g.live).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+		}
+
+		/// <summary>The nearest enabled collider the ray meets within maxDistance (slab test).</summary>
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
+		{
+			hitInfo = new RaycastHit();
+			Vector3 d = direction.normalized;
+			float best = maxDistance;
+			foreach (Collider c in Colliders())
+			{
+				Vector3 lo = c.Center - c.Extents, hi = c.Center + c.Extents;
+				float near = 0, far = best;
+				for (int i = 0; i < 3 && near <= far; i++)
+				{
+					float o = i == 0 ? origin.x : i == 1 ? origin.y : origin.z, v = i == 0 ? d.x : i == 1 ? d.y : d.z;
+					float a = i == 0 ? lo.x : i == 1 ? lo.y : lo.z, b = i == 0 ? hi.x : i == 1 ? hi.y : hi.z;
+					if (Math.Abs(v) < 1e-9f)
+					{
+						if (o < a || o > b)
+							near = float.PositiveInfinity;
+						continue;
+					}
+					float t1 = (a - o) / v, t2 = (b - o) / v;
+					near = Math.Max(near, Math.Min(t1, t2));
+					far = Math.Min(far, Math.Max(t1, t2));
+				}
+				if (near <= far && near <= best)
+				{
+					best = near;
+					hitInfo = new RaycastHit { collider = c, point = origin + d * near, distance = near };
+				}
+			}
+			return hitInfo.collider != null;
+		}
+
+		static bool Overlap(Collider a, Collider b)
+		{
+			Vector3 d = a.Center - b.Center, e = a.Extents + b.Extents;
+			return Math.Abs(d.x) <= e.x && Math.Abs(d.y) <= e.y && Math.Abs(d.z) <= e.z;
+		}
+
+		internal static void Reset()
+		{
+			touching.Clear();
+		}
+
+		/// <summary>Moves rigidbodies by their velocity, then sends the overlap messages to both objects.</summary>
+		internal static void Step()
+		{
+			foreach (GameObject g in Engine.objects.Where(g => g.live).ToList())
+				foreach (Rigidbody r in g.components.OfType<Rigidbody>().ToList())
+					if (!r.isKinematic)
+						r.transform.position += r.velocity * Time.deltaTime;
+			List<Collider> all = Colliders();
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < all.Count; i++)
+				for (int j = i + 1; j < all.Count; j++)
+					if (all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j]))
+						now.Add((all[i], all[j]));
+			foreach ((Collider a, Collider b) in now)
+			{
+				bool trigger = a.isTrigger || b.isTrigger, old = touching.Contains((a, b));
+				if (trigger)
+					Both(a, b, old ? "OnTriggerStay" : "OnTriggerEnter", false);
+				else if (!old)
+					Both(a, b, "OnCollisionEnter", true);
+			}
+			foreach ((Collider a, Collider b) in touching)
+				if (!now.Contains((a, b)) && (a.isTrigger || b.isTrigger) && a && b)
+					Both(a, b, "OnTriggerExit", false);
+			touching = now;
+		}
+
+		static void Both(Collider a, Collider b, string message, bool collision)
+		{
+			Engine.Send(new[] { a.gameObject }, message, collision ? new Collision { collider = b } : b, true, SendMessageOptions.DontRequireReceiver);
+			Engine.Send(new[] { b.gameObject }, message, collision ? new Collision { collider = a } : a, true, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}

@@ -1,0 +1,92 @@
+// Stand-in for the Unity engine (UnityEngine): saved key/value settings.
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// Settings kept in PlayerPrefs.json in Application.persistentDataPath, read on first use (again after the
+	/// path changes or Engine.Reset) and written on each change. Values are stored as "i:5", "f:2.5", "s:text".
+	/// </summary>
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, string> data;
+		static string loadedFrom;
+
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+
+		static Dictionary<string, string> Data
+		{
+			get
+			{
+				if (data == null || loadedFrom != FilePath)
+				{
+					loadedFrom = FilePath;
+					data = File.Exists(loadedFrom) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(loadedFrom)) : new Dictionary<string, string>();
+				}
+				return data;
+			}
+		}
+
+		internal static void Unload()
+		{
+			data = null;
+		}
+
+		static string Get(string key, char kind)
+		{
+			return Data.TryGetValue(key, out string v) && v[0] == kind ? v.Substring(2) : null;
+		}
+
+		static void Set(string key, char kind, string value)
+		{
+			Data[key] = kind + ":" + value;
+			Save();
+		}
+
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			string v = Get(key, 'i');
+			return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
+		}
+
+		public static float GetFloat(string key, float defaultValue = 0)
+		{
+			string v = Get(key, 'f');
+			return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
+		}
+
+		public static string GetString(string key, string defaultValue = "")
+		{
+			return Get(key, 's') ?? defaultValue;
+		}
+
+		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
+		public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
+		public static void SetString(string key, string value) { Set(key, 's', value); }
+
+		public static bool HasKey(string key)
+		{
+			return Data.ContainsKey(key);
+		}
+
+		public static void DeleteKey(string key)
+		{
+			if (Data.Remove(key))
+				Save();
+		}
+
+		public static void DeleteAll()
+		{
+			Data.Clear();
+			Save();
+		}
+
+		public static void Save()
+		{
+			File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
+		}
+	}
+}

@@ -1,0 +1,32 @@
+// Stand-in for the Unity engine (UnityEngine): 2D vectors (screen points).
+namespace UnityEngine
+{
+	/// <summary>A 2D point; converts to and from Vector3 (z = 0).</summary>
+	public struct Vector2
+	{
+		public float x, y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 zero { get { return new Vector2(0, 0); } }
+
+		public static implicit operator Vector3(Vector2 v)
+		{
+			return new Vector3(v.x, v.y, 0);
+		}
+
+		public static implicit operator Vector2(Vector3 v)
+		{
+			return new Vector2(v.x, v.y);
+		}
+
+		public override string ToString()
+		{
+			return ((Vector3)this).ToString().Replace(", 0.0)", ")");
+		}
+	}
+}

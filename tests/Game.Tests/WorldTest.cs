@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of the job tests: a fresh engine world and a fresh data folder per test, the Player's output
+/// captured, and the profile server stand-in on a free port when a test asks for it.
+/// </summary>
+public abstract class WorldTest : IDisposable
+{
+	protected readonly StringWriter Output = new StringWriter();
+	readonly string dataDir = Directory.CreateTempSubdirectory("game-test").FullName;
+	ProfileServer server;
+	string serverData;
+
+	protected WorldTest()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = dataDir;
+		Player.Out = Output;
+		Console.SetOut(Output);
+	}
+
+	/// <summary>
+	/// Hosts the profile server stand-in on a free port with a copy of its data, and points Config at it.
+	/// </summary>
+	protected void StartServer()
+	{
+		serverData = Path.Combine(dataDir, "server.json");
+		File.Copy(Path.Combine(AppContext.BaseDirectory, "data.json"), serverData);
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		server = ProfileServer.Start(port, serverData);
+		Config.ProfileServerUrl = server.Url;
+	}
+
+	protected void StopServer()
+	{
+		server?.Stop();
+		server = null;
+	}
+
+	/// <summary>
+	/// Builds the screen, as the Player's command line would.
+	/// </summary>
+	protected void Build(string screen)
+	{
+		Player.Build(screen);
+	}
+
+	/// <summary>
+	/// Runs the commands through the Player and returns what they printed.
+	/// </summary>
+	protected string Run(params string[] commands)
+	{
+		Output.GetStringBuilder().Clear();
+		foreach (string c in commands)
+		{
+			Player.Execute(c);
+		}
+		return Output.ToString();
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		StopServer();
+		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+		Directory.Delete(dataDir, true);
+	}
+}
