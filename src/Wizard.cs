@@ -27,6 +27,12 @@ public class Wizard
 	bool applying;
 	static readonly string[] deliveryCategories = { Category.Color, Category.NeonColor, Category.TireColor, Category.Smoke };
 
+	static Wizard()
+	{
+		// A Facebook picture is kept as PNG bytes (Photo); its texture is not saved.
+		JsonMapper.RegisterExporter<UnityEngine.Texture2D>((texture, writer) => writer.Write((string)null));
+	}
+
 	/// <summary>The records not sent yet, as a JSON array; they count as sent and the lock is taken.</summary>
 	public string LastDiff()
 	{

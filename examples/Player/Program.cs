@@ -12,6 +12,7 @@ public static class Program
 			Console.WriteLine("usage: Player SCREEN   screens: " + string.Join(", ", Player.Screens.Keys));
 			return 1;
 		}
+		Config.ProfileServerUrl = Environment.GetEnvironmentVariable("PROFILE_SERVER_URL") ?? Config.ProfileServerUrl;
 		Player.Build(args[0]);
 		Console.WriteLine("screen " + args[0] + " ready; commands: click, type, send, set, tap, wait, show, profile, quit");
 		string line;

@@ -39,7 +39,7 @@ namespace UnityEngine
 					near = Math.Max(near, Math.Min(t1, t2));
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
-				if (near <= far && near <= best)
+				if (near <= far && (near < best || hitInfo.collider == null))
 				{
 					best = near;
 					hitInfo = new RaycastHit { collider = c, point = origin + d * near, distance = near };
