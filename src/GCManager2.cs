@@ -1,4 +1,4 @@
-// Stand-in for the Game Center / Google Play sign-in: nothing signs in; a request is logged and counted.
+// Stand-in for the Game Center / Google Play sign-in: nothing signs in; a request is only logged.
 using UnityEngine;
 
 /// <summary>
@@ -6,12 +6,8 @@ using UnityEngine;
 /// </summary>
 public static class GCManager2
 {
-	/// <summary>How many sign-ins were requested.</summary>
-	public static int LoginRequests;
-
 	public static void ShowLogin()
 	{
-		LoginRequests++;
 		Debug.Log("Sign-in requested");
 	}
 }

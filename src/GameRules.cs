@@ -16,20 +16,18 @@ public static class GameRules
 		}
 	}
 
-	/// <summary>A plate style: the prefabs (Resources paths) of an owned plate, a plate for sale and the country flag.</summary>
+	/// <summary>A plate style and its menu prefabs (Resources paths): an owned plate, a plate for sale and the
+	/// country flag. The styles share one set of prefabs; a plate's row is named after its number.</summary>
 	public class NumberPlate
 	{
 		public string Code;
-		public string MenuPrefab;
-		public string MenuPrefabBuy;
-		public string MenuPrefabFlag;
+		public string MenuPrefab = "NumberPlate/Menu";
+		public string MenuPrefabBuy = "NumberPlate/MenuBuy";
+		public string MenuPrefabFlag = "NumberPlate/Flag";
 
 		public NumberPlate(string code)
 		{
 			Code = code;
-			MenuPrefab = "NumberPlate/" + code + "/Menu";
-			MenuPrefabBuy = "NumberPlate/" + code + "/MenuBuy";
-			MenuPrefabFlag = "NumberPlate/" + code + "/Flag";
 		}
 	}
 
@@ -46,6 +44,7 @@ public static class GameRules
 		new CountryInfo("IT", "Italy"),
 		new CountryInfo("ES", "Spain"),
 		new CountryInfo("CG", "Generic"),
+		new CountryInfo("JP", "Japan"),
 		new CountryInfo("INT", "International"),
 		new CountryInfo("GB-WLS", "Wales"),
 	};

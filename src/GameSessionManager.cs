@@ -1,7 +1,20 @@
+using UnityEngine;
+
 /// <summary>
-/// Holds the race in progress; the race scene sets it.
+/// Gives the race in progress: the session of the scene's game logic.
 /// </summary>
 public static class GameSessionManager
 {
-	public static PelriVio.GameSession Current { get; set; }
+	static PelriVio.GameLogic logic;
+
+	/// <summary>The session of the first live GameLogic, found again when the old one is gone; null without one.</summary>
+	public static PelriVio.GameSession Current
+	{
+		get
+		{
+			if (!logic || !logic.gameObject.activeInHierarchy)
+				logic = (PelriVio.GameLogic)Object.FindObjectOfType(typeof(PelriVio.GameLogic));
+			return logic ? logic.Session : null;
+		}
+	}
 }

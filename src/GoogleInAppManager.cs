@@ -1,5 +1,5 @@
 // Stand-in for the Google Play billing plug-in: it knows a fixed list of products and takes no
-// payment. Every purchase is answered unpaid unless a test has called SetPaidForTest(true).
+// payment. Every purchase is answered unpaid, except the one after a test's own SetPaidForTest(true).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,17 +10,15 @@ public static class GoogleInAppManager
 {
 	static bool paidForTest;
 
-	/// <summary>The products the store knows: the hood unlocks and the in-app cars.</summary>
+	/// <summary>The products the store knows: the hood unlocks (by market tier) and the in-app car.</summary>
 	public static readonly List<GoogleSkuInfo> Products = new List<GoogleSkuInfo>
 	{
-		new GoogleSkuInfo("Unlock_Next_Hood_1", "Unlock hood 1", "0.99"),
 		new GoogleSkuInfo("Unlock_Next_Hood_2", "Unlock hood 2", "0.99"),
 		new GoogleSkuInfo("Unlock_Next_Hood_3", "Unlock hood 3", "1.99"),
 		new GoogleSkuInfo("Unlock_Next_Hood_4", "Unlock hood 4", "1.99"),
 		new GoogleSkuInfo("Unlock_Next_Hood_5", "Unlock hood 5", "2.99"),
 		new GoogleSkuInfo("Unlock_Next_Hood_6", "Unlock hood 6", "2.99"),
-		new GoogleSkuInfo("Premium_Car_1", "Premium car 1", "4.99"),
-		new GoogleSkuInfo("Premium_Car_2", "Premium car 2", "4.99"),
+		new GoogleSkuInfo("Premium_Roadster_6", "Roadster VI", "4.99"),
 	};
 
 	/// <summary>The product with that id, or null when the store does not know it.</summary>
@@ -29,16 +27,17 @@ public static class GoogleInAppManager
 		return Products.Find(p => p.productId == productId);
 	}
 
-	/// <summary>Answers at once with (productId, paid); paid is false unless a test set it, or the product is unknown.</summary>
+	/// <summary>Answers at once with (productId, paid); unpaid unless a test asked for this one to be paid and the product is known.</summary>
 	public static void Purchase(string productId, System.Action<string, bool> callback)
 	{
 		bool paid = paidForTest && GetProductByID(productId) != null;
+		paidForTest = false;
 		Debug.Log("In-app purchase of " + productId + (paid ? ": paid" : ": not paid"));
 		if (callback != null)
 			callback(productId, paid);
 	}
 
-	/// <summary>For tests only: makes the following purchases paid (true) or unpaid (false).</summary>
+	/// <summary>For tests only: makes the next purchase paid (true) or not.</summary>
 	public static void SetPaidForTest(bool paid)
 	{
 		paidForTest = paid;

@@ -46,7 +46,7 @@ public class MarketBundleManager : MonoBehaviour
 
 	void Start () 
     {
-	
+        StartCoroutine(LoadNumberPlatesFromServer());
 	}
 
     public void Load()

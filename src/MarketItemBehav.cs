@@ -23,11 +23,16 @@ public class MarketItemBehav : MonoBehaviour
 			Frequency.SetActive(false);
 	}
 
-	/// <summary>Buys the item (in gold when it has a gold price); on success the delivery timer starts.</summary>
+	/// <summary>Buys the item (in gold when it has a gold price); on success the delivery timer starts,
+	/// else the player is told the money or gold is short.</summary>
 	public bool Buy()
 	{
-		if (!WizardManager.Current.BuyItem(MyItem, MyItem.Gold > 0))
+		bool gold = MyItem.Gold > 0;
+		if (!WizardManager.Current.BuyItem(MyItem, gold))
+		{
+			GuiManager.ShowMessageTwoButtons("Generic/dialogues/pr_manager", gameObject, gold ? "Not Enough Gold" : "No Money!", "You don't have enough " + (gold ? "gold" : "money") + ".\nWould you like to buy some?", "Cancel", "Shop", string.Empty, "Shop", string.Empty);
 			return false;
+		}
 		startTimer = true;
 		ExpAt = DateTime.UtcNow.AddMinutes((double)MyItem.WaitingTime);
 		return true;

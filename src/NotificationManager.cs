@@ -1,10 +1,9 @@
 using System;
-using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// Keeps the reminders the game schedules (a job finishing, friends' news, gifts).
-/// The device part is a plain stand-in: nothing is sent to a device; the scheduled reminders are
-/// only kept in <see cref="Scheduled"/>, where a host or a test can read them.
+/// Schedules and cancels the device reminders the game sets (a job finishing, friends' news, gifts).
+/// No device here: each call is written to the log ("Reminder Paint for Car_Coupe_1 (0) at ...").
 /// </summary>
 public static class NotificationManager
 {
@@ -15,21 +14,20 @@ public static class NotificationManager
 	{
 		public string Key;
 		public int Index;
-	}
 
-	/// <summary>The reminders scheduled and not cancelled, in the order they were scheduled.</summary>
-	public static readonly List<(NotificationType Type, NotificationPayload Payload, DateTime When)> Scheduled =
-		new List<(NotificationType Type, NotificationPayload Payload, DateTime When)>();
+		public override string ToString()
+		{
+			return " for " + Key + " (" + Index + ")";
+		}
+	}
 
 	public static void ScheduleNotification(NotificationType type, NotificationPayload payload, DateTime when)
 	{
-		Scheduled.Add((type, payload, when));
+		Debug.Log("Reminder " + type + payload + " at " + when.ToString("u"));
 	}
 
-	/// <summary>Removes the reminders of that type with the same payload Key and Index.</summary>
 	public static void CancelNotification(NotificationType type, NotificationPayload payload)
 	{
-		Scheduled.RemoveAll(n => n.Type == type && (n.Payload == payload
-			|| (n.Payload != null && payload != null && n.Payload.Key == payload.Key && n.Payload.Index == payload.Index)));
+		Debug.Log("Reminder " + type + payload + " cancelled");
 	}
 }

@@ -25,9 +25,11 @@ public class NumberPlateSelect : MonoBehaviour
 			buy.OnClicked += OnBuyClicked;
 	}
 
-	/// <summary>Takes "CC_TEXT", or "CC_" for a country's flag.</summary>
+	/// <summary>Takes "CC_TEXT", or "CC_" for a country's flag; the object is named after it, so a table sorts the
+	/// plates by number.</summary>
 	public void SetupNumber(string number)
 	{
+		name = number;
 		NumberPlate = number;
 		Code = GameRules.NumberPlateCode(number);
 		SetLabel("Number", number.Substring(number.IndexOf('_') + 1));

@@ -169,6 +169,18 @@ public class SuspensionItemInfo : MonoBehaviour {
 	//======================================================
 	public void ReloadWith(TelvabexProfile.ProfileV0.Market.Item item)
 	{
+		// Shows the item's name and price and lights the slots up to currentIndex; null clears the labels.
+		nameLabel.TextKey = item != null ? item.Name : "";
+		priceLabel.TextKey = item != null ? item.Price.ToString() : "";
+		if (item == null)
+		{
+			return;
+		}
+		for (int i=0; i<CurrentItems.Count && i<slots.Length; i++)
+		{
+			slots[i].transform.FindChild("icon").gameObject.SetActive(i <= currentIndex);
+			slots[i].transform.FindChild("icon_d").gameObject.SetActive(i > currentIndex);
+		}
 	}
 	
 	public void Activate()

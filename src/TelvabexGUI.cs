@@ -50,10 +50,20 @@ public static class TelvabexGUI
 			Open("Race", data);
 		}
 
-		/// <summary>Buys the unlock of hood tier data in the in-app store.</summary>
+		/// <summary>Buys the unlock of hood data (zero-based, so market tier data + 1) in the in-app store;
+		/// once paid the hood is unlocked and OnBuyHood fires.</summary>
 		public static void buyHoodClicked(Action self, object data)
 		{
-			GoogleInAppManager.Purchase("Unlock_Next_Hood_" + data, null);
+			int hood = (int)data;
+			GoogleInAppManager.Purchase("Unlock_Next_Hood_" + (hood + 1), (id, paid) =>
+			{
+				if (!paid)
+					return;
+				Wizard w = WizardManager.Current;
+				w.Profile.LastUnlockedHood = hood;
+				w.Save();
+				w.Profile.OnBuyHoodFire(hood);
+			});
 		}
 
 		static void Open(string screen, object data)

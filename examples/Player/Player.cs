@@ -33,11 +33,15 @@ public static class Player
 		.ToDictionary(t => t.GetCustomAttribute<ScreenAttribute>().Name, t => t.GetMethod("Build"));
 
 	/// <summary>
-	/// Starts a fresh world, builds the screen and runs its first frame.
+	/// Starts a fresh world, builds the screen and runs its first frame; env PLAYER_NAME plays as that player.
 	/// </summary>
 	public static void Build(string screen)
 	{
 		Engine.Reset();
+		if (Environment.GetEnvironmentVariable("PLAYER_NAME") is string name)
+		{
+			WizardManager.Current.Profile.Name = name;
+		}
 		Screens[screen].Invoke(null, null);
 		Engine.Frame();
 	}
@@ -87,7 +91,7 @@ public static class Player
 				Engine.Frame();
 				break;
 			case "wait":
-				Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture));
+				WallClock.Pass(float.Parse(w[1], CultureInfo.InvariantCulture));
 				break;
 			case "show":
 				foreach (GameObject go in w.Length > 1 ? new[] { Find(w[1]) } : Engine.AllObjects.Where(o => o.transform.parent == null).ToArray())
@@ -111,10 +115,14 @@ public static class Player
 	}
 
 	/// <summary>
-	/// The active object with that name, or at that a/b/c path.
+	/// The active object with that name, or at that a/b/c path; NAME/.. is its parent.
 	/// </summary>
 	public static GameObject Find(string name)
 	{
+		if (name.EndsWith("/.."))
+		{
+			return Find(name.Substring(0, name.Length - 3)).transform.parent.gameObject;
+		}
 		GameObject go = GameObject.Find(name);
 		if (go == null)
 		{
@@ -130,7 +138,8 @@ public static class Player
 		FieldInfo f = c.GetType().GetField(field, flags);
 		PropertyInfo p = f == null ? c.GetType().GetProperty(field, flags) : null;
 		Type type = f != null ? f.FieldType : p.PropertyType;
-		object v = type == typeof(string) ? value : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+		float[] xyz = type == typeof(Vector3) ? value.Split(' ', ',').Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray() : null;
+		object v = type == typeof(string) ? value : xyz != null ? new Vector3(xyz[0], xyz[1], xyz[2]) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		if (f != null)
 		{
 			f.SetValue(c, v);
@@ -180,12 +189,25 @@ public static class Player
 			return "input \"" + i.text + "\"" + off;
 		case UITextureDynamic td:
 			return "texture " + td.File + off;
+		case Rigidbody r:
+			return "at " + Xyz(r.transform.position) + " speed " + r.velocity.magnitude.ToString("0.##", CultureInfo.InvariantCulture);
+		case Shake sh:
+			return "shake at " + Xyz(sh.transform.localPosition) + off;
+		case Animation an:
+			return "animation " + (string.Join(" ", an.clips.Select(k => k.Split(':')[0]).Where(an.IsPlaying)) is string p && p != "" ? p : "stopped") + off;
+		case AudioSource au:
+			return "audio " + au.clip?.name + (au.isPlaying ? " playing" : "") + off;
 		default:
 			return off == "" ? null : c.GetType().Name + off;
 		}
 	}
 
-	static string Rgba(Color c)
+	static string Xyz(Vector3 v)
+	{
+		return string.Format(CultureInfo.InvariantCulture, "({0:0.##},{1:0.##},{2:0.##})", v.x, v.y, v.z);
+	}
+
+		static string Rgba(Color c)
 	{
 		return string.Format(CultureInfo.InvariantCulture, "rgba({0:0.##},{1:0.##},{2:0.##},{3:0.##})", c.r, c.g, c.b, c.a);
 	}

@@ -6,7 +6,7 @@ using TelvabexProfile;
 
 /// <summary>
 /// The Player's `profile` command: the player's money, gems, cars with their owned and equipped
-/// items, plates and achievements.
+/// items, plates, Facebook data (when signed in) and achievements.
 /// </summary>
 public static class ProfilePrinter
 {
@@ -22,12 +22,35 @@ public static class ProfilePrinter
 			Items(o, "neon", car.NeonColorItems, car.PrimaryNeonColor);
 			Items(o, "tire", car.TireColors, car.PrimaryTireColor);
 			Items(o, "smoke", car.SmokeItems, car.PrimarySmoke);
+			List<ProfileV0.Market.Item> susp = p.MarketPlace.GetAllItemsByCar(car.Model, ProfileV0.Market.Category.Suspension);
+			foreach (string w in car.Wheels)
+			{
+				o.WriteLine("    suspension " + w + (car.PrimaryWheel < susp.Count && susp[car.PrimaryWheel].Key == w ? " (equipped)" : ""));
+			}
 		}
 		o.WriteLine("plates " + string.Join(", ", p.Garage.NumberPlates));
+		if (!string.IsNullOrEmpty(p.FacebookMe.FBId))
+		{
+			o.WriteLine("facebook me " + Friend(p.FacebookMe) + "  picture " + p.FacebookMe.photoWidth + "x" + p.FacebookMe.photoHeight);
+		}
+		foreach (FacebookFriend f in p.FacebookFriends)
+		{
+			o.WriteLine("facebook friend " + f.FBId + " " + f.FBName + "  picture " + f.FBPhotoUrl);
+		}
+		foreach (FacebookFriend f in p.FacebookGamePlayers)
+		{
+			o.WriteLine("game friend " + Friend(f) + "  profile " + f.ProfileId + "  trophies " + f.Trophies + "  league " + f.League);
+		}
 		foreach (Achievement a in p.Achievements.achievements.Where(a => a.Count > 0))
 		{
 			o.WriteLine("achievement " + a.Key + " " + a.Count + "/" + a.CountToDo);
 		}
+	}
+
+	static string Friend(FacebookFriend f)
+	{
+		return f.FBId + " " + f.FBName + "  hood " + f.LastHood + " (" + f.LastHoodPerformance + ")  garage " + f.LastGarage
+			+ " (" + f.LastGaragePerformance + ")  game " + f.LastGame + " (" + f.LastGamePerformance + ")";
 	}
 
 	static void Items<T>(TextWriter o, string kind, List<T> items, int equipped) where T : MarketItem

@@ -62,8 +62,8 @@ public class UIGrid : MonoBehaviour
 		{
 			float depth = t.localPosition.z;
 			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, depth)
-				: new Vector3(cellWidth * y, -cellHeight * x, depth);
+				? new Vector3(cellWidth * x, cellHeight * -y, depth)
+				: new Vector3(cellWidth * y, cellHeight * -x, depth);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;

@@ -43,7 +43,7 @@ public class UITable : MonoBehaviour
 		for (int i = 0; i < children.Count; i++)
 		{
 			Vector3 pos = children[i].localPosition;
-			children[i].localPosition = new Vector3(pos.x, -rowHeight * i, pos.z);
+			children[i].localPosition = new Vector3(pos.x, rowHeight * -i, pos.z);
 		}
 	}
 }

@@ -50,14 +50,6 @@ namespace UnityEngine
 			return states.TryGetValue(name, out AnimationState s) && s.playing;
 		}
 
-		public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.playing) return true; return false; } }
-
-		public void Stop()
-		{
-			foreach (AnimationState s in states.Values)
-				s.playing = false;
-		}
-
 		void Update()
 		{
 			foreach (AnimationState s in states.Values)
@@ -69,14 +61,14 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>One clip's play state: speed (negative plays backwards), time and length in seconds.</summary>
+	/// <summary>One clip's play state: its speed, and its length in seconds.</summary>
 	public class AnimationState
 	{
 		internal bool playing;
 
 		public string name { get; internal set; }
 		public float speed { get; set; } = 1;
-		public float time { get; set; }
+		internal float time;
 		public float length { get; internal set; }
 	}
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
 		float left;
 
 		public AudioClip clip { get; set; }
-		public bool loop { get; set; }
-		public float volume { get; set; } = 1;
 		public bool isPlaying { get { return left > 0; } }
 
 		public void Play()
@@ -30,8 +28,6 @@ namespace UnityEngine
 		void Update()
 		{
 			left -= Time.deltaTime;
-			if (left <= 0 && loop && clip != null)
-				Play();
 		}
 	}
 }

@@ -38,7 +38,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public bool isKinematic { get; set; }
 		public Vector3 worldCenterOfMass { get { return transform.position; } }
 	}
 
@@ -47,8 +46,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.rigidbody; } }
 	}
 
 	/// <summary>Where a ray hit a collider.</summary>
@@ -57,6 +54,5 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 }

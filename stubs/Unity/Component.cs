@@ -20,12 +20,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-
-		public bool CompareTag(string t)
-		{
-			return gameObject.tag == t;
-		}
 
 		public T GetComponent<T>()
 		{

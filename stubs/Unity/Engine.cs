@@ -314,6 +314,8 @@ namespace UnityEngine
 		/// </summary>
 		internal static Object Clone(Object original)
 		{
+			if (original == null)
+				throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
 			if (src == null)
 				return original is Material mat ? new Material(mat) : (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);

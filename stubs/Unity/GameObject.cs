@@ -48,12 +48,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-
-		public bool CompareTag(string t)
-		{
-			return tag == t;
-		}
 
 		public void SetActive(bool value)
 		{

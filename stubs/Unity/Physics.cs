@@ -15,7 +15,7 @@ namespace UnityEngine
 			return Engine.objects.Where(g => g.live).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 		}
 
-		/// <summary>The nearest enabled collider the ray meets within maxDistance (slab test).</summary>
+		/// <summary>The nearest enabled collider the ray meets within maxDistance (slab test); one the ray starts inside is not hit.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
 		{
 			hitInfo = new RaycastHit();
@@ -24,7 +24,7 @@ namespace UnityEngine
 			foreach (Collider c in Colliders())
 			{
 				Vector3 lo = c.Center - c.Extents, hi = c.Center + c.Extents;
-				float near = 0, far = best;
+				float near = float.NegativeInfinity, far = best;
 				for (int i = 0; i < 3 && near <= far; i++)
 				{
 					float o = i == 0 ? origin.x : i == 1 ? origin.y : origin.z, v = i == 0 ? d.x : i == 1 ? d.y : d.z;
@@ -39,7 +39,7 @@ namespace UnityEngine
 					near = Math.Max(near, Math.Min(t1, t2));
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
-				if (near <= far && (near < best || hitInfo.collider == null))
+				if (near >= 0 && near <= far && (near < best || hitInfo.collider == null))
 				{
 					best = near;
 					hitInfo = new RaycastHit { collider = c, point = origin + d * near, distance = near };
@@ -59,18 +59,29 @@ namespace UnityEngine
 			touching.Clear();
 		}
 
-		/// <summary>Moves rigidbodies by their velocity, then sends the overlap messages to both objects.</summary>
+		/// <summary>The rigidbody on the collider's object or its nearest parent with one.</summary>
+		static Rigidbody Body(Collider c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent)
+				if (t.GetComponent<Rigidbody>() is Rigidbody r)
+					return r;
+			return null;
+		}
+
+		/// <summary>
+		/// Moves rigidbodies by their velocity, then sends the overlap messages of each pair with a rigidbody on
+		/// one side (not both on the same one) to both colliders' objects and to their rigidbodies' objects.
+		/// </summary>
 		internal static void Step()
 		{
 			foreach (GameObject g in Engine.objects.Where(g => g.live).ToList())
 				foreach (Rigidbody r in g.components.OfType<Rigidbody>().ToList())
-					if (!r.isKinematic)
-						r.transform.position += r.velocity * Time.deltaTime;
+					r.transform.position += r.velocity * Time.deltaTime;
 			List<Collider> all = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
-					if (all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j]))
+					if (Body(all[i]) != Body(all[j]) && Overlap(all[i], all[j]))
 						now.Add((all[i], all[j]));
 			foreach ((Collider a, Collider b) in now)
 			{
@@ -88,8 +99,14 @@ namespace UnityEngine
 
 		static void Both(Collider a, Collider b, string message, bool collision)
 		{
-			Engine.Send(new[] { a.gameObject }, message, collision ? new Collision { collider = b } : b, true, SendMessageOptions.DontRequireReceiver);
-			Engine.Send(new[] { b.gameObject }, message, collision ? new Collision { collider = a } : a, true, SendMessageOptions.DontRequireReceiver);
+			Engine.Send(Receivers(a), message, collision ? new Collision { collider = b } : b, true, SendMessageOptions.DontRequireReceiver);
+			Engine.Send(Receivers(b), message, collision ? new Collision { collider = a } : a, true, SendMessageOptions.DontRequireReceiver);
+		}
+
+		static GameObject[] Receivers(Collider c)
+		{
+			Rigidbody r = Body(c);
+			return r == null || r.gameObject == c.gameObject ? new[] { c.gameObject } : new[] { c.gameObject, r.gameObject };
 		}
 	}
 }

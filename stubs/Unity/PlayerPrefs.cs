@@ -78,12 +78,6 @@ namespace UnityEngine
 				Save();
 		}
 
-		public static void DeleteAll()
-		{
-			Data.Clear();
-			Save();
-		}
-
 		public static void Save()
 		{
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));

@@ -39,18 +39,6 @@ namespace UnityEngine
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
 		}
 
-		static Quaternion Axis(Vector3 axis, float degrees)
-		{
-			float h = degrees * Mathf.Deg2Rad / 2, s = (float)Math.Sin(h);
-			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
-		}
-
-		/// <summary>Degrees about z, then x, then y, as Unity applies them.</summary>
-		public static Quaternion Euler(float x, float y, float z)
-		{
-			return Axis(Vector3.up, y) * Axis(Vector3.right, x) * Axis(Vector3.forward, z);
-		}
-
 		/// <summary>The rotation whose forward is that direction and whose up is as near to up as it can be.</summary>
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{

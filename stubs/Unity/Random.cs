@@ -6,11 +6,9 @@ namespace UnityEngine
 	{
 		static readonly System.Random rng = new System.Random();
 
-		public static float value { get { return (float)rng.NextDouble(); } }
-
 		public static float Range(float min, float max)
 		{
-			return min + (max - min) * value;
+			return min + (max - min) * (float)rng.NextDouble();
 		}
 
 		public static int Range(int min, int max)

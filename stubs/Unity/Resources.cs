@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -15,7 +14,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 	}
 
 	/// <summary>
@@ -71,6 +69,7 @@ namespace UnityEngine
 
 		static GameObject Prefab(string json, string name)
 		{
+			bool was = Engine.building;
 			Engine.building = true;
 			try
 			{
@@ -85,7 +84,7 @@ namespace UnityEngine
 			}
 			finally
 			{
-				Engine.building = false;
+				Engine.building = was;
 			}
 		}
 

@@ -8,6 +8,5 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1;
 		public static float realtimeSinceStartup { get; internal set; }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 }

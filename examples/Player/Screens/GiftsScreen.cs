@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// The received gifts list (RecieveGifts: grid "Gifts", "NoRequests", "RequestButton") beside the Facebook
+/// panel FBGUI, whose "GiftButton" opens its "SendGiftPanel".
+/// </summary>
+[Screen("gifts")]
+public static class GiftsScreen
+{
+	public static void Build()
+	{
+		FBGUI fb = Scene.Make<FBGUI>("FBGUI");
+		fb.GiftButton = Scene.Make<Action>("GiftButton", fb.gameObject);
+		UILabel panel = Scene.Make<UILabel>("SendGiftPanel", fb.gameObject);
+		panel.text = "Choose friends to send a gift to";
+		panel.gameObject.SetActive(false);
+		fb.GiftButton.OnClicked += (self, data) => panel.gameObject.SetActive(true);
+
+		RecieveGifts gifts = Scene.Make<RecieveGifts>("gifts");
+		gifts.DragCamera = Scene.Make<UIDraggableCamera>("GiftsCamera", gifts.gameObject);
+		gifts.Offset = Scene.Make<UIGrid>("Gifts", gifts.gameObject);
+		gifts.Offset.arrangement = UIGrid.Arrangement.Vertical;
+		gifts.NoRequests = Scene.Make<UILabel>("NoRequests", gifts.gameObject).gameObject;
+		gifts.NoRequests.GetComponent<UILabel>().text = "No gifts right now";
+		gifts.RequestBtn = Scene.Make<Action>("RequestButton", gifts.gameObject);
+		Scene.Make<UILabel>("Label", gifts.RequestBtn.gameObject).text = "Ask friends for gifts";
+	}
+}
