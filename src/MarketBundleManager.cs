@@ -453,6 +453,7 @@ public class MarketBundleManager : MonoBehaviour
                     // bought drops off the list.
                     WizardManager.Current.ApplyDiff(reply.diff, true);
 
+                    utiles.ClearChildren(Table.transform);
                     StartCoroutine(LoadNumberPlatesFromServer());
                 }
             }

@@ -272,7 +272,7 @@ public class NumberJobCustom : MonoBehaviour
         countriesNumberPlatesCamera.mPressed = true;
         countriesNumberPlates.Reposition();
         countriesNumberPlatesCamera.GetComponent<UIGridSelected>().ReloadSortedChilds();
-        countriesNumberPlates.GetComponent<GridScrollFlagClip>().Invoke("OnTableAnimationFinished()", 1.0f);
+        countriesNumberPlates.GetComponent<GridScrollFlagClip>().Invoke("OnTableAnimationFinished", 1.0f);
 
     }
 

@@ -10,7 +10,7 @@ public static class Scene
 		GameObject go = new GameObject(name);
 		if (parent != null)
 		{
-			go.transform.parent = parent.transform;
+			go.transform.SetParent(parent.transform, false);
 		}
 		return go;
 	}

@@ -104,11 +104,11 @@ public class MarketTests : WorldTest
 	public void Bundles_ShowShieldsThenBundlesOfTwoOrMoreCarsInPages_ReloadDoesNotDuplicate()
 	{
 		Build("bundles");
-		string shown = Run("click BundlesTab", "click BundlesTab", "wait 1", "show Table");
+		string shown = Run("click BundlesTab", "click BundlesTab", "wait 1", "show shop/Table");
 		string[] items = shown.Split('\n').Where(l => l.StartsWith("    ") && !l.StartsWith("     ")).Select(l => l.Trim()).ToArray();
 		Assert.Equal(new[] { "0Garage shield, 1 day", "1Garage shield, 1 week", "2Garage shield, 1 hour", "3Garage shield, 1 month",
 			"4Muscle pack", "5Duo pack", "6Trio pack" }, items);
 		Assert.Contains("  Page2\n    6Trio pack\n      Name  label \"Trio pack\"\n      Price  label \"150\"\n      scrollFocus", shown);
-		Assert.Contains("PageButtons\n    Page1\n    Page2", Run("show bundles"));
+		Assert.Contains("PageButtons\n    Page1\n    Page2", Run("show shop"));
 	}
 }

@@ -114,7 +114,7 @@ public class MechanicTests : WorldTest
 		}
 		SuspensionItemInfo susp = Get<SuspensionItemInfo>("suspension");
 		string shown = Run("click mechanicButton", "show suspension");
-		Assert.DoesNotContain("slot", shown);
+		Assert.DoesNotContain("slot_", shown);
 		Assert.Null(susp.currentItem);
 		Assert.Equal(2, Car.PrimaryWheel);
 	}

@@ -119,7 +119,7 @@ public class RaceTests : WorldTest
 
 		Run("set car Transform localPosition 39 0 0");
 		Engine.MouseDown(button.gameObject);
-		Assert.Same(wall.gameObject, got.hit);
+		Assert.True(got.hit == wall.gameObject, Output.ToString());
 		Assert.Same(button.gameObject, got.down);
 	}
 

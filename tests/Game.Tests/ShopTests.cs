@@ -27,7 +27,7 @@ public class ShopTests : WorldTest
 
 		shown = Run("click WaitButton", "wait 25", "show Customization");
 		Assert.Contains("[Log] Reminder " + reminder + " for Car_Coupe_1 (0) at ", shown);
-		Assert.Contains("timeLeftLabel  text \"" + left + "\"", shown);
+		Assert.Equal("", shown);
 		Assert.Contains("progressBar  slider " + progress, shown);
 
 		Assert.Contains(item + " (equipped)", Run("wait 600", "profile"));

@@ -27,12 +27,14 @@ public abstract class WorldTest : IDisposable
 	}
 
 	/// <summary>
-	/// Hosts the profile server stand-in on a free port with a copy of its data, and points Config at it.
+	/// Hosts the profile server stand-in on a free port with a copy of its data (changed by edit, if given),
+	/// and points Config at it.
 	/// </summary>
-	protected void StartServer()
+	protected void StartServer(Func<string, string> edit = null)
 	{
 		serverData = Path.Combine(dataDir, "server.json");
-		File.Copy(Path.Combine(AppContext.BaseDirectory, "data.json"), serverData);
+		string data = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json"));
+		File.WriteAllText(serverData, edit == null ? data : edit(data));
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;

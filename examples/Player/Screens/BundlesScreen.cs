@@ -1,27 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// The shop's shields and bundles: a MarketBundleManager with its table, page buttons, item prefabs
-/// (Resources Shop/ShieldItem and Shop/BundleItem) and drag camera; the "BundlesTab" button sends it
-/// "Load", as the shop's tab does.
+/// The shop with its shields and bundles: the plates shop's MarketBundleManager ("shop", whose start loads the
+/// plates) with the item prefabs (Resources Shop/ShieldItem and Shop/BundleItem), its page buttons and the drag
+/// camera's UIGridSelected; the "BundlesTab" button sends it "Load", as the shop's tab does.
 /// </summary>
 [Screen("bundles")]
 public static class BundlesScreen
 {
 	public static void Build()
 	{
-		GameObject root = Scene.Make("bundles");
-		root.SetActive(false);
-		MarketBundleManager m = root.AddComponent<MarketBundleManager>();
-		m.Table = Scene.Make<UITable>("Table", root);
-		m.ShieldItemPrefab = (GameObject)Resources.Load("Shop/ShieldItem");
-		m.BundleItemPrefab = (GameObject)Resources.Load("Shop/BundleItem");
-		Scene.Make<PageButtons>("PageButtons", root);
-		m.DragCamera = Scene.Make<UIDraggableCamera>("DragCamera");
-		m.DragCamera.gameObject.AddComponent<UIGridSelected>();
-		UIButtonMessage tab = Scene.Make<UIButtonMessage>("BundlesTab", root);
-		tab.target = root;
+		PlatesShopScreen.Build();
+		MarketBundleManager shop = Player.Find("shop").GetComponent<MarketBundleManager>();
+		shop.ShieldItemPrefab = (GameObject)Resources.Load("Shop/ShieldItem");
+		shop.BundleItemPrefab = (GameObject)Resources.Load("Shop/BundleItem");
+		shop.DragCamera.gameObject.AddComponent<UIGridSelected>();
+		Scene.Make<PageButtons>("PageButtons", shop.gameObject);
+		UIButtonMessage tab = Scene.Make<UIButtonMessage>("BundlesTab", shop.gameObject);
+		tab.target = shop.gameObject;
 		tab.functionName = "Load";
-		root.SetActive(true);
 	}
 }

@@ -11,6 +11,7 @@ public static class GiftsScreen
 	{
 		FBGUI fb = Scene.Make<FBGUI>("FBGUI");
 		fb.GiftButton = Scene.Make<Action>("GiftButton", fb.gameObject);
+		Scene.Make<UILabel>("Label", fb.GiftButton.gameObject).text = "Send gifts";
 		UILabel panel = Scene.Make<UILabel>("SendGiftPanel", fb.gameObject);
 		panel.text = "Choose friends to send a gift to";
 		panel.gameObject.SetActive(false);
