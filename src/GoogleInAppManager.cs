@@ -13,12 +13,12 @@ public static class GoogleInAppManager
 	/// <summary>The products the store knows: the hood unlocks (by market tier) and the in-app car.</summary>
 	public static readonly List<GoogleSkuInfo> Products = new List<GoogleSkuInfo>
 	{
-		new GoogleSkuInfo("Unlock_Next_Hood_2", "Unlock hood 2", "0.99"),
-		new GoogleSkuInfo("Unlock_Next_Hood_3", "Unlock hood 3", "1.99"),
-		new GoogleSkuInfo("Unlock_Next_Hood_4", "Unlock hood 4", "1.99"),
-		new GoogleSkuInfo("Unlock_Next_Hood_5", "Unlock hood 5", "2.99"),
-		new GoogleSkuInfo("Unlock_Next_Hood_6", "Unlock hood 6", "2.99"),
-		new GoogleSkuInfo("Premium_Roadster_6", "Roadster VI", "4.99"),
+		new GoogleSkuInfo("Unlock_Next_Hood_2"),
+		new GoogleSkuInfo("Unlock_Next_Hood_3"),
+		new GoogleSkuInfo("Unlock_Next_Hood_4"),
+		new GoogleSkuInfo("Unlock_Next_Hood_5"),
+		new GoogleSkuInfo("Unlock_Next_Hood_6"),
+		new GoogleSkuInfo("Premium_Roadster_6"),
 	};
 
 	/// <summary>The product with that id, or null when the store does not know it.</summary>

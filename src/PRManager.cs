@@ -7,7 +7,7 @@ public class PRManager
 {
 	/// <summary>
 	/// One news item: Action is what a click does ("LoadMarket", "LoadCalendar", "LoadDriver", "LoadCar"),
-	/// ID names its item and is an integer for ordering.
+	/// ID is an integer for ordering, Data names the item of LoadCar and LoadDriver (a car or driver market key).
 	/// </summary>
 	public class Notification
 	{

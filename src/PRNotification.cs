@@ -103,19 +103,19 @@ public class PRNotification : MonoBehaviour
     {
       if (MyNotification.Action == "LoadCar")
       {
-        driverIndex = profile.Garage.GetCarIndex(MyNotification.ID);
+        carIndex = profile.Garage.GetCarIndex(MyNotification.Data);
       }
       else if (MyNotification.Action == "LoadDriver")
       {
-        TelvabexProfile.DriverItemV0 driver = profile.GetDriverByKey(MyNotification.ID);
+        TelvabexProfile.DriverItemV0 driver = profile.GetDriverByKey(MyNotification.Data);
         if (driver != null)
         {
-          carIndex = profile.Garage.GetIndexOfDriver(driver);
+          driverIndex = profile.Garage.GetIndexOfDriver(driver);
           profile.playType = TelvabexProfile.ProfileV0.PlayType.Crew;
         }
         else
         {
-          Debug.LogError("Can not find driver " + MyNotification.ID);
+          Debug.LogError("Can not find driver " + MyNotification.Data);
           carIndex = -1;
           profile.playType = TelvabexProfile.ProfileV0.PlayType.Solo;
         }
@@ -128,7 +128,7 @@ public class PRNotification : MonoBehaviour
 
       // At this stage, let's assume the driver/car is always in CalendarEvent
       // game mode, and let's use the unlock level to decide which hood to go.
-      int item_level = profile.MarketPlace.GetItem(MyNotification.ID).Level - 1;
+      int item_level = profile.MarketPlace.GetItem(MyNotification.Data).Level - 1;
       // Item levels count from 1 and area indices from 0, so an item of Level 3 selects Areas[2].
       lastUnlockedHood = item_level;
 
@@ -150,9 +150,9 @@ public class PRNotification : MonoBehaviour
 
         // Replaces any earlier restriction with a list holding only this notification's item ID.
         gamed.MarketRestriction = new System.Collections.Generic.List<string>();
-        gamed.MarketRestriction.Add(MyNotification.ID);
+        gamed.MarketRestriction.Add(MyNotification.Data);
 
-        // driverIndex is set only on the LoadCar path, so the LoadDriver path passes null
+        // driverIndex is set only on the LoadDriver path, so the LoadCar path passes null
         // selections.
         if (driverIndex != -1)
         {

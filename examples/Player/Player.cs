@@ -115,10 +115,15 @@ public static class Player
 	}
 
 	/// <summary>
-	/// The active object with that name, or at that a/b/c path; NAME/.. is its parent.
+	/// The active object with that name, or at that a/b/c path; NAME/.. is its parent, NAME#N its N-th child (from 1).
 	/// </summary>
 	public static GameObject Find(string name)
 	{
+		int hash = name.LastIndexOf('#');
+		if (hash > 0)
+		{
+			return Find(name.Substring(0, hash)).transform.GetChild(int.Parse(name.Substring(hash + 1)) - 1).gameObject;
+		}
 		if (name.EndsWith("/.."))
 		{
 			return Find(name.Substring(0, name.Length - 3)).transform.parent.gameObject;

@@ -6,14 +6,15 @@ using TelvabexProfile;
 
 /// <summary>
 /// The Player's `profile` command: the player's money, gems, cars with their owned and equipped
-/// items, plates, Facebook data (when signed in) and achievements.
+/// items, plates, Facebook data (when signed in), the event game set up, achievements, ad impressions and the
+/// day's video rewards.
 /// </summary>
 public static class ProfilePrinter
 {
 	public static void Print(TextWriter o)
 	{
 		ProfileV0 p = WizardManager.Current.Profile;
-		o.WriteLine("player " + p.Name + "  money " + p.Money + "  gems " + p.Gems);
+		o.WriteLine("player " + p.Name + "  money " + p.Money + "  gems " + p.Gems + "  fuel " + p.Fuel + "  nos " + p.Nos);
 		for (int i = 0; i < p.Garage.Cars.Count; i++)
 		{
 			CarV0 car = p.Garage.Cars[i];
@@ -41,9 +42,23 @@ public static class ProfilePrinter
 		{
 			o.WriteLine("game friend " + Friend(f) + "  profile " + f.ProfileId + "  trophies " + f.Trophies + "  league " + f.League);
 		}
+		if (WizardManager.Current.CurrentGameIsEvent)
+		{
+			SnapshotV0 s = p.Snapshot;
+			o.WriteLine("event game hood " + s.LastHood + " garage " + s.LastGarage + " game " + s.LastGame + "  drivers " + Ints(s.PlayingDrivers)
+				+ "  cars " + Ints(s.PlayingCars) + "  market " + string.Join(", ", p.Areas[s.LastHood].Garages[s.LastGarage].Games[s.LastGame].MarketRestriction));
+		}
 		foreach (Achievement a in p.Achievements.achievements.Where(a => a.Count > 0))
 		{
 			o.WriteLine("achievement " + a.Key + " " + a.Count + "/" + a.CountToDo);
+		}
+		foreach (KeyValuePair<string, int> ad in p.AdImpressions)
+		{
+			o.WriteLine("ad impressions " + ad.Key + " " + ad.Value);
+		}
+		if (p.RewardDay == DateTime.UtcNow.Date && p.RewardsToday.Any(n => n > 0))
+		{
+			o.WriteLine("video rewards today  fuel " + p.RewardsToday[1] + "  nos " + p.RewardsToday[2] + "  cash " + p.RewardsToday[3]);
 		}
 	}
 
@@ -51,6 +66,11 @@ public static class ProfilePrinter
 	{
 		return f.FBId + " " + f.FBName + "  hood " + f.LastHood + " (" + f.LastHoodPerformance + ")  garage " + f.LastGarage
 			+ " (" + f.LastGaragePerformance + ")  game " + f.LastGame + " (" + f.LastGamePerformance + ")";
+	}
+
+	static string Ints(int[] a)
+	{
+		return a == null ? "-" : string.Join(",", a);
 	}
 
 	static void Items<T>(TextWriter o, string kind, List<T> items, int equipped) where T : MarketItem

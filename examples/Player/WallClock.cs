@@ -7,7 +7,8 @@ using UnityEngine;
 /// <summary>
 /// The Player's `wait`: runs frames for that much game time, and, as that time would also pass on the
 /// device's clock, brings the profile's pending deliveries (cars and their colours, neons, rims, smokes)
-/// that much nearer each frame, so the game's DateTime.UtcNow checks see them arrive.
+/// that much nearer each frame, so the game's DateTime.UtcNow checks see them arrive; the last ad's time
+/// goes that much back too.
 /// </summary>
 public static class WallClock
 {
@@ -21,6 +22,10 @@ public static class WallClock
 				foreach (MarketItem m in Pending(WizardManager.Current.Profile.Garage.Cars))
 				{
 					m.DeliverAt = m.DeliverAt.AddSeconds(-dt);
+				}
+				if (AdManager.LastAdDisplayAt > DateTime.MinValue)
+				{
+					AdManager.LastAdDisplayAt = AdManager.LastAdDisplayAt.AddSeconds(-dt);
 				}
 			}
 			Engine.Run(dt);

@@ -117,7 +117,7 @@ public class FriendsTests : WorldTest
 		Assert.Contains("facebook me 100001 Local Racer  hood 0 (0)  garage 2 (95)  game 0 (0)  picture 128x128", shown);
 		Assert.Contains("facebook friend 200002 Sara Kowalski  picture http://127.0.0.1/pictures/200002.png", shown);
 		Assert.Contains("game friend 100002 Ana Lima  hood 2 (640)  garage 1 (610)  game 2 (655)  profile Ana  trophies 31  league 2", shown);
-		Assert.Equal(3, Count(shown, "game friend"));
+		Assert.Equal(3, Count(shown, "\ngame friend "));
 		Assert.Contains("achievement FacebookLoginTelvabex 1/1", shown);
 		Assert.Equal((1, 1), (status, info));
 
@@ -155,13 +155,13 @@ public class FriendsTests : WorldTest
 			int status = 0;
 			Profile.OnFacebookLogInStatusChanged += () => status++;
 			string shown = Run("click LogInButton", "wait 3", "profile");
-			Assert.Equal(1, Count(shown, "game friend"));
+			Assert.Equal(1, Count(shown, "\ngame friend "));
 			Assert.Contains("game friend 100002 Ana Lima  hood 2 (640)", shown);
 			Assert.Contains("server friends count = 1", shown);
 
 			StopServer();
 			shown = Run("click LogInButton", "wait 3", "profile");
-			Assert.Equal(2, Count(shown, "game friend"));
+			Assert.Equal(2, Count(shown, "\ngame friend "));
 			Assert.Contains("game friend 999 Zed  hood 0 (0)", shown);
 			Assert.Equal(2, status);
 		}

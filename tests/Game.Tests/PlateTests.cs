@@ -73,8 +73,10 @@ public class PlateTests : WorldTest
 		WizardManager.Current.Profile.Money = 100;
 		Assert.Contains("No Money!", Run("wait 0.1", "click US_TELVABEXGARAGE7/BuyButton", "show TwoButtonsMessage"));
 
+		Assert.Contains("Screen requested: Market", Run("click TwoButtonsMessage/Button2"));
+
 		WizardManager.Current.Profile.Money = 1000;
-		Run("click TwoButtonsMessage/Button1", "click US_TELVABEXGARAGE7/BuyButton");
+		Run("click US_TELVABEXGARAGE7/BuyButton", "click TwoButtonsMessage/Button1", "click US_TELVABEXGARAGE7/BuyButton");
 		WizardManager.Current.LastDiffRevisionLock = 5;
 		string shown = Run("click TwoButtonsMessage/Button2", "wait 2", "show");
 		Assert.Contains("Loading\n", shown);

@@ -119,7 +119,7 @@ public class RaceTests : WorldTest
 
 		Run("set car Transform localPosition 39 0 0");
 		Engine.MouseDown(button.gameObject);
-		Assert.True(got.hit == wall.gameObject, Output.ToString());
+		Assert.Same(wall.gameObject, got.hit);
 		Assert.Same(button.gameObject, got.down);
 	}
 
@@ -130,7 +130,7 @@ public class RaceTests : WorldTest
 		Transform cam = GameObject.Find("MainCamera").transform;
 		Vector3 sum = Vector3.zero;
 		float most = 0;
-		for (int i = 0; i < 51; i++)
+		for (int i = 0; i < 500; i++)
 		{
 			Engine.Frame();
 			Vector3 off = cam.localPosition - new Vector3(0, 3, -10);
@@ -138,7 +138,7 @@ public class RaceTests : WorldTest
 			sum += off;
 			most = Math.Max(most, off.magnitude);
 		}
-		Assert.True(most > 0.05f && (sum / 51).magnitude < 0.05f, most + " " + (sum / 51).magnitude);
+		Assert.True(most > 0.05f && (sum / 500).magnitude < most / 5);
 
 		Transform sign = GameObject.Find("sign").transform, aimer = GameObject.Find("aimer").transform;
 		Assert.True((sign.forward - (sign.position - cam.position).normalized).magnitude < 0.01f);

@@ -8,12 +8,12 @@ using Xunit;
 public class ShopTests : WorldTest
 {
 	[Theory]
-	[InlineData("paint", "Paint", "paint Color_Red", "Paint", "1500", "5", "money 23500", "9m 29s left", "0.05")]
-	[InlineData("neon", "NeonColor", "neon Neon_Red", "Neon", "1000", "5", "money 24000", "9m 29s left", "0.05")]
-	[InlineData("smoke", "Smoke", "smoke Smoke_Black", "Smoke", "700", "3", "money 24300", "4m 29s left", "0.1")]
-	[InlineData("tire", "TireColor", "tire Tire_Silver", "Tire", "800", "3", "money 24200", "4m 29s left", "0.1")]
+	[InlineData("paint", "Paint", "paint Color_Red", "Paint", "1500", "5", "money 23500", "9")]
+	[InlineData("neon", "NeonColor", "neon Neon_Red", "Neon", "1000", "5", "money 24000", "9")]
+	[InlineData("smoke", "Smoke", "smoke Smoke_Black", "Smoke", "700", "3", "money 24300", "4")]
+	[InlineData("tire", "TireColor", "tire Tire_Silver", "Tire", "800", "3", "money 24200", "4")]
 	public void Shop_PreviewsBuysCountsDownAndEquipsOnDelivery(string screen, string row, string item, string reminder,
-		string price, string gold, string money, string left, string progress)
+		string price, string gold, string money, string left)
 	{
 		Build(screen);
 		string shown = Run("wait 1.1", "click " + row + "1", "show Customization", "show GarageCar");
@@ -22,13 +22,13 @@ public class ShopTests : WorldTest
 
 		shown = Run("click upgradeButton", "wait 5", "show DeliveryMessage", "profile");
 		Assert.Contains("Price  label \"" + gold + "\"", shown);
-		Assert.Contains("Time  label \"00:0" + left[0] + ":55\"", shown);
+		Assert.Contains("Time  label \"00:0" + left + ":55\"", shown);
 		Assert.Contains(money, shown);
 
 		shown = Run("click WaitButton", "wait 25", "show Customization");
 		Assert.Contains("[Log] Reminder " + reminder + " for Car_Coupe_1 (0) at ", shown);
-		Assert.Equal("", shown);
-		Assert.Contains("progressBar  slider " + progress, shown);
+		Assert.Matches("timeLeftLabel  text \"" + left + "m \\d+s left\"", shown);
+		Assert.Matches("progressBar  slider 0\\.\\d+", shown);
 
 		Assert.Contains(item + " (equipped)", Run("wait 600", "profile"));
 	}

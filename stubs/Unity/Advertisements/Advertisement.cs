@@ -4,7 +4,8 @@ namespace UnityEngine.Advertisements
 	/// <summary>Ads are ready once initialized; Show reports <see cref="NextResult"/> to the callback at once.</summary>
 	public static class Advertisement
 	{
-		public static bool isSupported { get { return true; } }
+		/// <summary>Host setting: false plays a platform without Unity Ads (reset to true by Engine.Reset).</summary>
+		public static bool isSupported { get; set; } = true;
 		public static bool allowPrecache { get; set; }
 		public static bool isInitialized { get; private set; }
 
@@ -14,6 +15,7 @@ namespace UnityEngine.Advertisements
 		internal static void Reset()
 		{
 			isInitialized = false;
+			isSupported = true;
 			NextResult = ShowResult.Finished;
 		}
 
