@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -55,7 +54,7 @@ public class ShopTests : WorldTest
 		WizardManager.Current.Profile.Gems = 4;
 		string shown = Run("click NowButton", "show TwoButtonsMessage", "profile");
 		Assert.Contains("Not Enough Gold", shown);
-		Assert.Matches(new Regex("neon Neon_Green \\(delivery in 9m"), shown);
+		Assert.Contains("neon Neon_Green (delivery in 9m", shown);
 		Assert.Contains("gems 4", shown);
 	}
 
