@@ -77,7 +77,7 @@ public static class GuiManager
 		Close(twoButtons);
 	}
 
-	/// <summary>"DeliveryMessage" of a timed job: "Price" (gold to finish now), "Time" (time left, counting down),
+	/// <summary>"DeliveryMessage" of a timed job: "Price" (gold to finish now), "Time" (the time left),
 	/// "WaitButton" calling onWait and "NowButton" calling onNow. The callers hide it.</summary>
 	public static void ShowDeliveryMessage(GameObject target, string title, string message, string goldPrice, string speaker, string dialogPath, string waitLabel, string nowLabel, Action.OnClickedHandler onWait, Action.OnClickedHandler onNow, System.TimeSpan duration, object extra = null)
 	{
@@ -86,12 +86,7 @@ public static class GuiManager
 		SetLabel(delivery, "Title", title);
 		SetLabel(delivery, "Message", message);
 		SetLabel(delivery, "Price", goldPrice);
-		DeliveryCountdown time = utiles.findChildByName<DeliveryCountdown>(delivery, "Time");
-		if (time)
-		{
-			time.secondsLeft = (float)duration.TotalSeconds;
-			time.Show();
-		}
+		SetLabel(delivery, "Time", ((int)duration.TotalHours).ToString("00") + duration.ToString(@"\:mm\:ss"));
 		SetButton(delivery, "WaitButton", waitLabel, onWait);
 		SetButton(delivery, "NowButton", nowLabel, onNow);
 	}

@@ -21,7 +21,7 @@ public class ShopTests : WorldTest
 
 		shown = Run("click upgradeButton", "wait 5", "show DeliveryMessage", "profile");
 		Assert.Contains("Price  label \"" + gold + "\"", shown);
-		Assert.Contains("Time  label \"00:0" + left + ":55\"", shown);
+		Assert.Contains("Time  label \"00:" + (int.Parse(left) + 1).ToString("00") + ":00\"", shown);
 		Assert.Contains(money, shown);
 
 		shown = Run("click WaitButton", "wait 25", "show Customization");
