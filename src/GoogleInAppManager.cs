@@ -33,8 +33,7 @@ public static class GoogleInAppManager
 		bool paid = paidForTest && GetProductByID(productId) != null;
 		paidForTest = false;
 		Debug.Log("In-app purchase of " + productId + (paid ? ": paid" : ": not paid"));
-		if (callback != null)
-			callback(productId, paid);
+		callback(productId, paid);
 	}
 
 	/// <summary>For tests only: makes the next purchase paid (true) or not.</summary>

@@ -14,17 +14,15 @@ using static TelvabexProfile.ProfileV0.Market;
 public class Wizard
 {
 	public ProfileV0 Profile;
-	/// <summary>Where Save writes the profile as JSON; null = not saved.</summary>
+	/// <summary>Where Save writes the profile as JSON.</summary>
 	public string SavePath;
 	public event System.Action OnApplyDiff;
 	/// <summary>The revision of the diff a request is out with; -1 = free.</summary>
 	public int LastDiffRevisionLock = -1;
 	public bool CurrentGameIsEvent;
-	public DateTime CurrentGameStart;
 
 	List<DiffRecord> unsent = new List<DiffRecord>();
 	int revision;
-	bool applying;
 	static readonly string[] deliveryCategories = { Category.Color, Category.NeonColor, Category.TireColor, Category.Smoke };
 
 	static Wizard()
@@ -42,71 +40,34 @@ public class Wizard
 		return diff;
 	}
 
-	/// <summary>Applies the server's diff locally, saves, then fires OnApplyDiff and the profile's change events.</summary>
+	/// <summary>Applies the server's diff (money and plates) locally, saves, then fires OnApplyDiff and the plate event.</summary>
 	public void ApplyDiff(string diff, bool fire)
 	{
 		ProfileV0 p = Profile;
-		applying = true;
-		try
+		foreach (DiffRecord d in JsonMapper.ToObject<List<DiffRecord>>(string.IsNullOrEmpty(diff) ? "[]" : diff))
 		{
-			foreach (DiffRecord d in JsonMapper.ToObject<List<DiffRecord>>(string.IsNullOrEmpty(diff) ? "[]" : diff))
+			if (d.Op == "Money")
 			{
-				int car, n = (int)d.Amount;
-				int.TryParse(d.Key, out car);
-				switch (d.Op)
-				{
-				case "Money": p.Money += d.Amount; break;
-				case "Gems": p.Gems += d.Amount; break;
-				case "Fuel": p.Fuel += n; break;
-				case "Nos": p.Nos += n; break;
-				case "AddNumberPlate":
-					if (!p.Garage.NumberPlates.Contains(d.Key))
-					{
-						p.Garage.NumberPlates.Add(d.Key);
-					}
-					break;
-				case "AddItem": Grant(p.MarketPlace.GetItem(d.Key), n, DateTime.UtcNow); break;
-				case "SetCarNumberPlate": SetCarNumberPlate(car, n); break;
-				case "EquipSuspension": ChangeCarWheel(car, n, DateTime.UtcNow); break;
-				case "Achievement": AchievementCompleted(d.Key, n); break;
-				default:
-					if (d.Op.StartsWith("Equip"))
-					{
-						Equip(d.Op.Substring(5), car, n);
-					}
-					else if (d.Op.StartsWith("Deliver") && Owned(car, d.Op.Substring(7), n) != null)
-					{
-						Owned(car, d.Op.Substring(7), n).DeliverAt = DateTime.UtcNow;
-					}
-					break;
-				}
+				p.Money += d.Amount;
 			}
-		}
-		finally
-		{
-			applying = false;
+			else if (d.Op == "AddNumberPlate" && !p.Garage.NumberPlates.Contains(d.Key))
+			{
+				p.Garage.NumberPlates.Add(d.Key);
+			}
 		}
 		Save();
 		if (fire)
 		{
 			OnApplyDiff?.Invoke();
-			p.OnGemsChangedFire();
 			p.OnNumberPlateChangedFire();
-			if (GetCar(p.Garage.PrimaryCar) != null)
-			{
-				foreach (string cat in deliveryCategories)
-				{
-					FireCar(cat, p.Garage.PrimaryCar);
-				}
-			}
 		}
 	}
 
 	/// <summary>
 	/// Pays Gold from Gems (withGold) or Price from Money and gives the item: a colour, neon, tire
 	/// colour or smoke is appended to the primary car's list, delivered WaitingTime minutes from
-	/// now; a suspension becomes owned by the primary car; a car joins the garage; a bundle gives
-	/// its cars; a shield protects the garage WaitingTime minutes more. False (LastError) when short.
+	/// now; a suspension becomes owned by the primary car; a car joins the garage. False (LastError)
+	/// when short.
 	/// </summary>
 	public bool BuyItem(ProfileV0.Market.Item item, bool withGold)
 	{
@@ -116,12 +77,30 @@ public class Wizard
 		{
 			return false;
 		}
-		if (GetCar(car) == null && item.Category != Category.Car && item.Category != Category.Bundle && item.Category != Category.Shield)
+		if (GetCar(car) == null && item.Category != Category.Car)
 		{
 			p.LastError = "No car";
 			return false;
 		}
-		double cost = withGold ? item.Gold : item.Price;
+		if (!Pay(withGold ? item.Gold : item.Price, withGold))
+		{
+			return false;
+		}
+		Grant(item, car, DateTime.UtcNow);
+		Record("AddItem", item.Key, car);
+		Save();
+		if (withGold)
+		{
+			p.OnGemsChangedFire();
+		}
+		FireCar(item.Category, car);
+		return true;
+	}
+
+	/// <summary>Takes cost from Gems (withGold) or Money; false (LastError) when short.</summary>
+	internal bool Pay(double cost, bool withGold)
+	{
+		ProfileV0 p = Profile;
 		if ((withGold ? p.Gems : p.Money) < cost)
 		{
 			p.LastError = withGold ? "Not enough gems" : "Not enough money";
@@ -139,23 +118,11 @@ public class Wizard
 			}
 			Record(withGold ? "Gems" : "Money", "", -cost);
 		}
-		Grant(item, car, DateTime.UtcNow);
-		Record("AddItem", item.Key, car);
-		Save();
-		if (withGold)
-		{
-			p.OnGemsChangedFire();
-		}
-		FireCar(item.Category, car);
 		return true;
 	}
 
 	void Grant(ProfileV0.Market.Item item, int car, DateTime now)
 	{
-		if (item == null)
-		{
-			return;
-		}
 		GarageV0 g = Profile.Garage;
 		DateTime at = now.AddMinutes(item.WaitingTime);
 		IList list = OwnedList(GetCar(car), item.Category);
@@ -166,7 +133,7 @@ public class Wizard
 			owned.DeliverAt = at;
 			list.Add(owned);
 		}
-		else if (item.Category == Category.Suspension && GetCar(car) != null && !GetCar(car).Wheels.Contains(item.Key))
+		else if (item.Category == Category.Suspension && !GetCar(car).Wheels.Contains(item.Key))
 		{
 			GetCar(car).Wheels.Add(item.Key);
 		}
@@ -180,17 +147,6 @@ public class Wizard
 			{
 				g.PrimaryCar = g.Cars.Count - 1;
 			}
-		}
-		else if (item.Category == Category.Bundle)
-		{
-			foreach (string key in ((BundleItem)item.Data).Cars)
-			{
-				Grant(Profile.MarketPlace.GetItem(key), car, now);
-			}
-		}
-		else if (item.Category == Category.Shield)
-		{
-			Profile.ShieldUntil = (Profile.ShieldUntil > now ? Profile.ShieldUntil : now).AddMinutes(item.WaitingTime);
 		}
 	}
 
@@ -270,10 +226,7 @@ public class Wizard
 		g.Cars[carIndex].NumberPlate = plate;
 		Record("SetCarNumberPlate", carIndex.ToString(), plateIndex);
 		Save();
-		if (!applying)
-		{
-			Profile.OnNumberPlateChangedFire();
-		}
+		Profile.OnNumberPlateChangedFire();
 	}
 
 	/// <summary>Adds n to the achievement's count, creating the achievement if it is unknown.</summary>
@@ -335,22 +288,16 @@ public class Wizard
 		s.LastGarage = garage;
 		s.LastGame = game;
 		CurrentGameIsEvent = isEvent;
-		CurrentGameStart = now;
 		Save();
 	}
 
 	/// <summary>Writes the profile (without the market catalogue) to SavePath.</summary>
 	public void Save()
 	{
-		if (applying || SavePath == null)
-		{
-			return;
-		}
 		ProfileV0.Market market = Profile.MarketPlace;
 		Profile.MarketPlace = null;
 		try
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(SavePath)));
 			File.WriteAllText(SavePath, JsonMapper.ToJson(Profile));
 		}
 		finally
@@ -361,10 +308,7 @@ public class Wizard
 
 	internal void Record(string op, string key, double amount)
 	{
-		if (!applying)
-		{
-			unsent.Add(new DiffRecord { Op = op, Key = key, Amount = amount });
-		}
+		unsent.Add(new DiffRecord { Op = op, Key = key, Amount = amount });
 	}
 
 	internal static string DeliveryCategory(V0_Delivery.ItemType type)
@@ -374,10 +318,6 @@ public class Wizard
 
 	internal void FireCar(string category, int car)
 	{
-		if (applying)
-		{
-			return;
-		}
 		switch (category)
 		{
 		case Category.Color: Profile.OnCarColorChangedFire(car); break;

@@ -19,14 +19,11 @@ public static class WizardExtender
 		{
 			return false;
 		}
-		if (p.Gems < price)
+		if (!wiz.Pay(price, true))
 		{
-			p.LastError = "Not enough gems";
 			return false;
 		}
-		p.Gems -= price;
 		item.DeliverAt = now;
-		wiz.Record("Gems", "", -price);
 		wiz.Record("Deliver" + category, carIndex.ToString(), itemIndex);
 		wiz.Save();
 		p.OnGemsChangedFire();

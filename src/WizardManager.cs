@@ -7,14 +7,12 @@ using UnityEngine;
 /// The game's start. The first use of Current creates the manager on a GameObject "WizardManager"
 /// that outlives scene loads, and loads the player's saved profile (profile.json in
 /// Application.persistentDataPath) or else the new player's (Resources "NewPlayer"), with the
-/// market catalogue (Resources "Market"). A destroyed manager (or a new data path) makes the next
-/// use load afresh.
+/// market catalogue (Resources "Market"). A destroyed manager makes the next use load afresh.
 /// </summary>
 public class WizardManager : MonoBehaviour
 {
 	static WizardManager instance;
 	Wizard wizard;
-	string dataPath;
 
 	/// <summary>Set when the application quits; objects torn down then must not reach Current.</summary>
 	public static bool ApplicationIsQuiting;
@@ -28,18 +26,12 @@ public class WizardManager : MonoBehaviour
 	{
 		get
 		{
-			if (!instance || instance.dataPath != Application.persistentDataPath)
+			if (!instance)
 			{
-				if (instance)
-				{
-					Destroy(instance.gameObject);
-				}
 				GameObject go = new GameObject("WizardManager");
 				DontDestroyOnLoad(go);
 				instance = go.AddComponent<WizardManager>();
-				instance.dataPath = Application.persistentDataPath;
-				instance.wizard = Load(Path.Combine(instance.dataPath, "profile.json"));
-				ApplicationIsQuiting = false;
+				instance.wizard = Load(Path.Combine(Application.persistentDataPath, "profile.json"));
 			}
 			return instance.wizard;
 		}

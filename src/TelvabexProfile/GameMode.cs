@@ -6,7 +6,6 @@ namespace TelvabexProfile
 	public enum GameMode
 	{
 		Career,
-		TeamVSTeam,
 		CalendarEvent
 	}
 }

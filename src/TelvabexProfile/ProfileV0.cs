@@ -40,7 +40,6 @@ namespace TelvabexProfile
 		public DateTime RewardDay;
 		public int[] RewardsToday = new int[4];
 		public Dictionary<string, int> AdImpressions = new Dictionary<string, int>();
-		public DateTime ShieldUntil;
 		public List<Area> Areas = new List<Area>();
 		public PlayType playType;
 		public bool FirstTimeExecution;
@@ -103,28 +102,11 @@ namespace TelvabexProfile
 			return Garage.Drivers.Find(d => d.Key == key);
 		}
 
-		/// <summary>Whether the player owns the item: a car in the garage, or an item of the primary car.</summary>
+		/// <summary>Whether the primary car owns the suspension item.</summary>
 		public bool IsPurchased(Market.Item item)
 		{
-			if (item.Category == Market.Category.Car)
-			{
-				return GetCarFrequency(item.Key) > 0;
-			}
 			int i = Garage.PrimaryCar;
-			if (i < 0 || i >= Garage.Cars.Count)
-			{
-				return false;
-			}
-			CarV0 car = Garage.Cars[i];
-			switch (item.Category)
-			{
-			case Market.Category.Suspension: return car.Wheels.Contains(item.Key);
-			case Market.Category.Color: return car.BodyColors.Exists(c => c.Key == item.Key);
-			case Market.Category.NeonColor: return car.NeonColorItems.Exists(c => c.Key == item.Key);
-			case Market.Category.TireColor: return car.TireColors.Exists(c => c.Key == item.Key);
-			case Market.Category.Smoke: return car.SmokeItems.Exists(c => c.Key == item.Key);
-			}
-			return false;
+			return i >= 0 && i < Garage.Cars.Count && Garage.Cars[i].Wheels.Contains(item.Key);
 		}
 
 		public bool CanIRewardCash(DateTime now)

@@ -29,7 +29,7 @@ public class UICamera : MonoBehaviour
 		{
 			return false;
 		}
-		hit = new RaycastHit { collider = c, point = inPos };
+		hit = new RaycastHit { collider = c };
 		return true;
 	}
 }

@@ -2,11 +2,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Passes drags on its object to draggableCamera, along dragDir; shoudFade fades the list at its ends.
+/// Passes drags on its object to draggableCamera, along dragDir; shoudFade is its fading setting.
 /// </summary>
 public class UIDragCamera : MonoBehaviour
 {
 	public UIDraggableCamera draggableCamera;
-	public bool shoudFade = true;
+	public bool shoudFade;
 	public UIGridSelected.Alighnment dragDir;
 }

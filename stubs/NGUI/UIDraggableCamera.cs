@@ -2,7 +2,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A camera that scrolls a list when dragged; mPressed is true while a drag holds it.
+/// A camera that scrolls a list when dragged; mPressed is set when the list is pressed.
 /// </summary>
 public class UIDraggableCamera : MonoBehaviour
 {

@@ -22,7 +22,6 @@ public class UIGrid : MonoBehaviour
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool repositionNow;
-	public bool sorted;
 
 	void Start()
 	{
@@ -51,10 +50,6 @@ public class UIGrid : MonoBehaviour
 			{
 				list.Add(child);
 			}
-		}
-		if (sorted)
-		{
-			list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		}
 		int x = 0;
 		int y = 0;

@@ -8,21 +8,11 @@ using UnityEngine;
 public class UITable : MonoBehaviour
 {
 	public float rowHeight = 0.2f;
-	public bool repositionNow;
 	public List<Transform> children = new List<Transform>();
 
 	void Start()
 	{
 		Reposition();
-	}
-
-	void Update()
-	{
-		if (repositionNow)
-		{
-			repositionNow = false;
-			Reposition();
-		}
 	}
 
 	/// <summary>

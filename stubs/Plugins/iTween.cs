@@ -1,10 +1,9 @@
 // Stand-in for the iTween animation plug-in: only its loop type enum is used.
-using UnityEngine;
 
 /// <summary>
 /// iTween's tween component; the game uses only its LoopType as a field type.
 /// </summary>
-public class iTween : MonoBehaviour
+public class iTween
 {
 	/// <summary>
 	/// How a tween repeats.
@@ -12,7 +11,5 @@ public class iTween : MonoBehaviour
 	public enum LoopType
 	{
 		none,
-		loop,
-		pingPong,
 	}
 }

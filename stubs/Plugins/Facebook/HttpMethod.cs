@@ -7,7 +7,5 @@ namespace Facebook
 	public enum HttpMethod
 	{
 		GET,
-		POST,
-		DELETE,
 	}
 }

@@ -1,21 +1,8 @@
 // Stand-in for the Supersonic rewarded video SDK: the error passed with a failed init.
 
 /// <summary>
-/// An SDK error: a code and its description.
+/// An SDK error; the game only writes it into its log.
 /// </summary>
 public class SupersonicError
 {
-	public int code;
-	public string description;
-
-	public SupersonicError(int code, string description)
-	{
-		this.code = code;
-		this.description = description;
-	}
-
-	public override string ToString()
-	{
-		return code + " : " + description;
-	}
 }
