@@ -61,6 +61,7 @@ public static class Player
 			switch (w[0])
 			{
 			case "quit":
+				Engine.Quit();
 				return false;
 			case "click":
 				Find(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -162,7 +163,7 @@ public static class Player
 			return;
 		}
 		List<string> parts = new List<string> { t.name };
-		foreach (Component c in t.GetComponents<Component>())
+		foreach (Component c in t.gameObject.GetComponents<Component>())
 		{
 			string d = Describe(c);
 			if (d != null)

@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// The Player's `wait`: runs frames for that much game time, and, as that time would also pass on the
-/// device's clock, brings the profile's pending deliveries (cars and their colours, neons, rims, smokes)
+/// device's clock, brings the profile's pending deliveries (the cars' colours, neons, rims, smokes)
 /// that much nearer each frame, so the game's DateTime.UtcNow checks see them arrive; the last ad's time
 /// goes that much back too.
 /// </summary>
@@ -28,13 +28,13 @@ public static class WallClock
 					AdManager.LastAdDisplayAt = AdManager.LastAdDisplayAt.AddSeconds(-dt);
 				}
 			}
-			Engine.Run(dt);
+			Engine.Frame(dt);
 		}
 	}
 
 	static IEnumerable<MarketItem> Pending(List<CarV0> cars)
 	{
-		return cars.SelectMany(c => new MarketItem[] { c }.Concat(c.BodyColors).Concat(c.NeonColorItems).Concat(c.TireColors).Concat(c.SmokeItems))
+		return cars.SelectMany(c => c.BodyColors.Cast<MarketItem>().Concat(c.NeonColorItems).Concat(c.TireColors).Concat(c.SmokeItems))
 			.Where(m => m.DeliverAt > DateTime.UtcNow);
 	}
 }

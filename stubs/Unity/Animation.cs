@@ -20,7 +20,7 @@ namespace UnityEngine
 			{
 				if (!states.TryGetValue(name, out AnimationState s))
 				{
-					s = states[name] = new AnimationState { name = name, length = 1 };
+					s = states[name] = new AnimationState { length = 1 };
 					foreach (string c in clips)
 						if (c == name || c.StartsWith(name + ":"))
 							s.length = c == name ? 1 : float.Parse(c.Substring(name.Length + 1), CultureInfo.InvariantCulture);
@@ -29,20 +29,14 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddClip(string name, float length)
-		{
-			this[name].length = length;
-		}
-
 		/// <summary>Starts the clip from its beginning and stops the others.</summary>
-		public bool Play(string name)
+		public void Play(string name)
 		{
 			foreach (AnimationState s in states.Values)
 				s.playing = false;
 			AnimationState a = this[name];
 			a.time = 0;
 			a.playing = true;
-			return true;
 		}
 
 		public bool IsPlaying(string name)
@@ -66,7 +60,6 @@ namespace UnityEngine
 	{
 		internal bool playing;
 
-		public string name { get; internal set; }
 		public float speed { get; set; } = 1;
 		internal float time;
 		public float length { get; internal set; }

@@ -11,7 +11,6 @@ namespace UnityEngine
 			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TelvabexGarage");
 
 		public static string loadedLevelName { get { return "Garage"; } }
-		public static bool isPlaying { get { return true; } }
 
 		/// <summary>Default: env GAME_DATA_DIR, else LocalApplicationData/TelvabexGarage. Created when read.</summary>
 		public static string persistentDataPath

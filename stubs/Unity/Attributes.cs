@@ -9,12 +9,6 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>Serializes a private field (no effect here: Instantiate copies every field).</summary>
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
-	{
-	}
-
 	/// <summary>Runs a script in the editor too (no effect here).</summary>
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute

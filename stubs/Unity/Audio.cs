@@ -4,7 +4,7 @@ namespace UnityEngine
 	/// <summary>A silent clip of some length in seconds.</summary>
 	public class AudioClip : Object
 	{
-		public float length { get; set; } = 10;
+		public float length { get; set; }
 	}
 
 	/// <summary>Plays its clip silently: isPlaying for the clip's length of game time.</summary>

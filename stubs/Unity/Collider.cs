@@ -7,13 +7,13 @@ namespace UnityEngine
 	/// A collider: enabled ones on live objects overlap each other and are hit by rays. Triggers send
 	/// OnTriggerEnter/Stay/Exit; two solid colliders that begin to overlap send OnCollisionEnter.
 	/// </summary>
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 
-		internal virtual Vector3 Center { get { return transform.position; } }
-		internal virtual Vector3 Extents { get { return Vector3.zero; } }
+		internal abstract Vector3 Center { get; }
+		internal abstract Vector3 Extents { get; }
 	}
 
 	/// <summary>An axis-aligned box: center and size in the object's space, scaled by its world scale.</summary>
@@ -44,8 +44,6 @@ namespace UnityEngine
 	/// <summary>What OnCollisionEnter gets: the other collider.</summary>
 	public class Collision
 	{
-		public Collider collider { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	/// <summary>Where a ray hit a collider.</summary>
@@ -53,6 +51,5 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public T GetComponent<T>()
 		{
@@ -31,19 +30,9 @@ namespace UnityEngine
 			return gameObject.GetComponent(type);
 		}
 
-		public T[] GetComponents<T>()
-		{
-			return gameObject.GetComponents<T>();
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			return gameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			return gameObject.GetComponentInChildren<T>();
 		}
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -51,15 +40,6 @@ namespace UnityEngine
 			gameObject.SendMessage(methodName, value, options);
 		}
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			gameObject.SendMessage(methodName, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			gameObject.SendMessageUpwards(methodName, value, options);
-		}
 	}
 
 	/// <summary>

@@ -57,10 +57,6 @@ namespace UnityEngine
 				}
 				if (done)
 					return;
-				if (wait is IEnumerator nested)
-					wait = owner.StartCoroutine(nested);
-				if (wait is Coroutine c && c.done)
-					continue;
 				frame = Engine.frameCount + (wait is WaitForEndOfFrame && (!Engine.inFrame || Engine.atEnd) ? 1 : 0);
 				if (wait is WaitForSeconds w)
 					until = Time.time + w.seconds - 0.0001f;
@@ -78,8 +74,6 @@ namespace UnityEngine
 				return false;
 			if (wait is WWW www)
 				return www.isDone;
-			if (wait is Coroutine c)
-				return c.done;
 			return Engine.frameCount > frame && (!(wait is WaitForSeconds) || Time.time >= until);
 		}
 
@@ -90,9 +84,6 @@ namespace UnityEngine
 				return;
 			done = true;
 			Engine.coroutines.Remove(this);
-			foreach (Coroutine c in Engine.coroutines.ToArray())
-				if (c.wait == this)
-					c.Step();
 		}
 	}
 }

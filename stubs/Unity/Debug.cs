@@ -17,9 +17,9 @@ namespace UnityEngine
 			Console.Out.WriteLine(line);
 		}
 
-		public static void Log(object message, Object context = null) { Write("Log", message); }
+		public static void Log(object message) { Write("Log", message); }
 		public static void LogWarning(object message, Object context = null) { Write("Warning", message); }
-		public static void LogError(object message, Object context = null) { Write("Error", message); }
+		public static void LogError(object message) { Write("Error", message); }
 		public static void LogException(Exception exception, Object context = null) { Write("Exception", exception); }
 
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color)

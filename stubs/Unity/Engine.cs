@@ -30,7 +30,7 @@ namespace UnityEngine
 		{
 			internal MonoBehaviour owner;
 			internal string method;
-			internal float due, repeat;
+			internal float due;
 		}
 
 		/// <summary>Every GameObject in the scene, active or not (prefab templates are not in it).</summary>
@@ -54,7 +54,7 @@ namespace UnityEngine
 			Advertisement.Reset();
 			Debug.Lines.Clear();
 			frameCount = 0;
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
+			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;
 			building = inFrame = atEnd = false;
 		}
@@ -66,13 +66,11 @@ namespace UnityEngine
 			inFrame = true;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += dt;
 			foreach (Behaviour b in Behaviours())
 				if (b is MonoBehaviour m && !m.started && Runs(m))
 				{
 					m.started = true;
-					if (Call(m, "Start") is IEnumerator routine)
-						m.StartCoroutine(routine);
+					Call(m, "Start");
 				}
 			Each("Update");
 			WWW.WaitAll();
@@ -82,10 +80,7 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToArray())
 				if (Time.time >= i.due - 0.0001f && invokes.Contains(i))
 				{
-					if (i.repeat > 0)
-						i.due += i.repeat;
-					else
-						invokes.Remove(i);
+					invokes.Remove(i);
 					if (Find(i.owner.GetType(), i.method, null, false) == null)
 						Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 					else
@@ -108,29 +103,11 @@ namespace UnityEngine
 			inFrame = false;
 		}
 
-		/// <summary>Runs 0.02 s frames until that much game time passed (counted unscaled while timeScale is 0).</summary>
-		public static void Run(float seconds)
-		{
-			for (float left = seconds; left > 0.0001f;)
-			{
-				float dt = Math.Min(0.02f, Time.timeScale > 0 ? left / Time.timeScale : left);
-				Frame(dt);
-				left -= Time.deltaTime > 0 ? Time.deltaTime : dt;
-			}
-		}
-
-		/// <summary>Sends OnApplicationQuit to every live script.</summary>
+		/// <summary>Sends OnApplicationQuit to every live script, as quitting the application does.</summary>
 		public static void Quit()
 		{
 			foreach (Behaviour b in Behaviours())
 				Call(b, "OnApplicationQuit");
-		}
-
-		/// <summary>Sends OnApplicationPause(paused) to every live script.</summary>
-		public static void Pause(bool paused)
-		{
-			foreach (Behaviour b in Behaviours())
-				Call(b, "OnApplicationPause", paused, true);
 		}
 
 		/// <summary>Sends OnMouseDown to the object, as a click on its collider would.</summary>
@@ -218,8 +195,7 @@ namespace UnityEngine
 						if (Find(c.GetType(), name, arg, hasArg) != null)
 						{
 							received = true;
-							if (Call(c, name, arg, hasArg) is IEnumerator routine && c is MonoBehaviour m)
-								m.StartCoroutine(routine);
+							Call(c, name, arg, hasArg);
 						}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
@@ -283,8 +259,6 @@ namespace UnityEngine
 				}
 				g.transform.Detach();
 			}
-			else if (o is Transform)
-				Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
 			else if (o is Component c)
 			{
 				if (c.gameObject.live)
@@ -292,8 +266,6 @@ namespace UnityEngine
 				Gone(c);
 				c.gameObject.components.Remove(c);
 			}
-			else
-				o.destroyed = true;
 		}
 
 		static void Gone(Component c)
@@ -301,9 +273,6 @@ namespace UnityEngine
 			if (c.awoken && !(c is Transform))
 				Call(c, "OnDestroy");
 			c.destroyed = true;
-			foreach (Coroutine k in coroutines.ToArray())
-				if (k.owner == (object)c)
-					k.Finish();
 			invokes.RemoveAll(i => i.owner == (object)c);
 		}
 
@@ -316,9 +285,7 @@ namespace UnityEngine
 		{
 			if (original == null)
 				throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-			if (src == null)
-				return original is Material mat ? new Material(mat) : (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
+			GameObject src = (GameObject)original;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			building = true;
 			GameObject root;

@@ -26,10 +26,6 @@ namespace UnityEngine
 		/// <summary>In the scene, not destroyed and active in the hierarchy: what gets the engine's messages.</summary>
 		internal bool live { get { return inScene && !destroyed && activeInHierarchy; } }
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -46,8 +42,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public void SetActive(bool value)
 		{
@@ -97,11 +91,6 @@ namespace UnityEngine
 			return Subtree().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return GetComponentsInChildren<T>().FirstOrDefault();
-		}
-
 		/// <summary>This object and all its descendants, parents first.</summary>
 		internal List<GameObject> Subtree()
 		{
@@ -142,8 +131,6 @@ namespace UnityEngine
 		{
 			for (int i = parts.Length - 1; i >= 0; i--)
 			{
-				if (i == 0 && parts[0] == "")
-					return t == null;
 				if (t == null || t.name != parts[i])
 					return false;
 				t = t.parent;

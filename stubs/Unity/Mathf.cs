@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		public static int Abs(int v) { return Math.Abs(v); }
 		public static float Abs(float v) { return Math.Abs(v); }
-		public static int Min(int a, int b) { return Math.Min(a, b); }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
@@ -17,7 +15,5 @@ namespace UnityEngine
 		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
 		public static float Floor(float v) { return (float)Math.Floor(v); }
 		public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
-		public static int RoundToInt(float v) { return (int)Math.Round(v); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 }

@@ -16,16 +16,6 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time });
 		}
 
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.invokes.RemoveAll(i => i.owner == (object)this);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
@@ -37,9 +27,9 @@ namespace UnityEngine
 			return Start(routine, null);
 		}
 
-		public Coroutine StartCoroutine(string methodName, object value = null)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			return Start(Engine.Call(this, methodName, value, value != null) as IEnumerator, methodName);
+			return Start(Engine.Call(this, methodName) as IEnumerator, methodName);
 		}
 
 		Coroutine Start(IEnumerator routine, string methodName)

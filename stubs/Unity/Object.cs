@@ -60,7 +60,7 @@ namespace UnityEngine
 			Engine.Kill(obj);
 		}
 
-		/// <summary>A deep copy of a GameObject (or of a component's GameObject, giving the copied component).</summary>
+		/// <summary>A deep copy of a GameObject.</summary>
 		public static Object Instantiate(Object original)
 		{
 			return Engine.Clone(original);
@@ -74,11 +74,6 @@ namespace UnityEngine
 						if (type.IsInstanceOfType(c))
 							return c;
 			return null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return FindObjectOfType(typeof(T)) as T;
 		}
 
 		/// <summary>Nothing to do: there is one scene and it is never unloaded.</summary>

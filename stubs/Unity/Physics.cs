@@ -42,7 +42,7 @@ namespace UnityEngine
 				if (near >= 0 && near <= far && (near < best || hitInfo.collider == null))
 				{
 					best = near;
-					hitInfo = new RaycastHit { collider = c, point = origin + d * near, distance = near };
+					hitInfo = new RaycastHit { collider = c, point = origin + d * near  };
 				}
 			}
 			return hitInfo.collider != null;
@@ -99,8 +99,8 @@ namespace UnityEngine
 
 		static void Both(Collider a, Collider b, string message, bool collision)
 		{
-			Engine.Send(Receivers(a), message, collision ? new Collision { collider = b } : b, true, SendMessageOptions.DontRequireReceiver);
-			Engine.Send(Receivers(b), message, collision ? new Collision { collider = a } : a, true, SendMessageOptions.DontRequireReceiver);
+			Engine.Send(Receivers(a), message, collision ? new Collision() : b, true, SendMessageOptions.DontRequireReceiver);
+			Engine.Send(Receivers(b), message, collision ? new Collision() : a, true, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static GameObject[] Receivers(Collider c)

@@ -9,11 +9,6 @@ namespace UnityEngine
 	{
 		public float depth { get; set; }
 
-		/// <summary>The first enabled camera on a live object tagged "MainCamera".</summary>
-		public static Camera main
-		{
-			get { return Engine.objects.Where(g => g.live && g.tag == "MainCamera").SelectMany(g => g.components.OfType<Camera>()).FirstOrDefault(c => c.enabled); }
-		}
 	}
 
 	/// <summary>Colours by shader property name ("_Color", "_SecondaryColor", "_ReflectColor", ...).</summary>
@@ -31,18 +26,12 @@ namespace UnityEngine
 			colors = new Dictionary<string, Color>(source.colors);
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
 		public void SetColor(string propertyName, Color color)
 		{
 			colors[propertyName] = color;
 		}
 
-		/// <summary>The colour set under that name, else white.</summary>
-		public Color GetColor(string propertyName)
-		{
-			return colors.TryGetValue(propertyName, out Color c) ? c : Color.white;
-		}
 	}
 
 	/// <summary>A renderer with its own materials (one by default); Instantiate gives a copy its own copies.</summary>
@@ -50,19 +39,13 @@ namespace UnityEngine
 	{
 		Material[] mats;
 
-		public bool enabled { get; set; } = true;
 
 		public Material[] materials
 		{
 			get { return mats ?? (mats = new[] { new Material { name = name } }); }
-			set { mats = value; }
+			
 		}
 
-		public Material material
-		{
-			get { return materials[0]; }
-			set { materials = new[] { value }; }
-		}
 	}
 
 	/// <summary>A mesh's renderer.</summary>

@@ -50,12 +50,10 @@ namespace UnityEngine
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			string json = File.Exists(file + ".json") ? File.ReadAllText(file + ".json") : null;
 			if (type == typeof(TextAsset))
-				o = json == null && !File.Exists(file + ".txt") ? null : new TextAsset { name = Path.GetFileName(path), text = json ?? File.ReadAllText(file + ".txt") };
+				o = json == null ? null : new TextAsset { name = Path.GetFileName(path), text = json };
 			else if (type.IsAssignableFrom(typeof(GameObject)))
 				o = json == null ? null : Prefab(json, Path.GetFileName(path));
-			else if (typeof(Component).IsAssignableFrom(type))
-				o = json == null ? Prefab("{\"components\":[{\"type\":\"" + type.FullName + "\"}]}", path).GetComponent(type) : Prefab(json, Path.GetFileName(path)).GetComponent(type);
-			else
+			else if (type != typeof(AudioClip) || json != null)
 			{
 				o = (Object)Activator.CreateInstance(type, true);
 				o.name = path;
@@ -94,10 +92,6 @@ namespace UnityEngine
 			g.transform.SetParent(parent, false);
 			if (e.TryGetProperty("active", out JsonElement a))
 				g.SetActive(a.GetBoolean());
-			if (e.TryGetProperty("tag", out JsonElement tag))
-				g.tag = tag.GetString();
-			if (e.TryGetProperty("layer", out JsonElement layer))
-				g.layer = layer.GetInt32();
 			if (e.TryGetProperty("components", out JsonElement cs))
 				foreach (JsonElement c in cs.EnumerateArray())
 				{
@@ -105,7 +99,7 @@ namespace UnityEngine
 					if (t == null)
 						Debug.LogError("Prefab " + name + ": no component type " + c.GetProperty("type"));
 					else
-						sets.Add((t == typeof(Transform) ? g.transform : g.Attach(t), c));
+						sets.Add((g.Attach(t), c));
 				}
 			if (e.TryGetProperty("children", out JsonElement children))
 				foreach (JsonElement c in children.EnumerateArray())
@@ -149,13 +143,6 @@ namespace UnityEngine
 		{
 			if (e.ValueKind == JsonValueKind.Null)
 				return null;
-			if (e.ValueKind == JsonValueKind.Array && (t == typeof(Color) || t == typeof(Vector3) || t == typeof(Vector2)))
-			{
-				float[] v = e.EnumerateArray().Select(x => x.GetSingle()).ToArray();
-				if (t == typeof(Color))
-					return new Color(v[0], v[1], v[2], v.Length > 3 ? v[3] : 1);
-				return t == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
-			}
 			if (typeof(Object).IsAssignableFrom(t))
 			{
 				string s = e.GetString();

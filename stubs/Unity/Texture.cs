@@ -8,17 +8,13 @@ namespace UnityEngine
 	/// <summary>A blank image of some size.</summary>
 	public class Texture : Object
 	{
-		public int width { get; set; } = 64;
-		public int height { get; set; } = 64;
+		public int width { get; set; }
+		public int height { get; set; }
 	}
 
 	/// <summary>A blank 2D texture; EncodeToPNG gives a valid transparent PNG of its size.</summary>
 	public class Texture2D : Texture
 	{
-		Texture2D()
-		{
-		}
-
 		public Texture2D(int width, int height)
 		{
 			this.width = width;

@@ -16,15 +16,5 @@ namespace UnityEngine
 		{
 			return new Vector3(v.x, v.y, 0);
 		}
-
-		public static implicit operator Vector2(Vector3 v)
-		{
-			return new Vector2(v.x, v.y);
-		}
-
-		public override string ToString()
-		{
-			return ((Vector3)this).ToString().Replace(", 0.0)", ")");
-		}
 	}
 }

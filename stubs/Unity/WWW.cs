@@ -11,20 +11,16 @@ namespace UnityEngine
 	/// Yielded by a coroutine, it resumes it when done. error is null on success, else the failure's message
 	/// or the status ("404 Not Found"). The engine's frame waits (up to 10 s) for requests under way.
 	/// </summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
 		internal static readonly List<Task> pending = new List<Task>();
 		readonly Task task;
 		string body, failure;
 
-		public WWW(string url) : this(url, null)
-		{
-		}
-
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
+			
 			task = Run(url, form);
 			lock (pending)
 				pending.Add(task);
@@ -57,15 +53,11 @@ namespace UnityEngine
 			Task.WaitAll(all, TimeSpan.FromSeconds(10));
 		}
 
-		public string url { get; }
 		public bool isDone { get { return task.IsCompleted; } }
 		public string text { get { return isDone ? body ?? "" : ""; } }
 		public string error { get { return isDone ? failure : null; } }
 		public AssetBundle assetBundle { get { return new AssetBundle(); } }
 
-		public void Dispose()
-		{
-		}
 	}
 
 	/// <summary>Form fields for a WWW POST.</summary>

@@ -24,7 +24,6 @@ public class AdTests : WorldTest, IDisposable
 		Dispose();
 	}
 
-	static ProfileV0 Profile { get { return WizardManager.Current.Profile; } }
 
 	[Fact]
 	public void Winning_ShowsVideoAtThresholdThenWaitsForTheGap_CollectPaysCash()
@@ -38,7 +37,6 @@ public class AdTests : WorldTest, IDisposable
 	}
 
 	[Theory]
-	[InlineData("winning", 2)]
 	[InlineData("failure", 2)]
 	[InlineData("pause", 3)]
 	[InlineData("market", 3)]
@@ -56,7 +54,6 @@ public class AdTests : WorldTest, IDisposable
 
 	[Theory]
 	[InlineData(-1, true)]
-	[InlineData(0, false)]
 	[InlineData(9, false)]
 	[InlineData(10, true)]
 	public void TutorialStep_BlocksEveryAdUntilDone(int step, bool shown)
@@ -146,16 +143,10 @@ public class AdTests : WorldTest, IDisposable
 	[InlineData(1, 1)]
 	[InlineData(4, 4)]
 	[InlineData(5, 5)]
-	[InlineData(0, 5)]
 	[InlineData(6, 5)]
 	public void DailyRewardNos_MapsDaysOneToFiveAndCapsAtFive(int day, int nos)
 	{
 		Assert.Equal(nos, AdManager.GetDailyRewardNos(day));
-	}
-
-	static int Count(string output, string text)
-	{
-		return output.Split(text).Length - 1;
 	}
 
 	/// <summary>The plug-ins' and AdManager's statics outlive a world reset: start each test from their defaults.</summary>

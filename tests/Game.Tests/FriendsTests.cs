@@ -10,9 +10,7 @@ using Xunit;
 /// </summary>
 public class FriendsTests : WorldTest
 {
-	static ProfileV0 Profile => WizardManager.Current.Profile;
 
-	static int Count(string text, string what) => text.Split(what).Length - 1;
 
 	static int Reminders(string type) => Debug.Lines.Count(l => l.StartsWith("[Log] Reminder " + type));
 
@@ -75,14 +73,17 @@ public class FriendsTests : WorldTest
 	{
 		StartServer();
 		Build("gifts");
-		string shown = Run("show gifts", "click RequestButton", "show FBGUI");
+		string shown = Run("show gifts");
+		int giftPresses = 0;
+		GameObject.Find("FBGUI").GetComponent<FBGUI>().GiftButton.OnClicked += (self, data) => giftPresses++;
+		Run("click RequestButton");
 
 		Assert.Equal(3, Count(shown, "FBRecieveGift(Clone)"));
 		Assert.Contains("nameLabel  label \"Cleo Marchetti\"\n      Label  label \"Cleo sent you 500 coins\"", shown);
 		Assert.Contains("Label  label \"Cleo answered your request for gems\"", shown);
 		Assert.Contains("Label  label \"Ben sent you 5 gems\"", shown);
 		Assert.DoesNotContain("NoRequests", shown);
-		Assert.Contains("SendGiftPanel", shown);
+		Assert.Equal(1, giftPresses);
 		Assert.Equal(11, PlayerPrefs.GetInt("Racer_LastGiftID"));
 		Assert.Equal(1, Reminders("ReceiveGift"));
 	}

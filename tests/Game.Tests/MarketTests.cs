@@ -8,7 +8,6 @@ using Xunit;
 /// </summary>
 public class MarketTests : WorldTest
 {
-	static ProfileV0 Profile => WizardManager.Current.Profile;
 
 	[Fact]
 	public void Market_ListsTierByCpiAcrossPages_BuysAffordableCar_RefusesOneBeyondMoney()

@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using TelvabexProfile;
 using UnityEngine;
 using Xunit;
@@ -24,11 +23,6 @@ public class MechanicTests : WorldTest
 		return utiles.findChildByName<T>(GameObject.Find("mechanic"), name) ?? GameObject.Find(name).GetComponent<T>();
 	}
 
-	static int Count(string text, string part)
-	{
-		return Regex.Matches(text, Regex.Escape(part)).Count;
-	}
-
 	[Fact]
 	public void Mechanic_OpensOnUpgrade_TabsShowOnlyTheirAnchor_CloseReturnsToMainCamera()
 	{
@@ -46,7 +40,7 @@ public class MechanicTests : WorldTest
 		}
 
 		shown = Run("click closeButton", "wait 0.2", "show");
-		Assert.Equal("Main Camera", Object.FindObjectOfType<GarageCameraManager>().currentCamera);
+		Assert.Equal("Main Camera", ((GarageCameraManager)Object.FindObjectOfType(typeof(GarageCameraManager))).currentCamera);
 		Assert.Contains("  mechanicButton", shown);
 		Assert.Contains("  driverButton", shown);
 		Assert.Contains("  badges\n  chat", shown);
@@ -66,7 +60,7 @@ public class MechanicTests : WorldTest
 		string shown = Run("click mechanicButton", "show");
 		Assert.Contains("Cannot upgrade special cars", shown);
 		Assert.DoesNotContain("mechanicPanel", shown);
-		Assert.True(Object.FindObjectOfType<CameraRotate>().enabled);
+		Assert.True(((CameraRotate)Object.FindObjectOfType(typeof(CameraRotate))).enabled);
 	}
 
 	[Fact]
@@ -123,7 +117,7 @@ public class MechanicTests : WorldTest
 	public void DriverPanel_TapOffItsNguiObjectsGivesControlBackToTheCamera()
 	{
 		Build("mechanic");
-		CameraRotate rotate = Object.FindObjectOfType<CameraRotate>();
+		CameraRotate rotate = ((CameraRotate)Object.FindObjectOfType(typeof(CameraRotate)));
 		Assert.False(rotate.enabled);
 		Run("tap driverPanel");
 		Assert.False(rotate.enabled);

@@ -9,9 +9,7 @@ using Xunit;
 /// </summary>
 public class PdaTests : WorldTest
 {
-	static ProfileV0 Profile => WizardManager.Current.Profile;
 
-	static int Count(string text, string what) => text.Split(what).Length - 1;
 
 	string Open()
 	{

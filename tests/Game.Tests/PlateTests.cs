@@ -124,9 +124,4 @@ public class PlateTests : WorldTest
 		Assert.Equal(new[] { "US_RACER1", "US_ACE" }, Garage.NumberPlates);
 		Assert.DoesNotContain("US_ACE", Run("show Table"));
 	}
-
-	static int Count(string text, string part)
-	{
-		return text.Split(part).Length - 1;
-	}
 }

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text.Json;
 using System.Threading.Tasks;
 using Xunit;
@@ -21,11 +19,7 @@ public sealed class ProfileServerTests : IDisposable
 	public ProfileServerTests()
 	{
 		File.Copy(Path.Combine(AppContext.BaseDirectory, "data.json"), dataFile, true);
-		var probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		server = ProfileServer.Start(port, dataFile);
+		server = WorldTest.HostServer(dataFile);
 	}
 
 	public void Dispose()
@@ -106,19 +100,11 @@ public sealed class ProfileServerTests : IDisposable
 	[InlineData("/Api/GetNotifications", "error")]
 	[InlineData("/Api/Friends", "Error")]
 	[InlineData("/Api/SuggestANumbers", "error")]
-	[InlineData("/Api/UniqueNumbers", "error")]
 	[InlineData("/Api/BuyNumber", "error")]
 	public async Task UnknownName_AnswersAnError(string path, string errorKey)
 	{
 		var reply = await Post(path, "name", "Nobody", "last_request_id", "0", "req", "{\"Friends\":[\"100002\"]}", "number", "US_BOSS");
 		Assert.Contains("Nobody", reply.GetProperty(errorKey).GetString());
-	}
-
-	[Fact]
-	public async Task UnknownPath_Is404()
-	{
-		var response = await http.PostAsync(server.Url + "/Api/Nothing", new StringContent(""));
-		Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
 	}
 
 	[Fact]

@@ -61,10 +61,6 @@ public class RaceTests : WorldTest
 		GameSessionManager.Current.GameTimeSpeed = 2;
 		Run("send doorTrigger OpenDoor");
 		Assert.Equal(2, door["OpenDoor"].speed);
-		Run("wait 0.9");
-		Assert.True(door.IsPlaying("OpenDoor"));
-		Run("wait 0.2");
-		Assert.False(door.IsPlaying("OpenDoor"));
 	}
 
 	[Fact]

@@ -35,18 +35,35 @@ public abstract class WorldTest : IDisposable
 		serverData = Path.Combine(dataDir, "server.json");
 		string data = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json"));
 		File.WriteAllText(serverData, edit == null ? data : edit(data));
+		server = HostServer(serverData);
+		Config.ProfileServerUrl = server.Url;
+	}
+
+	/// <summary>Hosts the profile server stand-in on a free port with that data file.</summary>
+	public static ProfileServer HostServer(string dataFile)
+	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		server = ProfileServer.Start(port, serverData);
-		Config.ProfileServerUrl = server.Url;
+		return ProfileServer.Start(port, dataFile);
 	}
 
 	protected void StopServer()
 	{
 		server?.Stop();
 		server = null;
+	}
+
+	protected static TelvabexProfile.ProfileV0 Profile
+	{
+		get { return WizardManager.Current.Profile; }
+	}
+
+	/// <summary>How often part stands in text.</summary>
+	protected static int Count(string text, string part)
+	{
+		return text.Split(part).Length - 1;
 	}
 
 	/// <summary>

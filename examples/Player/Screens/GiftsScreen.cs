@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The received gifts list (RecieveGifts: grid "Gifts", "NoRequests", "RequestButton") beside the Facebook
-/// panel FBGUI, whose "GiftButton" opens its "SendGiftPanel".
+/// panel FBGUI with its "GiftButton".
 /// </summary>
 [Screen("gifts")]
 public static class GiftsScreen
@@ -12,10 +12,6 @@ public static class GiftsScreen
 		FBGUI fb = Scene.Make<FBGUI>("FBGUI");
 		fb.GiftButton = Scene.Make<Action>("GiftButton", fb.gameObject);
 		Scene.Make<UILabel>("Label", fb.GiftButton.gameObject).text = "Send gifts";
-		UILabel panel = Scene.Make<UILabel>("SendGiftPanel", fb.gameObject);
-		panel.text = "Choose friends to send a gift to";
-		panel.gameObject.SetActive(false);
-		fb.GiftButton.OnClicked += (self, data) => panel.gameObject.SetActive(true);
 
 		RecieveGifts gifts = Scene.Make<RecieveGifts>("gifts");
 		gifts.DragCamera = Scene.Make<UIDraggableCamera>("GiftsCamera", gifts.gameObject);

@@ -19,19 +19,19 @@ namespace UnityEngine.Advertisements
 			NextResult = ShowResult.Finished;
 		}
 
-		public static void Initialize(string appId, bool testMode = false)
+		public static void Initialize(string appId, bool testMode)
 		{
 			isInitialized = true;
 		}
 
-		public static bool isReady(string zoneId = null)
+		public static bool isReady(string zoneId)
 		{
 			return isInitialized;
 		}
 
-		public static void Show(string zoneId = null, ShowOptions options = null)
+		public static void Show(string zoneId, ShowOptions options)
 		{
-			options?.resultCallback?.Invoke(NextResult);
+			options.resultCallback(NextResult); 
 		}
 	}
 
