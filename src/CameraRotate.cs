@@ -5,15 +5,10 @@ using UnityEngine;
 /// </summary>
 public class CameraRotate : MonoBehaviour
 {
-	/// <summary>The main GUI shown again when a panel gives control back.</summary>
-	public GameObject gui;
-
-	/// <summary>Called by a closing panel (MechanicGUI, PdaGUI): rotation on, GUI shown.</summary>
+	/// <summary>Called by a closing panel (MechanicGUI, PdaGUI): rotation on.</summary>
 	public void EnableAll(MonoBehaviour caller)
 	{
 		enabled = true;
-		if (gui != null)
-			gui.SetActive(true);
 	}
 
 	/// <summary>The "EnableGUI" message a closing GUI object sends with itself.</summary>

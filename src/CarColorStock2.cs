@@ -1,11 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// The material colours of a rim (tire) colour.
+/// The material colours of a rim (tire) colour, as a body colour's.
 /// </summary>
-public class CarColorStock2
+public class CarColorStock2 : CarColorStock
 {
-	public Color primaryColor;
-	public Color secondaryColor;
-	public Color reflectionColor;
 }

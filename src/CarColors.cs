@@ -14,29 +14,23 @@ public static class CarColors
 		{ "Green", new Color(0.1f, 0.7f, 0.1f) },
 		{ "Blue", new Color(0.1f, 0.2f, 0.85f) },
 		{ "Yellow", new Color(0.95f, 0.85f, 0.1f) },
-		{ "Orange", new Color(1f, 0.5f, 0f) },
 		{ "Purple", new Color(0.5f, 0.1f, 0.6f) },
 		{ "Pink", new Color(1f, 0.4f, 0.7f) },
-		{ "Cyan", new Color(0f, 0.85f, 0.9f) },
-		{ "Brown", new Color(0.45f, 0.25f, 0.1f) },
 		{ "Gold", new Color(0.85f, 0.65f, 0.15f) },
 		{ "Silver", new Color(0.75f, 0.75f, 0.78f) },
 		{ "Gray", new Color(0.5f, 0.5f, 0.5f) },
-		{ "Grey", new Color(0.5f, 0.5f, 0.5f) },
 		{ "Black", new Color(0.05f, 0.05f, 0.05f) },
 		{ "White", new Color(0.95f, 0.95f, 0.95f) },
 	};
 
 	public static CarColorStock getCarColorStock(string key)
 	{
-		Color c;
-		return Lookup(key, out c) ? new CarColorStock { primaryColor = c, secondaryColor = Darker(c), reflectionColor = Lighter(c) } : null;
+		return Fill(new CarColorStock(), key);
 	}
 
 	public static CarColorStock2 getCarColorStock2(string key)
 	{
-		Color c;
-		return Lookup(key, out c) ? new CarColorStock2 { primaryColor = c, secondaryColor = Darker(c), reflectionColor = Lighter(c) } : null;
+		return Fill(new CarColorStock2(), key);
 	}
 
 	public static CarColorStock getNeonColorStocks(string key)
@@ -49,11 +43,19 @@ public static class CarColors
 		return getCarColorStock(key);
 	}
 
-	static bool Lookup(string key, out Color c)
+	/// <summary>The stock with the colours of the key's colour word, or null when it names none.</summary>
+	static T Fill<T>(T stock, string key) where T : CarColorStock
 	{
-		c = default(Color);
+		Color c;
 		string[] parts = key == null ? null : key.Split('_');
-		return parts != null && parts.Length > 1 && named.TryGetValue(parts[1], out c);
+		if (parts == null || parts.Length < 2 || !named.TryGetValue(parts[1], out c))
+		{
+			return null;
+		}
+		stock.primaryColor = c;
+		stock.secondaryColor = Darker(c);
+		stock.reflectionColor = Lighter(c);
+		return stock;
 	}
 
 	static Color Darker(Color c)

@@ -7,12 +7,10 @@ public static class GameRules
 	public class CountryInfo
 	{
 		public string Code;
-		public string Name;
 
-		public CountryInfo(string code, string name)
+		public CountryInfo(string code)
 		{
 			Code = code;
-			Name = name;
 		}
 	}
 
@@ -37,16 +35,16 @@ public static class GameRules
 	/// <summary>Countries shown in the flag list. Only two-letter codes get a flag.</summary>
 	public static readonly CountryInfo[] COUNTRY_INFOS =
 	{
-		new CountryInfo("US", "United States"),
-		new CountryInfo("GB", "United Kingdom"),
-		new CountryInfo("DE", "Germany"),
-		new CountryInfo("FR", "France"),
-		new CountryInfo("IT", "Italy"),
-		new CountryInfo("ES", "Spain"),
-		new CountryInfo("CG", "Generic"),
-		new CountryInfo("JP", "Japan"),
-		new CountryInfo("INT", "International"),
-		new CountryInfo("GB-WLS", "Wales"),
+		new CountryInfo("US"),
+		new CountryInfo("GB"),
+		new CountryInfo("DE"),
+		new CountryInfo("FR"),
+		new CountryInfo("IT"),
+		new CountryInfo("ES"),
+		new CountryInfo("CG"),
+		new CountryInfo("JP"),
+		new CountryInfo("INT"),
+		new CountryInfo("GB-WLS"),
 	};
 
 	/// <summary>Plate styles. "CG" is the generic style that other codes fall back to; it comes first,

@@ -21,7 +21,6 @@ public static class GuiManager
 	public static void DestroyMessage()
 	{
 		Close(popup);
-		Close(GameObject.Find("PopupMessage"));
 	}
 
 	/// <summary>"OKMessage": title, message and an "OKButton" (labelled button) that closes it. target and the

@@ -11,7 +11,7 @@ public class MarketItemBehav : MonoBehaviour
 	public GameObject Frequency;
 	public int frequencyCount;
 	public bool startTimer;
-	/// <summary>When the bought item is delivered (UTC); startTimer is cleared then.</summary>
+	/// <summary>When the bought item is delivered (UTC).</summary>
 	public DateTime ExpAt;
 
 	/// <summary>Takes the item; the owned badge hides until the derived cell shows a count.</summary>
@@ -30,7 +30,7 @@ public class MarketItemBehav : MonoBehaviour
 		bool gold = MyItem.Gold > 0;
 		if (!WizardManager.Current.BuyItem(MyItem, gold))
 		{
-			GuiManager.ShowMessageTwoButtons("Generic/dialogues/pr_manager", gameObject, gold ? "Not Enough Gold" : "No Money!", "You don't have enough " + (gold ? "gold" : "money") + ".\nWould you like to buy some?", "Cancel", "Shop", string.Empty, "Shop", string.Empty);
+			GuiManager.ShowMessageTwoButtons("Generic/dialogues/pr_manager", gameObject, gold ? "Not Enough Gold" : "No Money!", "You don't have enough " + (gold ? "gold" : "money") + ".\nWould you like to buy some?", "Cancel", "Shop", string.Empty, string.Empty, string.Empty);
 			return false;
 		}
 		startTimer = true;
@@ -46,11 +46,5 @@ public class MarketItemBehav : MonoBehaviour
 			if (paid)
 				Buy();
 		});
-	}
-
-	void Update()
-	{
-		if (startTimer && DateTime.UtcNow >= ExpAt)
-			startTimer = false;
 	}
 }

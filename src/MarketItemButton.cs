@@ -5,13 +5,8 @@ using UnityEngine;
 /// </summary>
 public class MarketItemButton : MonoBehaviour
 {
-	public TelvabexProfile.ProfileV0.Market.Item Item;
-	public string Category;
-
 	public void SetupItem(TelvabexProfile.ProfileV0.Market.Item item, string category)
 	{
-		Item = item;
-		Category = category;
 		utiles.findChildByName<UILabel>(this, "Name").text = item.Name;
 		utiles.findChildByName<UILabel>(this, "Price").text = item.Gold > 0 ? item.Gold.ToString("N0") : item.Price.ToString("N0");
 	}

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -9,12 +8,6 @@ public class NumberCustomizationManager : MonoBehaviour
 	/// <summary>An Action's click handler (also called with nulls): removes the primary car's plate.</summary>
 	public void StartNoCustomCoRoutine(Action self, object data)
 	{
-		StartCoroutine(NoCustom());
-	}
-
-	IEnumerator NoCustom()
-	{
 		WizardManager.Current.SetCarNumberPlate(WizardManager.Current.Profile.Garage.PrimaryCar, -1);
-		yield break;
 	}
 }

@@ -20,9 +20,6 @@ public static class TelvabexGUI
 		/// <summary>The last screen asked for: "Market", "Calendar" or "Race".</summary>
 		public static string LastScreen;
 
-		/// <summary>The data of the last calendar request (a notification ID).</summary>
-		public static object LastScreenData;
-
 		public static void ToggleMechanicButton(bool show)
 		{
 			if (mechanicButton)
@@ -37,17 +34,17 @@ public static class TelvabexGUI
 
 		public static void onMarketClicked(Action self, object data)
 		{
-			Open("Market", data);
+			Open("Market");
 		}
 
 		public static void onCalendarClicked(Action self, object data)
 		{
-			Open("Calendar", data);
+			Open("Calendar");
 		}
 
 		public static void onRaceClicked(Action self, object data)
 		{
-			Open("Race", data);
+			Open("Race");
 		}
 
 		/// <summary>Buys the unlock of hood data (zero-based, so market tier data + 1) in the in-app store;
@@ -66,10 +63,9 @@ public static class TelvabexGUI
 			});
 		}
 
-		static void Open(string screen, object data)
+		static void Open(string screen)
 		{
 			LastScreen = screen;
-			LastScreenData = data;
 			Debug.Log("Screen requested: " + screen);
 		}
 	}

@@ -24,9 +24,4 @@ public class UILabelDynamic : MonoBehaviour
 				label.text = Text;
 		}
 	}
-
-	void Awake()
-	{
-		TextKey = textKey;
-	}
 }

@@ -8,7 +8,6 @@ public class top_menu_gui : MonoBehaviour
 	public GameObject lowerPart;
 	/// <summary>Badge shown while there is PDA news; its child "notificationLabel" shows the count.</summary>
 	public GameObject pdaNotification;
-	public int PDANotifications;
 
 	public void HideLowerPart()
 	{
@@ -34,7 +33,6 @@ public class top_menu_gui : MonoBehaviour
 
 	public void updatePDANotifications(int count)
 	{
-		PDANotifications = count;
 		if (pdaNotification == null)
 			return;
 		pdaNotification.SetActive(count > 0);

@@ -26,18 +26,12 @@ namespace PelriVio
 		public List<PlayerData> Players = new List<PlayerData>();
 		public float GameTimeSpeed = 1f;
 
-		/// <summary>The count scored in this race per achievement key, all players together.</summary>
-		public readonly Dictionary<string, int> Achievements = new Dictionary<string, int>();
-
 		/// <summary>How many times the cone camera was asked to refocus.</summary>
 		public int ConeFocusUpdates;
 
-		/// <summary>Counts n for key; the main player's achievements also go to the profile.</summary>
+		/// <summary>The main player's achievements go to the profile.</summary>
 		public void AchievementCompleted(int user, int car, string key, int n)
 		{
-			int count;
-			Achievements.TryGetValue(key, out count);
-			Achievements[key] = count + n;
 			if (user == MainPlayer.Index)
 				WizardManager.Current.AchievementCompleted(key, n);
 		}

@@ -15,7 +15,7 @@ public static class FB
 {
 	public static string LocalUserId = "100001";
 	public static string LocalUserName = "Local Racer";
-	public static string FriendsFile = Path.Combine(AppContext.BaseDirectory, "Resources", "FacebookFriends.json");
+	public static string FriendsFile = Path.Combine(AppContext.BaseDirectory, "FacebookFriends.json");
 
 	public static bool IsLoggedIn { get; private set; }
 	public static string UserId { get; private set; } = "";
