@@ -16,6 +16,8 @@ public static class TelvabexGUI
 		public static GameObject onlineGui;
 		public static GameObject mechanicButton;
 		public static GameObject driverButton;
+		/// <summary>Set by the scene: a closed PDA is inactive, which FindObjectOfType does not see.</summary>
+		public static PdaGUI pdaGui;
 
 		/// <summary>The last screen asked for: "Market", "Calendar" or "Race".</summary>
 		public static string LastScreen;
@@ -45,6 +47,24 @@ public static class TelvabexGUI
 		public static void onRaceClicked(Action self, object data)
 		{
 			Open("Race");
+		}
+
+		/// <summary>Opens the mechanic screen with camera rotation off; once it shows, the mechanic camera takes over
+		/// (a refusal gives rotation back, closing switches back to "Main Camera").</summary>
+		public static void onMechanicClicked(Action self, object data)
+		{
+			cameraRotate.enabled = false;
+			MechanicGUI mechanic = Object.FindObjectOfType(typeof(MechanicGUI)) as MechanicGUI;
+			mechanic.Show();
+			if (mechanic.isShowing)
+				(Object.FindObjectOfType(typeof(GarageCameraManager)) as GarageCameraManager).SwitchToCamera("MechanicCamera", 0.5f, CameraTransitionType.Moving);
+		}
+
+		/// <summary>Opens the PDA with camera rotation off; its close button gives rotation back.</summary>
+		public static void onPdaClicked(Action self, object data)
+		{
+			cameraRotate.enabled = false;
+			pdaGui.Show();
 		}
 
 		/// <summary>Buys the unlock of hood data (zero-based, so market tier data + 1) in the in-app store;

@@ -201,6 +201,9 @@ public static class Player
 			return "shake at " + Xyz(sh.transform.localPosition) + off;
 		case Animation an:
 			return "animation " + (string.Join(" ", an.clips.Select(k => k.Split(':')[0]).Where(an.IsPlaying)) is string p && p != "" ? p : "stopped") + off;
+		case billboard _:
+		case RotateTowards _:
+			return "facing " + Xyz(c.transform.forward) + off;
 		case AudioSource au:
 			return "audio " + au.clip?.name + (au.isPlaying ? " playing" : "") + off;
 		default:

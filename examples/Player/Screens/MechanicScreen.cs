@@ -11,7 +11,7 @@ public static class MechanicScreen
 	public static void Build()
 	{
 		GameObject cam = Scene.Make("garageCamera");
-		GarageCameraManager gcm = cam.AddComponent<GarageCameraManager>();
+		cam.AddComponent<GarageCameraManager>();
 		TelvabexGUI.MainGui.cameraRotate = cam.AddComponent<CameraRotate>();
 		Scene.Make<Camera>("Main Camera", cam);
 		Scene.Make<Camera>("MechanicCamera", cam).enabled = false;
@@ -43,13 +43,7 @@ public static class MechanicScreen
 		Scene.Make("AnchorCenterTable(Tuning)", mech.gui1);
 		Scene.Make("AnchorBottomTable(NumberPlate)", mech.gui1);
 		Scene.Make("AnchorBottomTable(Customize)", mech.gui1);
-		mechanicButton.OnClicked += (self, data) =>
-		{
-			TelvabexGUI.MainGui.cameraRotate.enabled = false;
-			mech.Show();
-			if (mech.isShowing)
-				gcm.SwitchToCamera("MechanicCamera", 0.5f, CameraTransitionType.Moving);
-		};
+		mechanicButton.OnClicked += TelvabexGUI.MainGui.onMechanicClicked;
 
 		SuspensionItemInfo susp = Scene.Make<SuspensionItemInfo>("suspension", upgrade);
 		foreach (string name in new[] { "nameLabel", "descLabel", "priceLabel", "xpLabel" })

@@ -21,7 +21,7 @@ public static class PdaScreen
 
 		GameObject root = Scene.Make("pda");
 		root.SetActive(false);
-		PdaGUI pda = root.AddComponent<PdaGUI>();
+		PdaGUI pda = TelvabexGUI.MainGui.pdaGui = root.AddComponent<PdaGUI>();
 		Action inbox = Button("Inbox", root, "Inbox");
 		Action ach = Button("AchievementsButton", root, "Achievements");
 		Action logs = Button("BattlelogButton", root, "Battle log");
@@ -65,11 +65,7 @@ public static class PdaScreen
 		Tab(logs, logList.gameObject, newsList.gameObject, ev);
 		Tab(news, newsList.gameObject, logList.gameObject, ev);
 		Tab(events, ev, newsList.gameObject, logList.gameObject);
-		pdaButton.OnClicked += (self, data) =>
-		{
-			TelvabexGUI.MainGui.cameraRotate.enabled = false;
-			pda.Show();
-		};
+		pdaButton.OnClicked += TelvabexGUI.MainGui.onPdaClicked;
 	}
 
 	static Action Button(string name, GameObject parent, string label)
