@@ -40,9 +40,7 @@ public class BlinkCar : MonoBehaviour
     {
         foreach(Collider col in allColliders)
         {
-            // Deactivates the collider's whole GameObject, which also hides any renderer on that
-            // same object.
-            col.gameObject.SetActive(false);
+            col.enabled = false;
         }
 
         foreach (Renderer ren in allRenderers)

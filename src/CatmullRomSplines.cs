@@ -18,8 +18,8 @@ public class CatmullRomSplines {
 	public void AddPoint(Vector3 v) 
 	{
 		vp.Add(v);
-		// Each point added shortens every segment. With 5 points, delta_t is 0.2.
-		delta_t = 1.0f / vp.Count;
+		// Each point added shortens every segment. With 5 points, delta_t is 0.25.
+		delta_t = 1.0f / Mathf.Max(vp.Count - 1, 1);
 	}
 	
 	private int bound(int pp) 
@@ -33,7 +33,7 @@ public class CatmullRomSplines {
 	
 	public void GetInterpolatedPoint(float t, out Vector3 v) 
 	{
-		// With 5 points and t = 0.5, p is 2 and ft is 0.5. Indices are clamped, so the end
+		// With 5 points and t = 0.6, p is 2 and ft is 0.4. Indices are clamped, so the end
 		// segments repeat their end points.
 		int p = (int)(t / delta_t);
 		

@@ -15,9 +15,9 @@ public class DoorTrigger : MonoBehaviour {
       return;
     }
 
-    // The collider must sit two levels below the object that holds CarOwner. A collider with no
-    // parent or grandparent throws here.
-    CarOwner owner = collider.transform.parent.parent.gameObject.GetComponent<CarOwner>();
+    // The collider must sit two levels below the object that holds CarOwner.
+    Transform parent = collider.transform.parent;
+    CarOwner owner = parent != null && parent.parent != null ? parent.parent.gameObject.GetComponent<CarOwner>() : null;
     if (owner)
     {
       if (occupants.Contains(owner))

@@ -44,6 +44,10 @@ public class RadioChanger : MonoBehaviour {
 	/// Moves to the next track and wraps around: with 3 tracks, index 2 goes to 0.
 	/// </summary>
 	void OnClick () {
+    if (audios.Length == 0)
+    {
+      return;
+    }
     int selectedRadio = PlayerPrefs.GetInt("SelectedRadio", 0);
     selectedRadio++;
     if (selectedRadio >= audios.Length)

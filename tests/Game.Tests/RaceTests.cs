@@ -155,25 +155,31 @@ public class RaceTests : WorldTest
 		}
 		for (int i = 0; i < points.Length; i++)
 		{
-			spline.GetInterpolatedPoint(i / 4f, out Vector3 v);
+			spline.GetInterpolatedPoint(i / 3f, out Vector3 v);
 			Assert.True(v == points[i]);
 		}
+		spline.GetInterpolatedPoint(0.9f, out Vector3 late);
+		Assert.True((late - points[3]).magnitude > 0.1f);
 	}
 
 	[Fact]
-	public void BlinkCar_HidesColliderAtOnce_TogglesBody_GoesAfterSixSteps()
+	public void BlinkCar_TurnsCollidersOffAtOnce_OnItsRootToo_TogglesBody_GoesAfterSixSteps()
 	{
 		Build("race");
 		GameObject wreck = GameObject.Find("wreck"), mesh = GameObject.Find("wreck/mesh");
-		Assert.False(wreck.transform.Find("collider").gameObject.activeSelf);
+		GameObject car = Scene.Make("blinker");
+		BoxCollider root = car.AddComponent<BoxCollider>(), body = Scene.Make<BoxCollider>("body", car);
+		body.gameObject.AddComponent<MeshRenderer>();
+		car.AddComponent<BlinkCar>();
 		Run("wait 0.3");
-		Assert.True(mesh.activeSelf);
+		Assert.True(mesh.activeSelf && car.activeSelf && body.gameObject.activeSelf);
+		Assert.False(wreck.transform.Find("collider").GetComponent<BoxCollider>().enabled || root.enabled || body.enabled);
 		Run("wait 0.5");
 		Assert.False(mesh.activeSelf);
 		Run("wait 2.1");
 		Assert.True(wreck.activeSelf);
 		Run("wait 0.2");
-		Assert.False(wreck.activeSelf);
+		Assert.False(wreck.activeSelf || car.activeSelf);
 	}
 
 	[Fact]
