@@ -152,9 +152,9 @@ public class PRNotification : MonoBehaviour
         gamed.MarketRestriction = new System.Collections.Generic.List<string>();
         gamed.MarketRestriction.Add(MyNotification.Data);
 
-        // driverIndex is set only on the LoadDriver path, so the LoadCar path passes null
-        // selections.
-        if (driverIndex != -1)
+        // LoadCar passes its car with no driver, LoadDriver its driver with no car; null
+        // selections only when neither is found.
+        if (driverIndex != -1 || carIndex != -1)
         {
           WizardManager.Current.SetCurrentGame(
             new int[] { driverIndex }, new int[] { carIndex }, lastUnlockedHood, garage, game, true, System.DateTime.UtcNow);

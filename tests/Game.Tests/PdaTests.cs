@@ -64,7 +64,8 @@ public class PdaTests : WorldTest
 		SnapshotV0 s = Profile.Snapshot;
 		GamePropertyV0 game = Profile.Areas[0].Garages[1].Games[0];
 		Assert.Equal((0, 1, 0), (s.LastHood, s.LastGarage, s.LastGame));
-		Assert.Null(s.PlayingCars);
+		Assert.Equal(new[] { -1 }, s.PlayingDrivers);
+		Assert.Equal(new[] { 0 }, s.PlayingCars);
 		Assert.Equal(new[] { "Car_Coupe_1" }, game.MarketRestriction);
 		Assert.True(game.CareerAI);
 		Assert.Same(game, ((TeamVSTeam)Object.FindObjectOfType(typeof(TeamVSTeam))).overrideGame);
