@@ -32,6 +32,7 @@ public class Inbox : MonoBehaviour
         Prefab = Resources.Load("InboxNotification") as GameObject;
         
         lastNotificationID = PlayerPrefs.GetInt(WizardManager.Current.Profile.Name + "_LastInboxNotificationID");
+        NotificationCount = 0;
         
         // Clears rows from an earlier Load so a reload does not duplicate entries.
         foreach (Transform child in Table.transform)
@@ -66,6 +67,7 @@ public class Inbox : MonoBehaviour
 
                 if (reply.error == null)
                 {
+                    int lastSeenID = lastNotificationID;
                     foreach (var notifReply in reply.notifications)
                     {
                         if (notifReply == null) continue;
@@ -92,10 +94,8 @@ public class Inbox : MonoBehaviour
 
                         // Throws a FormatException if the ID is not an integer, landing in the
                         // catch and dropping the remaining notifications.
-                        if (int.Parse(notif.ID) > lastNotificationID)
+                        if (int.Parse(notif.ID) > lastSeenID)
                         {
-                            // NotificationCount is never reset in Load, so repeated loads keep
-                            // adding to it.
                             NotificationCount++;
                             UpdateNotification();
                         }

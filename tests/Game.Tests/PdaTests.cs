@@ -33,14 +33,17 @@ public class PdaTests : WorldTest
 	}
 
 	[Fact]
-	public void Inbox_CountsOnlyIdsAboveThePlayersLastSeen()
+	public void Inbox_CountsOnlyIdsAboveThePlayersLastSeen_InAnyOrder_AfreshOnEachLoad()
 	{
-		StartServer();
+		StartServer(d => d.Replace("\"ID\": \"1\"", "\"ID\": \"9\""));
 		Build("pda");
 		PlayerPrefs.SetInt("Racer_LastInboxNotificationID", 2);
 
-		Assert.Contains("notificationLabel  label \"2\"", Run("click pdaButton", "show Inbox"));
-		Assert.Equal(4, PlayerPrefs.GetInt("Racer_LastInboxNotificationID"));
+		Assert.Contains("notificationLabel  label \"3\"", Run("click pdaButton", "show Inbox"));
+		Assert.Equal(9, PlayerPrefs.GetInt("Racer_LastInboxNotificationID"));
+		StopServer();
+		StartServer(d => d.Replace("\"ID\": \"1\"", "\"ID\": \"10\""));
+		Assert.Contains("notificationLabel  label \"1\"", Run("click AchievementsButton", "click Inbox", "show Inbox"));
 	}
 
 	[Fact]
