@@ -118,7 +118,7 @@ public class PdaGUI : MonoBehaviour {
         hideLogs();
         hideNews();
         hideInbox();
-        topGui.ShowLowerPart();
+        if(topGui!=null) topGui.ShowLowerPart();
         this.gameObject.SetActive(false);
     }
     #region button handlers
@@ -173,7 +173,7 @@ public class PdaGUI : MonoBehaviour {
                 float pc1 = p1.Count / p1.CountToDo;
                 float pc2 = p2.Count / p2.CountToDo;
                 if (p1.Count >= p1.CountToDo && !p1.Claimed) {
-                    return -1;
+                    return (p2.Count >= p2.CountToDo && !p2.Claimed) ? pc2.CompareTo(pc1) : -1;
                 }
                 if (p2.Count >= p2.CountToDo && !p2.Claimed) {
                     return 1;
@@ -249,6 +249,8 @@ public class PdaGUI : MonoBehaviour {
         // Hide restores the top menu's lower part, so destroying the menu does not leave it
         // hidden.
         Hide();
+        if (WizardManager.HasCurrent)
+            WizardManager.Current.Profile.OnGemsChanged -= UpdateAchievementNotification;
     }
      IEnumerator LoadItems() {
         yield break;

@@ -103,6 +103,7 @@ public class PdaTests : WorldTest
 	{
 		Build("pda");
 		Achievement[] a = Profile.Achievements.achievements.ToArray();
+		a[0].Count = 2;
 		a[1].Count = 2;
 		a[2].Count = 5;
 		Profile.Achievements.achievements.Add(new Achievement { Name = "Done", Gold = 1, Count = 1, Claimed = true });
@@ -112,11 +113,26 @@ public class PdaTests : WorldTest
 		Profile.BattleLogsNotificationsCount = 1;
 		string shown = Run("click pdaButton", "show pda", "click AchievementsButton", "show offset");
 
-		Assert.Contains("offset\n  row0  label \"Wall tapper  5/5  gold 3\"\n  row1  label \"Done  1/1  gold 1  claimed\"\n"
-			+ "  row2  label \"Social racer  0/1  gold 5\"\n  row3  label \"Tuner  2/3  gold 10\"\n", shown);
+		Assert.Contains("offset\n  row0  label \"Social racer  2/1  gold 5\"\n  row1  label \"Wall tapper  5/5  gold 3\"\n"
+			+ "  row2  label \"Done  1/1  gold 1  claimed\"\n  row3  label \"Tuner  2/3  gold 10\"\n", shown);
 		Assert.DoesNotContain("Free", shown);
-		Assert.Contains("achievementBadge\n      notificationLabel  label \"1\"", shown);
+		Assert.Contains("achievementBadge\n      notificationLabel  label \"2\"", shown);
 		Assert.Contains("battleBadge\n      notificationLabel  label \"2\"", shown);
+	}
+
+	[Fact]
+	public void DestroyedMenu_NeverShownRaisesNothing_ShownIsNoLongerCalledOnGemChanges()
+	{
+		Build("pda");
+		TelvabexGUI.MainGui.pdaGui.gameObject.SetActive(true);
+		Object.DestroyImmediate(TelvabexGUI.MainGui.pdaGui.gameObject);
+		Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("[Exception]"));
+
+		Engine.Reset();
+		Open();
+		Profile.Achievements.achievements[0].Count = 1;
+		Object.DestroyImmediate(TelvabexGUI.MainGui.pdaGui.gameObject);
+		Profile.OnGemsChangedFire();
 	}
 
 	[Fact]
