@@ -422,11 +422,10 @@ public class CarSmokeJobManager : MonoBehaviour
 				if ((customisationManager != null) && (isActivated == true))
 				{
                     string time = string.Empty;
-                    // TimeSpan.Hours leaves out whole days, so waits of a day or more show too
-                    // little time.
-                    if (ts.Hours > 0)
+                    // Hours count whole days too.
+                    if (ts.TotalHours >= 1)
                     {
-                        time += ts.Hours.ToString() + "h ";
+                        time += ((int)ts.TotalHours).ToString() + "h ";
                     }
 
                     if (ts.Minutes > 0)
@@ -538,51 +537,50 @@ public class CarSmokeJobManager : MonoBehaviour
 					itemPosition = i;
 					break;
 				}
+			}
 
-				// Price display is updated inside the ownership scan, so it only runs when the car
-				// owns at least one smoke before the match.
-				if (alreadyHave == false)
+			// An unowned smoke shows its price on the upgrade button.
+			if (alreadyHave == false)
+			{
+				UILabelDynamic moneyLabel = utiles.findChildByName<UILabelDynamic>(customisationManager.upgradeButton, "moneyLabel");
+				UITextureDynamic moneyIcon = utiles.findChildByName<UITextureDynamic>(customisationManager.upgradeButton, "moneyIcon");
+				if (moneyLabel) 
 				{
-					UILabelDynamic moneyLabel = utiles.findChildByName<UILabelDynamic>(customisationManager.upgradeButton, "moneyLabel");
-					UITextureDynamic moneyIcon = utiles.findChildByName<UITextureDynamic>(customisationManager.upgradeButton, "moneyIcon");
-					if (moneyLabel) 
+    			// A free item hides the currency icon and strips its texture and sprite so
+    			// no stale icon remains. A gold cost is checked last, so it overrides a
+    			// money price.
+    			if (CurrentItems[selectedItem].Price == 0 && CurrentItems[selectedItem].Gold == 0)
 					{
-	    				// A free item hides the currency icon and strips its texture and sprite so
-	    				// no stale icon remains. A gold cost is checked last, so it overrides a
-	    				// money price.
-	    				if (CurrentItems[selectedItem].Price == 0 && CurrentItems[selectedItem].Gold == 0)
+						moneyIcon.File = string.Empty;
+						UITexture tx = moneyIcon.gameObject.GetComponent<UITexture>();
+						if (tx) 
 						{
-							moneyIcon.File = string.Empty;
-							UITexture tx = moneyIcon.gameObject.GetComponent<UITexture>();
-							if (tx) 
-							{
-								DestroyImmediate(tx, true);
-							}
-						
-							UISpritDynamic sprd = moneyIcon.gameObject.GetComponent<UISpritDynamic>();
-							if (sprd)
-							{
-								DestroyImmediate(sprd, true);
-							}
-						
-							moneyIcon.gameObject.SetActive(false);
-						
-							moneyLabel.TextKey = "FREE";
-						}
-						
-						if (CurrentItems[selectedItem].Price > 0)
-						{
-							moneyIcon.File = "Generic/money_icon";
-							moneyIcon.gameObject.SetActive(true);
-							moneyLabel.TextKey = CurrentItems[selectedItem].Price.ToString();
+							DestroyImmediate(tx, true);
 						}
 					
-						if (CurrentItems[selectedItem].Gold > 0)
+						UISpritDynamic sprd = moneyIcon.gameObject.GetComponent<UISpritDynamic>();
+						if (sprd)
 						{
-							moneyIcon.File = "Generic/gold_icon";
-							moneyIcon.gameObject.SetActive(true);
-							moneyLabel.TextKey = CurrentItems[selectedItem].Gold.ToString();
+							DestroyImmediate(sprd, true);
 						}
+					
+						moneyIcon.gameObject.SetActive(false);
+					
+						moneyLabel.TextKey = "FREE";
+					}
+					
+					if (CurrentItems[selectedItem].Price > 0)
+					{
+						moneyIcon.File = "Generic/money_icon";
+						moneyIcon.gameObject.SetActive(true);
+						moneyLabel.TextKey = CurrentItems[selectedItem].Price.ToString();
+					}
+				
+					if (CurrentItems[selectedItem].Gold > 0)
+					{
+						moneyIcon.File = "Generic/gold_icon";
+						moneyIcon.gameObject.SetActive(true);
+						moneyLabel.TextKey = CurrentItems[selectedItem].Gold.ToString();
 					}
 				}
 			}

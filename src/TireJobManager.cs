@@ -410,10 +410,11 @@ public class TireJobManager : MonoBehaviour {
                     if (isActivated)
                     {
                         string times = string.Empty;
-                        // Zero parts are left out. For example, 1h 0m 5s is shown as "1h 5s left".
-                        if (newTime.Hours > 0)
+                        // Zero parts are left out. For example, 1h 0m 5s is shown as "1h 5s left";
+                        // hours count whole days too.
+                        if (newTime.TotalHours >= 1)
                         {
-                            times = times + newTime.Hours.ToString() + "h ";
+                            times = times + ((int)newTime.TotalHours).ToString() + "h ";
                         }
                         if (newTime.Minutes > 0)
                         {

@@ -83,6 +83,14 @@ public class ShopTests : WorldTest
 	}
 
 	[Fact]
+	public void Smoke_ACarOwningNoSmokeShowsTheSelectedOnesPrice()
+	{
+		Build("smoke");
+		WizardManager.Current.Profile.Garage.Cars[0].SmokeItems.Clear();
+		Assert.Contains("moneyLabel  text \"900\"", Run("wait 1.1", "click Smoke2", "show Customization/upgradeButton"));
+	}
+
+	[Fact]
 	public void Preview_IsUndoneWhenTheShopCloses_AndTheCameraMovesThereAndBack()
 	{
 		Build("paint");
