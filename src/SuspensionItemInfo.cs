@@ -98,9 +98,9 @@ public class SuspensionItemInfo : MonoBehaviour {
 		TelvabexProfile.ProfileV0.Market.Item upgrade = null;
 		
 		//select current upgrade
-		int upgradeIndex = 0;
-		// With an empty item list, index 0 is out of range, so the panel shows nothing and stops
-		// here.
+		int upgradeIndex = WizardManager.Current.Profile.Garage.Cars[carIndex].PrimaryWheel;
+		// With an empty item list, or an equipped index past its end, the panel shows nothing and
+		// stops here.
 		if (upgradeIndex >= CurrentItems.Count)
 		{
 			Debug.Log ("performance item not found");
@@ -108,8 +108,8 @@ public class SuspensionItemInfo : MonoBehaviour {
 			return;
 		}
 		
-		//equip, bacause this is the first care
-		upgrade = TryEquip(upgradeIndex);
+		//show the equipped upgrade if the car owns it; opening the panel equips nothing
+		upgrade = WizardManager.Current.Profile.IsPurchased(CurrentItems[upgradeIndex]) ? CurrentItems[upgradeIndex] : null;
 		if (upgrade!=null)
 		{
 			currentItem = upgrade;

@@ -75,7 +75,7 @@ public class MechanicTests : WorldTest
 	}
 
 	[Fact]
-	public void Suspension_NextBuyEquip_PaysLightsOneMoreSlotAndCountsTheUpgrade_StopsAtTheEnds()
+	public void Suspension_NextBuyEquip_PaysLightsOneMoreSlotAndCountsTheUpgrade_StopsAtTheEnds_ANewRunKeepsIt()
 	{
 		Build("mechanic");
 		string shown = Run("click mechanicButton", "profile");
@@ -93,6 +93,12 @@ public class MechanicTests : WorldTest
 		Assert.Equal(1, Car.PrimaryWheel);
 		Run("click prevButton", "click prevButton", "click prevButton");
 		Assert.Equal(0, Get<SuspensionItemInfo>("suspension").currentIndex);
+
+		Build("mechanic");
+		shown = Run("click mechanicButton", "show suspension", "profile");
+		Assert.Contains("suspension Susp_Coupe_2 (equipped)", shown);
+		Assert.Equal(2, Count(shown, "slot_lit"));
+		Assert.Contains("achievement UpgradeTelvabex 1/3", shown);
 	}
 
 	[Fact]
