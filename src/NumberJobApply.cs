@@ -149,9 +149,8 @@ public class NumberJobApply : MonoBehaviour
         {
             string country = GameRules.NumberPlateCode(number);
 
-            // First throws if an owned plate's country code has no NUMBERPLATES entry, which stops
-            // the list partway.
-            string numberPrefab = GameRules.NUMBERPLATES.First(n => n.Code == country).MenuPrefab;
+            // An owned plate whose country has no style of its own takes the generic first one.
+            string numberPrefab = (GameRules.NUMBERPLATES.FirstOrDefault(n => n.Code == country) ?? GameRules.NUMBERPLATES[0]).MenuPrefab;
             GameObject toInstantiate = GetPrefab(numberPrefab);
             var go = Instantiate(toInstantiate) as GameObject;
             go.transform.parent = ItemList.transform;

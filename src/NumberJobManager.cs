@@ -130,8 +130,8 @@ public class NumberJobManager : MonoBehaviour
         {
             string country = GameRules.NumberPlateCode(number);
 
-            // First throws if an owned plate's country code has no NUMBERPLATES entry.
-            string numberPrefab = GameRules.NUMBERPLATES.First(n => n.Code == country).MenuPrefab;
+            // An owned plate whose country has no style of its own takes the generic first one.
+            string numberPrefab = (GameRules.NUMBERPLATES.FirstOrDefault(n => n.Code == country) ?? GameRules.NUMBERPLATES[0]).MenuPrefab;
             // The scale is not copied from the prefab here, unlike NumberJobApply.
             var go = Instantiate(GetPrefab(numberPrefab)) as GameObject;
             go.transform.parent = ItemList.transform;

@@ -31,6 +31,17 @@ public class PlateTests : WorldTest
 	}
 
 	[Fact]
+	public void Plates_APlateOfACountryWithNoStyleOfItsOwnIsListedAndFits()
+	{
+		Garage.NumberPlates.Add("JP_RACER1");
+		WizardManager.Current.Save();
+		Build("plates");
+		Assert.Equal(2, Count(Run("wait 0.1", "show plates"), "JP_RACER1"));
+		Run("click ManageList/JP_RACER1");
+		Assert.Equal("JP_RACER1", Garage.Cars[0].NumberPlate);
+	}
+
+	[Fact]
 	public void Equip_TakesThePlateOffAnotherCarWithAWarning_AndTheNextActivateClosesTheBuyDialog()
 	{
 		Garage.Cars.Add(new CarV0 { Key = "Car_2", NumberPlate = "US_ABC" });
