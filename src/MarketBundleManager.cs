@@ -261,16 +261,15 @@ public class MarketBundleManager : MonoBehaviour
         form.AddField("name", WizardManager.Current.Profile.Name);
         WWW www = new WWW(Config.ProfileServerUrl + "/Api/UniqueNumbers", form);
         yield return www;
-        // Cleared before parsing, so a network error leaves it null and LoadNumberPlates shows "No
-        // server connection".
+        // Cleared before parsing, so a network error or a bad reply leaves it null and
+        // LoadNumberPlates shows "No server connection"; an empty list builds no pages.
         NumberPlateItems = null;
 
         if (www.error == null)
         {
             try
             {
-                // A parse failure is swallowed, so the list can be empty or only partly filled
-                // when it reaches LoadNumberPlates.
+                // A reply that fails to parse counts as no reply, so no partial list is shown.
                 NumberPlateItems = new List<NumberPlate>();
 
                 UniqueNumbersReply reply = LitJson.JsonMapper.ToObject<UniqueNumbersReply>(www.text);
@@ -279,7 +278,7 @@ public class MarketBundleManager : MonoBehaviour
                     NumberPlateItems.Add(np);
                 }
             }
-            catch (System.Exception) { }
+            catch (System.Exception) { NumberPlateItems = null; }
         }
 
         LoadNumberPlates();
@@ -294,7 +293,7 @@ public class MarketBundleManager : MonoBehaviour
 
     private void LoadNumberPlates()
     {
-        if (NumberPlateItems == null || NumberPlateItems.Count == 0)
+        if (NumberPlateItems == null)
         {
             ShowNumberPlateMessage("No server connection");
             return;
@@ -307,7 +306,7 @@ public class MarketBundleManager : MonoBehaviour
 
         DragCamera.gameObject.SetActive(false);
 
-        // Page count uses MaxItemsInPage, but the slice below always takes 6 per page.
+        // Page count and the slice below both use MaxItemsInPage.
         float pages = (float)NumberPlateItems.Count / (float)MaxItemsInPage;
         TotalPages = Mathf.CeilToInt(pages);
 
@@ -339,7 +338,7 @@ public class MarketBundleManager : MonoBehaviour
 
             UIGridCallBack uiGridCallBack = page.AddComponent<UIGridCallBack>();
 
-            for (int i = index * 6; i < (index + 1) * 6; i++)
+            for (int i = index * MaxItemsInPage; i < (index + 1) * MaxItemsInPage; i++)
             {
                 if (i >= NumberPlateItems.Count)
                     break;

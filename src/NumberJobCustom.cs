@@ -83,7 +83,7 @@ public class NumberJobCustom : MonoBehaviour
 
 
 			//Start Refresh Loop
-            StartCoroutine(DesiredLoop());
+            StartCoroutine("DesiredLoop");
 		}
     }
 
@@ -95,8 +95,6 @@ public class NumberJobCustom : MonoBehaviour
 
 		isActivated = false;
 
-		// StopCoroutine with a string only stops coroutines that were started by name. DesiredLoop
-		// is started with an IEnumerator.
 		StopCoroutine("DesiredLoop");
 
         deleteMsg();
@@ -146,8 +144,8 @@ public class NumberJobCustom : MonoBehaviour
                 {
                     try
                     {
-                        // Any parse or build failure is swallowed and lastNumber and lastCountry
-                        // are not updated, so the same request is sent again on the next frame.
+                        // A parse or build failure is logged and not asked again until the number
+                        // or the country changes.
                         SuggestedReply reply = JsonMapper.ToObject<SuggestedReply>(www.text);
 
                         utiles.ClearChildren(suggestedNumberPlates.transform);
@@ -189,6 +187,9 @@ public class NumberJobCustom : MonoBehaviour
                     }
                     catch (Exception e)
                     {
+                        Debug.LogException(e, this);
+                        lastNumber = desiredNumber;
+                        lastCountry = desiredCountry;
                     }
                 }
                 else 
