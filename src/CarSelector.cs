@@ -47,7 +47,7 @@ public class CarSelector : MonoBehaviour
   {
     for (int i = 0; i < body_models_names.Length; ++i) 
     {
- 	    if (body_models_names[i] == current_body_model) 
+ 	    if (body_models_names[i] == name) 
       {
         return body_models[i];
       }
@@ -57,7 +57,7 @@ public class CarSelector : MonoBehaviour
   }
 
   /// <summary>
-  /// Returns the name after current_body_model. It wraps to index 0 when that name is last or not
+  /// Returns the name after the given one. It wraps to index 0 when that name is last or not
   /// found.
   /// </summary>
   private string getBodyModelNextTo(string name)
@@ -66,7 +66,7 @@ public class CarSelector : MonoBehaviour
 
     for (int i = 0; i < body_models_names.Length; ++i)
     {
-      if (body_models_names[i] == current_body_model)
+      if (body_models_names[i] == name)
       {
         if (i < body_models_names.Length - 1)
         {
