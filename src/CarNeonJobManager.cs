@@ -341,11 +341,11 @@ public class CarNeonJobManager
 				if(customisationManager != null && isActivated)
 				{
 					string temp = string.Empty;
-					// Only non-zero parts are added, so 1h 0m 5s reads "1h 5s left". Days are
-					// never shown, and the Hours part wraps for waits of 24 hours or more.
-					if(ts.Hours > 0)
+					// Only non-zero parts are added, so 1h 0m 5s reads "1h 5s left". Hours count
+					// whole days too.
+					if(ts.TotalHours >= 1)
 					{
-						temp += ts.Hours.ToString() + "h ";
+						temp += ((int)ts.TotalHours).ToString() + "h ";
 					}
 					if(ts.Minutes > 0)
 					{
@@ -436,8 +436,6 @@ public class CarNeonJobManager
 		if(selectedItem >= 0 && selectedItem < CurrentItems.Count)
 		{
 			NeonColorItem nci = CurrentItems[selectedItem].Data as NeonColorItem;
-			// The price labels are set while scanning past non-matching owned colours. If the car
-			// owns no colours, the loop never runs and the labels keep their previous text.
 			for (int i = 0; i < theCar.NeonColorItems.Count; i++) 
 			{
 				NeonColorItem item = theCar.NeonColorItems[i];
@@ -447,7 +445,9 @@ public class CarNeonJobManager
 					colorIndex = i;
 					break;
 				}
-				else if(isInstalled == false)
+			}
+				// An unowned colour shows its price on the upgrade button.
+				if(isInstalled == false)
 				{
 					UILabelDynamic priceLabel = utiles.findChildByName<UILabelDynamic>(customisationManager.upgradeButton, "moneyLabel");
 					UITextureDynamic priceIcon = utiles.findChildByName<UITextureDynamic>(customisationManager.upgradeButton, "moneyIcon");
@@ -486,7 +486,6 @@ public class CarNeonJobManager
 						}
 					}
 				}
-			}
 		}
 		// An owned colour is equipped straight away. Any other colour is only previewed on the car
 		// until it is bought.

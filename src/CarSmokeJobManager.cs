@@ -539,51 +539,51 @@ public class CarSmokeJobManager : MonoBehaviour
 				}
 			}
 
-			// An unowned smoke shows its price on the upgrade button.
-			if (alreadyHave == false)
-			{
-				UILabelDynamic moneyLabel = utiles.findChildByName<UILabelDynamic>(customisationManager.upgradeButton, "moneyLabel");
-				UITextureDynamic moneyIcon = utiles.findChildByName<UITextureDynamic>(customisationManager.upgradeButton, "moneyIcon");
-				if (moneyLabel) 
+				// An unowned smoke shows its price on the upgrade button.
+				if (alreadyHave == false)
 				{
-    			// A free item hides the currency icon and strips its texture and sprite so
-    			// no stale icon remains. A gold cost is checked last, so it overrides a
-    			// money price.
-    			if (CurrentItems[selectedItem].Price == 0 && CurrentItems[selectedItem].Gold == 0)
+					UILabelDynamic moneyLabel = utiles.findChildByName<UILabelDynamic>(customisationManager.upgradeButton, "moneyLabel");
+					UITextureDynamic moneyIcon = utiles.findChildByName<UITextureDynamic>(customisationManager.upgradeButton, "moneyIcon");
+					if (moneyLabel) 
 					{
-						moneyIcon.File = string.Empty;
-						UITexture tx = moneyIcon.gameObject.GetComponent<UITexture>();
-						if (tx) 
+	    				// A free item hides the currency icon and strips its texture and sprite so
+	    				// no stale icon remains. A gold cost is checked last, so it overrides a
+	    				// money price.
+	    				if (CurrentItems[selectedItem].Price == 0 && CurrentItems[selectedItem].Gold == 0)
 						{
-							DestroyImmediate(tx, true);
+							moneyIcon.File = string.Empty;
+							UITexture tx = moneyIcon.gameObject.GetComponent<UITexture>();
+							if (tx) 
+							{
+								DestroyImmediate(tx, true);
+							}
+						
+							UISpritDynamic sprd = moneyIcon.gameObject.GetComponent<UISpritDynamic>();
+							if (sprd)
+							{
+								DestroyImmediate(sprd, true);
+							}
+						
+							moneyIcon.gameObject.SetActive(false);
+						
+							moneyLabel.TextKey = "FREE";
+						}
+						
+						if (CurrentItems[selectedItem].Price > 0)
+						{
+							moneyIcon.File = "Generic/money_icon";
+							moneyIcon.gameObject.SetActive(true);
+							moneyLabel.TextKey = CurrentItems[selectedItem].Price.ToString();
 						}
 					
-						UISpritDynamic sprd = moneyIcon.gameObject.GetComponent<UISpritDynamic>();
-						if (sprd)
+						if (CurrentItems[selectedItem].Gold > 0)
 						{
-							DestroyImmediate(sprd, true);
+							moneyIcon.File = "Generic/gold_icon";
+							moneyIcon.gameObject.SetActive(true);
+							moneyLabel.TextKey = CurrentItems[selectedItem].Gold.ToString();
 						}
-					
-						moneyIcon.gameObject.SetActive(false);
-					
-						moneyLabel.TextKey = "FREE";
-					}
-					
-					if (CurrentItems[selectedItem].Price > 0)
-					{
-						moneyIcon.File = "Generic/money_icon";
-						moneyIcon.gameObject.SetActive(true);
-						moneyLabel.TextKey = CurrentItems[selectedItem].Price.ToString();
-					}
-				
-					if (CurrentItems[selectedItem].Gold > 0)
-					{
-						moneyIcon.File = "Generic/gold_icon";
-						moneyIcon.gameObject.SetActive(true);
-						moneyLabel.TextKey = CurrentItems[selectedItem].Gold.ToString();
 					}
 				}
-			}
 		}
 		
 		// Selecting an owned smoke equips it at its position in the car's list, not the market

@@ -273,10 +273,10 @@ public class PaintJobManager : MonoBehaviour {
 				// update the thing
 				if (customisationManager != null && isActivated) {
 					string result = string.Empty;
-					// Zero parts are left out, so 1h 0m 5s shows as "1h 5s left". Whole days are
-					// not shown, so a wait over 24 hours shows only its remainder.
-					if (DurationTime.Hours > 0) {
-						result = result + DurationTime.Hours.ToString() + "h ";
+					// Zero parts are left out, so 1h 0m 5s shows as "1h 5s left". Hours count whole
+					// days too.
+					if (DurationTime.TotalHours >= 1) {
+						result = result + ((int)DurationTime.TotalHours).ToString() + "h ";
 					}
 					if (DurationTime.Minutes > 0) {
 						result = result + DurationTime.Minutes.ToString() + "m ";

@@ -528,9 +528,9 @@ public class TireJobManager : MonoBehaviour {
                     equipTireColorIndex = i;
                     break;
                 }
+            }
 
-                // The price label is updated on each non-matching colour met before a match. A car
-                // with no colours yet skips this block entirely.
+                // An unowned colour shows its price on the upgrade button.
                 if (!itemFound)
                 {
                     //upgradeButton
@@ -577,7 +577,6 @@ public class TireJobManager : MonoBehaviour {
                     }
 
                 }
-            }
         }
 
         // An owned colour is equipped directly. Anything else is only shown as a temporary rim

@@ -82,12 +82,18 @@ public class ShopTests : WorldTest
 		Assert.Contains("tire Tire_Black (equipped)", Run("click TireColor0", "profile"));
 	}
 
-	[Fact]
-	public void Smoke_ACarOwningNoSmokeShowsTheSelectedOnesPrice()
+	[Theory]
+	[InlineData("neon", "NeonColor1", "1000")]
+	[InlineData("smoke", "Smoke1", "700")]
+	[InlineData("tire", "TireColor1", "800")]
+	public void Shop_ACarOwningNoneYetShowsTheSelectedOnesPrice(string screen, string row, string price)
 	{
-		Build("smoke");
-		WizardManager.Current.Profile.Garage.Cars[0].SmokeItems.Clear();
-		Assert.Contains("moneyLabel  text \"900\"", Run("wait 1.1", "click Smoke2", "show Customization/upgradeButton"));
+		Build(screen);
+		TelvabexProfile.CarV0 car = Profile.Garage.Cars[0];
+		car.NeonColorItems.Clear();
+		car.SmokeItems.Clear();
+		car.TireColors.Clear();
+		Assert.Contains("moneyLabel  text \"" + price + "\"", Run("wait 1.1", "click " + row, "show Customization/upgradeButton"));
 	}
 
 	[Fact]
