@@ -14,13 +14,13 @@ public partial class TelvabexSerializer : TypeModel
 	/// </summary>
 	private static TelvabexProfile.SnapshotV0 Read(TelvabexProfile.SnapshotV0 snapshotV, ProtoReader protoReader)
 	{
-		int num;
+		int field;
 		// ReadFieldHeader returns zero or less at the end of the message or sub-item, which ends
 		// the loop. Fields may arrive in any order, and a repeated scalar field simply overwrites
 		// the earlier value.
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 1:
 			{
@@ -29,18 +29,15 @@ public partial class TelvabexSerializer : TypeModel
 				// fields are still being read.
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV2 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV2, protoReader);
-					snapshotV = snapshotV2;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV46 = snapshotV;
 				string name = protoReader.ReadString();
 				// A null string leaves the existing Name in place rather than clearing it, so
 				// merging into a populated snapshot keeps old values for absent text.
 				if (name != null)
 				{
-					snapshotV46.Name = name;
-					break;
+					snapshotV.Name = name;
 				}
 				break;
 			}
@@ -48,70 +45,61 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV3 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV3, protoReader);
-					snapshotV = snapshotV3;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV4 = snapshotV;
-				string text = protoReader.ReadString();
-				if (text != null)
+				string nickName = protoReader.ReadString();
+				if (nickName != null)
 				{
-					snapshotV4.NickName = text;
-					break;
+					snapshotV.NickName = nickName;
 				}
 				break;
 			}
 			case 3:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV5 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV5, protoReader);
-					snapshotV = snapshotV5;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.XP = protoReader.ReadDouble();
 				break;
 			case 4:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV6 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV6, protoReader);
-					snapshotV = snapshotV6;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.Trophy = protoReader.ReadDouble();
 				break;
 			case 5:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV7 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV7, protoReader);
-					snapshotV = snapshotV7;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.Money = protoReader.ReadDouble();
 				break;
 			case 6:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV8 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV8, protoReader);
-					snapshotV = snapshotV8;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.Gems = protoReader.ReadDouble();
 				break;
 			case 7:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV9 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV9, protoReader);
-					snapshotV = snapshotV9;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.Fuel = protoReader.ReadDouble();
 				break;
 			case 8:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV10 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV10, protoReader);
-					snapshotV = snapshotV10;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.MaxFuel = protoReader.ReadDouble();
 				break;
@@ -119,15 +107,13 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV11 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV11, protoReader);
-					snapshotV = snapshotV11;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV12 = snapshotV;
 				// Repeated fields append to whatever array is already on the object instead of
 				// replacing it. Reading two messages into one snapshot, with 2 cars then 3 cars,
 				// leaves Cars with 5 entries in that order.
-				TelvabexProfile.CarV0[] cars = snapshotV12.Cars;
+				TelvabexProfile.CarV0[] cars = snapshotV.Cars;
 				List<TelvabexProfile.CarV0> list = new List<TelvabexProfile.CarV0>();
 				// The field number is captured so that TryReadFieldHeader only consumes the next
 				// header when it repeats this same field. Consecutive car entries are gathered in
@@ -135,7 +121,6 @@ public partial class TelvabexSerializer : TypeModel
 				int fieldNumber = protoReader.FieldNumber;
 				do
 				{
-					List<TelvabexProfile.CarV0> list2 = list;
 					TelvabexProfile.Car instance = null;
 					SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
 					// A null instance is passed so each car becomes a new object. The result is
@@ -143,36 +128,31 @@ public partial class TelvabexSerializer : TypeModel
 					// or the cast throws.
 					TelvabexProfile.CarV0 carV = (TelvabexProfile.CarV0)Read(instance, protoReader);
 					ProtoReader.EndSubItem(subItemToken, protoReader);
-					list2.Add(carV);
+					list.Add(carV);
 				}
 				while (protoReader.TryReadFieldHeader(fieldNumber));
-				TelvabexProfile.CarV0[] array = cars;
 				// A null existing array counts as length 0, so the copy below is skipped and only
 				// the new items land at index 0.
-				int num2 = ((array != null) ? array.Length : 0);
-				fieldNumber = num2;
-				TelvabexProfile.CarV0[] array2 = new TelvabexProfile.CarV0[num2 + list.Count];
+				fieldNumber = ((cars != null) ? cars.Length : 0);
+				TelvabexProfile.CarV0[] array = new TelvabexProfile.CarV0[fieldNumber + list.Count];
 				if (fieldNumber != 0)
 				{
-					cars.CopyTo(array2, 0);
+					cars.CopyTo(array, 0);
 				}
 				// New items go after the existing ones. The start offset reuses fieldNumber, which
 				// now holds the old array length, not a field number.
-				list.CopyTo(array2, fieldNumber);
-				TelvabexProfile.CarV0[] array3 = array2;
-				if (array3 != null)
+				list.CopyTo(array, fieldNumber);
+				if (array != null)
 				{
-					snapshotV12.Cars = array3;
-					break;
+					snapshotV.Cars = array;
 				}
 				break;
 			}
 			case 10:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV13 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV13, protoReader);
-					snapshotV = snapshotV13;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.PrimaryCar = protoReader.ReadInt32();
 				break;
@@ -180,47 +160,39 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV14 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV14, protoReader);
-					snapshotV = snapshotV14;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV15 = snapshotV;
-				TelvabexProfile.DriverItemV0[] drivers = snapshotV15.Drivers;
-				List<TelvabexProfile.DriverItemV0> list3 = new List<TelvabexProfile.DriverItemV0>();
+				TelvabexProfile.DriverItemV0[] drivers = snapshotV.Drivers;
+				List<TelvabexProfile.DriverItemV0> list = new List<TelvabexProfile.DriverItemV0>();
 				int fieldNumber = protoReader.FieldNumber;
 				do
 				{
-					List<TelvabexProfile.DriverItemV0> list4 = list3;
-					TelvabexProfile.DriverItem instance2 = null;
-					SubItemToken subItemToken2 = ProtoReader.StartSubItem(protoReader);
-					TelvabexProfile.DriverItemV0 driverItemV = (TelvabexProfile.DriverItemV0)Read(instance2, protoReader);
-					ProtoReader.EndSubItem(subItemToken2, protoReader);
-					list4.Add(driverItemV);
+					TelvabexProfile.DriverItem instance = null;
+					SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
+					TelvabexProfile.DriverItemV0 driverItemV = (TelvabexProfile.DriverItemV0)Read(instance, protoReader);
+					ProtoReader.EndSubItem(subItemToken, protoReader);
+					list.Add(driverItemV);
 				}
 				while (protoReader.TryReadFieldHeader(fieldNumber));
-				TelvabexProfile.DriverItemV0[] array4 = drivers;
-				int num3 = ((array4 != null) ? array4.Length : 0);
-				fieldNumber = num3;
-				TelvabexProfile.DriverItemV0[] array5 = new TelvabexProfile.DriverItemV0[num3 + list3.Count];
+				fieldNumber = ((drivers != null) ? drivers.Length : 0);
+				TelvabexProfile.DriverItemV0[] array = new TelvabexProfile.DriverItemV0[fieldNumber + list.Count];
 				if (fieldNumber != 0)
 				{
-					drivers.CopyTo(array5, 0);
+					drivers.CopyTo(array, 0);
 				}
-				list3.CopyTo(array5, fieldNumber);
-				TelvabexProfile.DriverItemV0[] array6 = array5;
-				if (array6 != null)
+				list.CopyTo(array, fieldNumber);
+				if (array != null)
 				{
-					snapshotV15.Drivers = array6;
-					break;
+					snapshotV.Drivers = array;
 				}
 				break;
 			}
 			case 12:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV16 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV16, protoReader);
-					snapshotV = snapshotV16;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.PrimaryDriver = protoReader.ReadInt32();
 				break;
@@ -228,35 +200,29 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV17 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV17, protoReader);
-					snapshotV = snapshotV17;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV18 = snapshotV;
-				string[] numberPlates = snapshotV18.NumberPlates;
-				List<string> list5 = new List<string>();
+				string[] numberPlates = snapshotV.NumberPlates;
+				List<string> list = new List<string>();
 				int fieldNumber = protoReader.FieldNumber;
 				do
 				{
 					// Each plate string is added as read, with no null check, unlike the
 					// single-string fields above.
-					list5.Add(protoReader.ReadString());
+					list.Add(protoReader.ReadString());
 				}
 				while (protoReader.TryReadFieldHeader(fieldNumber));
-				string[] array7 = numberPlates;
-				int num4 = ((array7 != null) ? array7.Length : 0);
-				fieldNumber = num4;
-				string[] array8 = new string[num4 + list5.Count];
+				fieldNumber = ((numberPlates != null) ? numberPlates.Length : 0);
+				string[] array = new string[fieldNumber + list.Count];
 				if (fieldNumber != 0)
 				{
-					numberPlates.CopyTo(array8, 0);
+					numberPlates.CopyTo(array, 0);
 				}
-				list5.CopyTo(array8, fieldNumber);
-				string[] array9 = array8;
-				if (array9 != null)
+				list.CopyTo(array, fieldNumber);
+				if (array != null)
 				{
-					snapshotV18.NumberPlates = array9;
-					break;
+					snapshotV.NumberPlates = array;
 				}
 				break;
 			}
@@ -264,16 +230,13 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV19 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV19, protoReader);
-					snapshotV = snapshotV19;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV20 = snapshotV;
-				string text2 = protoReader.ReadString();
-				if (text2 != null)
+				string countryCode = protoReader.ReadString();
+				if (countryCode != null)
 				{
-					snapshotV20.CountryCode = text2;
-					break;
+					snapshotV.CountryCode = countryCode;
 				}
 				break;
 			}
@@ -281,16 +244,13 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV21 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV21, protoReader);
-					snapshotV = snapshotV21;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV22 = snapshotV;
-				string text3 = protoReader.ReadString();
-				if (text3 != null)
+				string description = protoReader.ReadString();
+				if (description != null)
 				{
-					snapshotV22.Description = text3;
-					break;
+					snapshotV.Description = description;
 				}
 				break;
 			}
@@ -298,34 +258,29 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV23 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV23, protoReader);
-					snapshotV = snapshotV23;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV24 = snapshotV;
-				string text4 = protoReader.ReadString();
-				if (text4 != null)
+				string photo = protoReader.ReadString();
+				if (photo != null)
 				{
-					snapshotV24.Photo = text4;
-					break;
+					snapshotV.Photo = photo;
 				}
 				break;
 			}
 			case 17:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV25 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV25, protoReader);
-					snapshotV = snapshotV25;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.NumOfWins = protoReader.ReadInt32();
 				break;
 			case 18:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV26 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV26, protoReader);
-					snapshotV = snapshotV26;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.NumOfLoses = protoReader.ReadInt32();
 				break;
@@ -333,51 +288,45 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV27 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV27, protoReader);
-					snapshotV = snapshotV27;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV28 = snapshotV;
-				int[] playingCars = snapshotV28.PlayingCars;
-				List<int> list6 = new List<int>();
-				int num5;
+				int[] playingCars = snapshotV.PlayingCars;
+				List<int> list = new List<int>();
+				int fieldNumber;
 				// Integer lists accept both encodings. A non-length-delimited wire type means one
 				// varint per header (unpacked). WireType.String means a packed block read until
 				// the sub-item runs out.
 				if (protoReader.WireType != WireType.String)
 				{
-					num5 = protoReader.FieldNumber;
+					fieldNumber = protoReader.FieldNumber;
 					do
 					{
-						list6.Add(protoReader.ReadInt32());
+						list.Add(protoReader.ReadInt32());
 					}
-					while (protoReader.TryReadFieldHeader(num5));
+					while (protoReader.TryReadFieldHeader(fieldNumber));
 				}
 				else
 				{
-					SubItemToken subItemToken3 = ProtoReader.StartSubItem(protoReader);
+					SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
 					// HasSubValue stops at the end of the packed block, so an empty packed block
 					// adds nothing and still replaces the array with a copy of the same length.
 					while (ProtoReader.HasSubValue(WireType.Variant, protoReader))
 					{
-						list6.Add(protoReader.ReadInt32());
+						list.Add(protoReader.ReadInt32());
 					}
-					ProtoReader.EndSubItem(subItemToken3, protoReader);
+					ProtoReader.EndSubItem(subItemToken, protoReader);
 				}
-				int[] array10 = playingCars;
-				int num6 = ((array10 != null) ? array10.Length : 0);
-				num5 = num6;
-				int[] array11 = new int[num6 + list6.Count];
-				if (num5 != 0)
+				fieldNumber = ((playingCars != null) ? playingCars.Length : 0);
+				int[] array = new int[fieldNumber + list.Count];
+				if (fieldNumber != 0)
 				{
-					playingCars.CopyTo(array11, 0);
+					playingCars.CopyTo(array, 0);
 				}
-				list6.CopyTo(array11, num5);
-				int[] array12 = array11;
-				if (array12 != null)
+				list.CopyTo(array, fieldNumber);
+				if (array != null)
 				{
-					snapshotV28.PlayingCars = array12;
-					break;
+					snapshotV.PlayingCars = array;
 				}
 				break;
 			}
@@ -385,73 +334,64 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV29 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV29, protoReader);
-					snapshotV = snapshotV29;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV30 = snapshotV;
-				int[] playingDrivers = snapshotV30.PlayingDrivers;
-				List<int> list7 = new List<int>();
-				int num7;
+				int[] playingDrivers = snapshotV.PlayingDrivers;
+				List<int> list = new List<int>();
+				int fieldNumber;
 				if (protoReader.WireType != WireType.String)
 				{
-					num7 = protoReader.FieldNumber;
+					fieldNumber = protoReader.FieldNumber;
 					do
 					{
-						list7.Add(protoReader.ReadInt32());
+						list.Add(protoReader.ReadInt32());
 					}
-					while (protoReader.TryReadFieldHeader(num7));
+					while (protoReader.TryReadFieldHeader(fieldNumber));
 				}
 				else
 				{
-					SubItemToken subItemToken4 = ProtoReader.StartSubItem(protoReader);
+					SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
 					while (ProtoReader.HasSubValue(WireType.Variant, protoReader))
 					{
-						list7.Add(protoReader.ReadInt32());
+						list.Add(protoReader.ReadInt32());
 					}
-					ProtoReader.EndSubItem(subItemToken4, protoReader);
+					ProtoReader.EndSubItem(subItemToken, protoReader);
 				}
-				int[] array13 = playingDrivers;
-				int num8 = ((array13 != null) ? array13.Length : 0);
-				num7 = num8;
-				int[] array14 = new int[num8 + list7.Count];
-				if (num7 != 0)
+				fieldNumber = ((playingDrivers != null) ? playingDrivers.Length : 0);
+				int[] array = new int[fieldNumber + list.Count];
+				if (fieldNumber != 0)
 				{
-					playingDrivers.CopyTo(array14, 0);
+					playingDrivers.CopyTo(array, 0);
 				}
-				list7.CopyTo(array14, num7);
-				int[] array15 = array14;
-				if (array15 != null)
+				list.CopyTo(array, fieldNumber);
+				if (array != null)
 				{
-					snapshotV30.PlayingDrivers = array15;
-					break;
+					snapshotV.PlayingDrivers = array;
 				}
 				break;
 			}
 			case 23:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV31 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV31, protoReader);
-					snapshotV = snapshotV31;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.LastHood = protoReader.ReadInt32();
 				break;
 			case 24:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV32 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV32, protoReader);
-					snapshotV = snapshotV32;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.Nitro = protoReader.ReadDouble();
 				break;
 			case 25:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV33 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV33, protoReader);
-					snapshotV = snapshotV33;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.SpecialFuel = protoReader.ReadDouble();
 				break;
@@ -459,16 +399,13 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV34 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV34, protoReader);
-					snapshotV = snapshotV34;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV35 = snapshotV;
-				string text5 = protoReader.ReadString();
-				if (text5 != null)
+				string gender = protoReader.ReadString();
+				if (gender != null)
 				{
-					snapshotV35.Gender = text5;
-					break;
+					snapshotV.Gender = gender;
 				}
 				break;
 			}
@@ -476,70 +413,61 @@ public partial class TelvabexSerializer : TypeModel
 			{
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV36 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV36, protoReader);
-					snapshotV = snapshotV36;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
-				TelvabexProfile.SnapshotV0 snapshotV37 = snapshotV;
-				string text6 = protoReader.ReadString();
-				if (text6 != null)
+				string fbId = protoReader.ReadString();
+				if (fbId != null)
 				{
-					snapshotV37.FBId = text6;
-					break;
+					snapshotV.FBId = fbId;
 				}
 				break;
 			}
 			case 28:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV38 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV38, protoReader);
-					snapshotV = snapshotV38;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.LastUnlockedHood = protoReader.ReadInt32();
 				break;
 			case 29:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV39 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV39, protoReader);
-					snapshotV = snapshotV39;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.NumOfAttackWin = protoReader.ReadInt32();
 				break;
 			case 30:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV40 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV40, protoReader);
-					snapshotV = snapshotV40;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.NumOfDefenceWin = protoReader.ReadInt32();
 				break;
 			case 31:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV41 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV41, protoReader);
-					snapshotV = snapshotV41;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.NumOfAttackLose = protoReader.ReadInt32();
 				break;
 			case 32:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV42 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV42, protoReader);
-					snapshotV = snapshotV42;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.NumOfDefenceLose = protoReader.ReadInt32();
 				break;
 			case 33:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV43 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV43, protoReader);
-					snapshotV = snapshotV43;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				snapshotV.League = protoReader.ReadInt32();
 				break;
@@ -549,9 +477,8 @@ public partial class TelvabexSerializer : TypeModel
 			default:
 				if (snapshotV == null)
 				{
-					TelvabexProfile.SnapshotV0 snapshotV44 = new TelvabexProfile.SnapshotV0();
-					ProtoReader.NoteObject(snapshotV44, protoReader);
-					snapshotV = snapshotV44;
+					snapshotV = new TelvabexProfile.SnapshotV0();
+					ProtoReader.NoteObject(snapshotV, protoReader);
 				}
 				protoReader.SkipField();
 				break;
@@ -559,9 +486,8 @@ public partial class TelvabexSerializer : TypeModel
 		}
 		if (snapshotV == null)
 		{
-			TelvabexProfile.SnapshotV0 snapshotV45 = new TelvabexProfile.SnapshotV0();
-			ProtoReader.NoteObject(snapshotV45, protoReader);
-			snapshotV = snapshotV45;
+			snapshotV = new TelvabexProfile.SnapshotV0();
+			ProtoReader.NoteObject(snapshotV, protoReader);
 		}
 		return snapshotV;
 	}
@@ -599,25 +525,23 @@ public partial class TelvabexSerializer : TypeModel
 
 	private static TelvabexProfile.ProfileV0 Read(TelvabexProfile.ProfileV0 profileV, ProtoReader protoReader)
 	{
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 1:
 			{
 				if (profileV == null)
 				{
-					TelvabexProfile.ProfileV0 profileV2 = new TelvabexProfile.ProfileV0();
-					ProtoReader.NoteObject(profileV2, protoReader);
-					profileV = profileV2;
+					profileV = new TelvabexProfile.ProfileV0();
+					ProtoReader.NoteObject(profileV, protoReader);
 				}
-				TelvabexProfile.ProfileV0 profileV3 = profileV;
 				// The original list reference is kept so the code can tell whether a new list had
 				// to be created. Items are added into an existing list in place, and the property
 				// is only assigned when the list is new.
-				List<TelvabexProfile.FacebookFriend> list = profileV3.FacebookGamePlayers;
-				List<TelvabexProfile.FacebookFriend> list2 = list;
+				List<TelvabexProfile.FacebookFriend> list = profileV.FacebookGamePlayers;
+				List<TelvabexProfile.FacebookFriend> oldList = list;
 				if (list == null)
 				{
 					list = new List<TelvabexProfile.FacebookFriend>();
@@ -625,31 +549,28 @@ public partial class TelvabexSerializer : TypeModel
 				int fieldNumber = protoReader.FieldNumber;
 				do
 				{
-					List<TelvabexProfile.FacebookFriend> list3 = list;
 					TelvabexProfile.FacebookFriend instance = null;
 					SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
-					TelvabexProfile.FacebookFriend ffriend = (TelvabexProfile.FacebookFriend)Read(instance, protoReader);
+					TelvabexProfile.FacebookFriend friend = Read(instance, protoReader);
 					ProtoReader.EndSubItem(subItemToken, protoReader);
-					list3.Add(ffriend);
+					list.Add(friend);
 				}
 				while (protoReader.TryReadFieldHeader(fieldNumber));
 				// A non-null result here means the list was freshly allocated and must be stored
 				// back. When the object already owned a list it has been mutated directly and
 				// needs no reassignment.
-				List<TelvabexProfile.FacebookFriend> list4 = ((list2 != list) ? list : null);
-				if (list4 != null)
+				List<TelvabexProfile.FacebookFriend> newList = ((oldList != list) ? list : null);
+				if (newList != null)
 				{
-					profileV3.FacebookGamePlayers = list4;
-					break;
+					profileV.FacebookGamePlayers = newList;
 				}
 				break;
 			}
 			default:
 				if (profileV == null)
 				{
-					TelvabexProfile.ProfileV0 profileV4 = new TelvabexProfile.ProfileV0();
-					ProtoReader.NoteObject(profileV4, protoReader);
-					profileV = profileV4;
+					profileV = new TelvabexProfile.ProfileV0();
+					ProtoReader.NoteObject(profileV, protoReader);
 				}
 				protoReader.SkipField();
 				break;
@@ -657,9 +578,8 @@ public partial class TelvabexSerializer : TypeModel
 		}
 		if (profileV == null)
 		{
-			TelvabexProfile.ProfileV0 profileV5 = new TelvabexProfile.ProfileV0();
-			ProtoReader.NoteObject(profileV5, protoReader);
-			profileV = profileV5;
+			profileV = new TelvabexProfile.ProfileV0();
+			ProtoReader.NoteObject(profileV, protoReader);
 		}
 		return profileV;
 	}
@@ -692,24 +612,22 @@ public partial class TelvabexSerializer : TypeModel
 
 	private static TelvabexProfile.ProfileV0.Market Read(TelvabexProfile.ProfileV0.Market market, ProtoReader protoReader)
 	{
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 1:
 			{
 				if (market == null)
 				{
-					TelvabexProfile.ProfileV0.Market market2 = new TelvabexProfile.ProfileV0.Market();
-					ProtoReader.NoteObject(market2, protoReader);
-					market = market2;
+					market = new TelvabexProfile.ProfileV0.Market();
+					ProtoReader.NoteObject(market, protoReader);
 				}
-				TelvabexProfile.ProfileV0.Market market3 = market;
 				// Same in-place merge as the friend list: existing items are kept and new ones are
 				// appended.
-				List<TelvabexProfile.ProfileV0.Market.Item> list = market3.Items;
-				List<TelvabexProfile.ProfileV0.Market.Item> list2 = list;
+				List<TelvabexProfile.ProfileV0.Market.Item> list = market.Items;
+				List<TelvabexProfile.ProfileV0.Market.Item> oldList = list;
 				if (list == null)
 				{
 					list = new List<TelvabexProfile.ProfileV0.Market.Item>();
@@ -717,28 +635,25 @@ public partial class TelvabexSerializer : TypeModel
 				int fieldNumber = protoReader.FieldNumber;
 				do
 				{
-					List<TelvabexProfile.ProfileV0.Market.Item> list3 = list;
 					TelvabexProfile.ProfileV0.Market.Item instance = null;
 					SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
-					TelvabexProfile.ProfileV0.Market.Item item = (TelvabexProfile.ProfileV0.Market.Item)Read(instance, protoReader);
+					TelvabexProfile.ProfileV0.Market.Item item = Read(instance, protoReader);
 					ProtoReader.EndSubItem(subItemToken, protoReader);
-					list3.Add(item);
+					list.Add(item);
 				}
 				while (protoReader.TryReadFieldHeader(fieldNumber));
-				List<TelvabexProfile.ProfileV0.Market.Item> list4 = ((list2 != list) ? list : null);
-				if (list4 != null)
+				List<TelvabexProfile.ProfileV0.Market.Item> newList = ((oldList != list) ? list : null);
+				if (newList != null)
 				{
-					market3.Items = list4;
-					break;
+					market.Items = newList;
 				}
 				break;
 			}
 			default:
 				if (market == null)
 				{
-					TelvabexProfile.ProfileV0.Market market4 = new TelvabexProfile.ProfileV0.Market();
-					ProtoReader.NoteObject(market4, protoReader);
-					market = market4;
+					market = new TelvabexProfile.ProfileV0.Market();
+					ProtoReader.NoteObject(market, protoReader);
 				}
 				protoReader.SkipField();
 				break;
@@ -746,9 +661,8 @@ public partial class TelvabexSerializer : TypeModel
 		}
 		if (market == null)
 		{
-			TelvabexProfile.ProfileV0.Market market5 = new TelvabexProfile.ProfileV0.Market();
-			ProtoReader.NoteObject(market5, protoReader);
-			market = market5;
+			market = new TelvabexProfile.ProfileV0.Market();
+			ProtoReader.NoteObject(market, protoReader);
 		}
 		return market;
 	}
@@ -771,21 +685,19 @@ public partial class TelvabexSerializer : TypeModel
 
 	private static TelvabexProfile.ProfileV0.Market.Item Read(TelvabexProfile.ProfileV0.Market.Item item, ProtoReader protoReader)
 	{
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 1:
 			{
 				if (item == null)
 				{
-					TelvabexProfile.ProfileV0.Market.Item item2 = new TelvabexProfile.ProfileV0.Market.Item();
-					ProtoReader.NoteObject(item2, protoReader);
-					item = item2;
+					item = new TelvabexProfile.ProfileV0.Market.Item();
+					ProtoReader.NoteObject(item, protoReader);
 				}
-				TelvabexProfile.ProfileV0.Market.Item item3 = item;
-				TelvabexProfile.MarketItem data = item3.Data;
+				TelvabexProfile.MarketItem data = item.Data;
 				SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
 				// The existing Data is passed in, so a repeated field 1 merges into the same
 				// MarketItem instead of replacing it. Data is only assigned when the nested read
@@ -794,17 +706,15 @@ public partial class TelvabexSerializer : TypeModel
 				ProtoReader.EndSubItem(subItemToken, protoReader);
 				if (marketItem != null)
 				{
-					item3.Data = marketItem;
-					break;
+					item.Data = marketItem;
 				}
 				break;
 			}
 			default:
 				if (item == null)
 				{
-					TelvabexProfile.ProfileV0.Market.Item item4 = new TelvabexProfile.ProfileV0.Market.Item();
-					ProtoReader.NoteObject(item4, protoReader);
-					item = item4;
+					item = new TelvabexProfile.ProfileV0.Market.Item();
+					ProtoReader.NoteObject(item, protoReader);
 				}
 				protoReader.SkipField();
 				break;
@@ -812,9 +722,8 @@ public partial class TelvabexSerializer : TypeModel
 		}
 		if (item == null)
 		{
-			TelvabexProfile.ProfileV0.Market.Item item5 = new TelvabexProfile.ProfileV0.Market.Item();
-			ProtoReader.NoteObject(item5, protoReader);
-			item = item5;
+			item = new TelvabexProfile.ProfileV0.Market.Item();
+			ProtoReader.NoteObject(item, protoReader);
 		}
 		return item;
 	}
@@ -824,9 +733,9 @@ public partial class TelvabexSerializer : TypeModel
 	/// holds, so a default vector reads back as 0, but merging into a non-zero vector keeps its old
 	/// value for any omitted zero component.
 	/// </summary>
-	private static void Write(PBVector2 pBVector, ProtoWriter protoWriter)
+	private static void Write(PBVector2 vector, ProtoWriter protoWriter)
 	{
-		float x = pBVector.x;
+		float x = vector.x;
 		if (x != 0f)
 		{
 			// Floats use Fixed32, always 4 bytes, so the reader must use ReadSingle with the same
@@ -834,7 +743,7 @@ public partial class TelvabexSerializer : TypeModel
 			ProtoWriter.WriteFieldHeader(1, WireType.Fixed32, protoWriter);
 			ProtoWriter.WriteSingle(x, protoWriter);
 		}
-		float y = pBVector.y;
+		float y = vector.y;
 		if (y != 0f)
 		{
 			ProtoWriter.WriteFieldHeader(2, WireType.Fixed32, protoWriter);
@@ -848,10 +757,10 @@ public partial class TelvabexSerializer : TypeModel
 	/// </summary>
 	private static PBVector2 Read(PBVector2 result, ProtoReader protoReader)
 	{
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 1:
 				result.x = protoReader.ReadSingle();
