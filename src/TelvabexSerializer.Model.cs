@@ -132,9 +132,9 @@ public partial class TelvabexSerializer
 			foreach (TelvabexProfile.DriverItem driverItem in snapshotV.Drivers)
 			{
 				ProtoWriter.WriteFieldHeader(11, WireType.String, protoWriter);
-				SubItemToken subItemToken2 = ProtoWriter.StartSubItem(driverItem, protoWriter);
+				SubItemToken subItemToken = ProtoWriter.StartSubItem(driverItem, protoWriter);
 				Write(driverItem, protoWriter);
-				ProtoWriter.EndSubItem(subItemToken2, protoWriter);
+				ProtoWriter.EndSubItem(subItemToken, protoWriter);
 			}
 		}
 		WriteField(12, snapshotV.PrimaryDriver, protoWriter);
@@ -210,9 +210,9 @@ public partial class TelvabexSerializer
 			if (marketItem is TelvabexProfile.CarV0 carV)
 			{
 				ProtoWriter.WriteFieldHeader(100, WireType.String, protoWriter);
-				SubItemToken subItemToken2 = ProtoWriter.StartSubItem(null, protoWriter);
+				SubItemToken versionToken = ProtoWriter.StartSubItem(null, protoWriter);
 				Write(carV, protoWriter);
-				ProtoWriter.EndSubItem(subItemToken2, protoWriter);
+				ProtoWriter.EndSubItem(versionToken, protoWriter);
 			}
 			else if (marketItem is TelvabexProfile.BundleItem bundleItem)
 			{
@@ -235,24 +235,24 @@ public partial class TelvabexSerializer
 	/// </summary>
 	private static TelvabexProfile.MarketItem Read(TelvabexProfile.MarketItem marketItem, ProtoReader protoReader)
 	{
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 100:
 			{
 				TelvabexProfile.Car car = marketItem as TelvabexProfile.Car;
 				SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
 				// Car's own message holds only its version, CarV0, as field 100.
-				int num2;
-				while ((num2 = protoReader.ReadFieldHeader()) > 0)
+				int carField;
+				while ((carField = protoReader.ReadFieldHeader()) > 0)
 				{
-					if (num2 == 100)
+					if (carField == 100)
 					{
-						SubItemToken subItemToken2 = ProtoReader.StartSubItem(protoReader);
+						SubItemToken versionToken = ProtoReader.StartSubItem(protoReader);
 						car = Read(car as TelvabexProfile.CarV0, protoReader);
-						ProtoReader.EndSubItem(subItemToken2, protoReader);
+						ProtoReader.EndSubItem(versionToken, protoReader);
 					}
 					else
 					{
@@ -274,8 +274,8 @@ public partial class TelvabexSerializer
 			case 104:
 			case 105:
 			{
-				SubItemToken subItemToken3 = ProtoReader.StartSubItem(protoReader);
-				marketItem = num switch
+				SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
+				marketItem = field switch
 				{
 					101 => ReadKind(marketItem as TelvabexProfile.ColorItem, protoReader),
 					102 => ReadKind(marketItem as TelvabexProfile.NeonColorItem, protoReader),
@@ -283,7 +283,7 @@ public partial class TelvabexSerializer
 					104 => ReadKind(marketItem as TelvabexProfile.SmokeItem, protoReader),
 					_ => Read(marketItem as TelvabexProfile.BundleItem, protoReader)
 				};
-				ProtoReader.EndSubItem(subItemToken3, protoReader);
+				ProtoReader.EndSubItem(subItemToken, protoReader);
 				break;
 			}
 			case 1:
@@ -383,10 +383,10 @@ public partial class TelvabexSerializer
 			carV = new TelvabexProfile.CarV0();
 			ProtoReader.NoteObject(carV, protoReader);
 		}
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 1:
 				carV.Model = protoReader.ReadString();
@@ -463,10 +463,10 @@ public partial class TelvabexSerializer
 			bundleItem = new TelvabexProfile.BundleItem();
 			ProtoReader.NoteObject(bundleItem, protoReader);
 		}
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 1:
 				(bundleItem.Cars ??= new List<string>()).Add(protoReader.ReadString());
@@ -508,15 +508,15 @@ public partial class TelvabexSerializer
 	/// </summary>
 	private static TelvabexProfile.DriverItem Read(TelvabexProfile.DriverItem driverItem, ProtoReader protoReader)
 	{
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			if (driverItem == null || (num == 100 && !(driverItem is TelvabexProfile.DriverItemV0)))
+			if (driverItem == null || (field == 100 && !(driverItem is TelvabexProfile.DriverItemV0)))
 			{
-				driverItem = (num == 100) ? new TelvabexProfile.DriverItemV0() : new TelvabexProfile.DriverItem();
+				driverItem = (field == 100) ? new TelvabexProfile.DriverItemV0() : new TelvabexProfile.DriverItem();
 				ProtoReader.NoteObject(driverItem, protoReader);
 			}
-			switch (num)
+			switch (field)
 			{
 			case 1:
 				driverItem.Key = protoReader.ReadString();
@@ -525,10 +525,10 @@ public partial class TelvabexSerializer
 			{
 				TelvabexProfile.DriverItemV0 driverItemV = (TelvabexProfile.DriverItemV0)driverItem;
 				SubItemToken subItemToken = ProtoReader.StartSubItem(protoReader);
-				int num2;
-				while ((num2 = protoReader.ReadFieldHeader()) > 0)
+				int versionField;
+				while ((versionField = protoReader.ReadFieldHeader()) > 0)
 				{
-					switch (num2)
+					switch (versionField)
 					{
 					case 1:
 						driverItemV.accuracy = protoReader.ReadInt32();
@@ -603,10 +603,10 @@ public partial class TelvabexSerializer
 			facebookFriend = new TelvabexProfile.FacebookFriend();
 			ProtoReader.NoteObject(facebookFriend, protoReader);
 		}
-		int num;
-		while ((num = protoReader.ReadFieldHeader()) > 0)
+		int field;
+		while ((field = protoReader.ReadFieldHeader()) > 0)
 		{
-			switch (num)
+			switch (field)
 			{
 			case 1:
 				facebookFriend.FBId = protoReader.ReadString();
@@ -673,7 +673,7 @@ public partial class TelvabexSerializer
 			{
 				ProtoWriter.WriteFieldHeader(field, WireType.String, protoWriter);
 				SubItemToken subItemToken = ProtoWriter.StartSubItem(item, protoWriter);
-				Write((TelvabexProfile.MarketItem)item, protoWriter);
+				Write(item, protoWriter);
 				ProtoWriter.EndSubItem(subItemToken, protoWriter);
 			}
 		}
