@@ -186,7 +186,7 @@ public class MarketBundleManager : MonoBehaviour
                     shield.name = i.ToString() + package.Item.Name;
                     shield.transform.parent = page.transform;
                     shield.transform.localPosition = Vector3.zero;
-                    shield.transform.localScale = new Vector3(package.ItemPrefab.transform.localScale.x, package.ItemPrefab.transform.localScale.y, package.ItemPrefab.transform.localScale.z);
+                    shield.transform.localScale = package.ItemPrefab.transform.localScale;
 
                     shield.GetComponent<ShieldItemBehav>().SetupShieldItem(package.Item);
 
@@ -216,7 +216,7 @@ public class MarketBundleManager : MonoBehaviour
                     bundle.name = i.ToString() + package.Item.Name;
                     bundle.transform.parent = page.transform;
                     bundle.transform.localPosition = Vector3.zero;
-                    bundle.transform.localScale = new Vector3(package.ItemPrefab.transform.localScale.x, package.ItemPrefab.transform.localScale.y, package.ItemPrefab.transform.localScale.z);
+                    bundle.transform.localScale = package.ItemPrefab.transform.localScale;
 
                     bundle.GetComponent<MarketItemButton>().SetupItem(package.Item, Category.Bundle);
 
@@ -349,33 +349,33 @@ public class MarketBundleManager : MonoBehaviour
                 // match takes no cell.
                 string npCode =  GameRules.NumberPlateCode(np.number);   
 
-                foreach(NumbersPlatesPrefabs.NPPrefab nppp in NumbersPlatesPrefabs.Instance.NumbersPlates)
+                foreach(NumbersPlatesPrefabs.NPPrefab platePrefab in NumbersPlatesPrefabs.Instance.NumbersPlates)
                 {
-                    if (nppp.Code.Equals(npCode))
+                    if (platePrefab.Code.Equals(npCode))
                     {
-                        GameObject item = ((GameObject)Instantiate(NumberPlateItem)) as GameObject;
+                        GameObject item = (GameObject)Instantiate(NumberPlateItem);
                         item.transform.parent = page.transform;
                         item.transform.localPosition = new Vector3(0, 0, -10);
                         item.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 
                         utiles.findChildByName<UILabelDynamic>(item, "labelPrice").TextKey = np.money.ToString();
 
-                        UIButtonMessageParam uiBMP = item.AddComponent<UIButtonMessageParam>();
-                        uiBMP.target = this.gameObject;
-                        uiBMP.functionName = "BuyNumber";
+                        UIButtonMessageParam buttonMessage = item.AddComponent<UIButtonMessageParam>();
+                        buttonMessage.target = this.gameObject;
+                        buttonMessage.functionName = "BuyNumber";
                         // The plate number becomes the BuyNumber argument when the item is
                         // clicked.
-                        uiBMP.parameter = np.number;
+                        buttonMessage.parameter = np.number;
 
-                        GameObject nplate = ((GameObject)Instantiate(nppp.UIPrefab)) as GameObject;
-                        nplate.transform.parent = item.transform;
-                        nplate.transform.localPosition = Vector3.zero;
-                        NumberPlateSelect npSelect = nplate.GetComponent<NumberPlateSelect>();
+                        GameObject platePreview = (GameObject)Instantiate(platePrefab.UIPrefab);
+                        platePreview.transform.parent = item.transform;
+                        platePreview.transform.localPosition = Vector3.zero;
+                        NumberPlateSelect npSelect = platePreview.GetComponent<NumberPlateSelect>();
                         npSelect.SetupNumber(np.number);
 
                         // The preview plate's collider is removed so clicks reach the item's
                         // button instead of the plate's own select handler.
-                        Destroy(nplate.collider);
+                        Destroy(platePreview.collider);
 
                         UIPanel uiPanel = item.GetComponent<UIPanel>();
                         if (uiPanel != null)
@@ -414,9 +414,9 @@ public class MarketBundleManager : MonoBehaviour
 
     public void OnNumberPlateClicked(string data)
     {
-        // Expects "a-b"; data without a '-' throws at subject[1].
-        var subject = data.Split('-');
-        utiles.findChildByName<AlertSellPopup>(this, "AlertSellPopup").BuyNumberPlateMessage(subject[0], subject[1], this.gameObject, "BuyNumber");
+        // Expects "a-b"; data without a '-' throws at parts[1].
+        var parts = data.Split('-');
+        utiles.findChildByName<AlertSellPopup>(this, "AlertSellPopup").BuyNumberPlateMessage(parts[0], parts[1], this.gameObject, "BuyNumber");
     }
 
     void BuyNumber(string num)
