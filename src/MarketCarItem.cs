@@ -74,10 +74,10 @@ public class MarketCarItem : MarketItemBehav
         string pathAtlas = "theme1/" + QualityManager.gui_theme_reselution + "/" + atlas;
 
         // If the atlas fails to load, the icon keeps whatever atlas it had before.
-        UIAtlas _UIAtlas = Resources.Load(pathAtlas, typeof(UIAtlas)) as UIAtlas;
-        if (_UIAtlas != null)
+        UIAtlas loadedAtlas = Resources.Load(pathAtlas, typeof(UIAtlas)) as UIAtlas;
+        if (loadedAtlas != null)
         {
-            Icon.atlas = _UIAtlas;
+            Icon.atlas = loadedAtlas;
         }
 
         Icon.enabled = true;
@@ -116,9 +116,9 @@ public class MarketCarItem : MarketItemBehav
             PriceIcon.File = "Generic/money_icon";
         }
 
-        CarV0 carb = (CarV0)item.Data;
+        CarV0 car = (CarV0)item.Data;
         // In-app cars replace the price with "Buy" and hide the currency icon.
-        if (carb != null && carb.BuyFromInApp)
+        if (car != null && car.BuyFromInApp)
         {
             Price.text = "Buy";
             PriceIcon.enabled = false;
@@ -136,14 +136,14 @@ public class MarketCarItem : MarketItemBehav
     {
         // Hood indices are zero-based and tiers start at 1; with hood 2 unlocked, tier 3 is open
         // and tier 4 is one step ahead.
-        int lastUnlockedHood = WizardManager.Current.Profile.GetLastUnlockedHood() + 1;
-        if (MyItem.Level > lastUnlockedHood)
+        int lastOpenTier = WizardManager.Current.Profile.GetLastUnlockedHood() + 1;
+        if (MyItem.Level > lastOpenTier)
         {
-            int diff = MyItem.Level - lastUnlockedHood;
+            int tiersAhead = MyItem.Level - lastOpenTier;
 
             // One tier ahead offers a season unlock, but only if the store knows that tier's
             // unlock product; further ahead just shows a message.
-            if (diff == 1)
+            if (tiersAhead == 1)
             {
                 GoogleSkuInfo skuInfo = GoogleInAppManager.GetProductByID("Unlock_Next_Hood_" + MyItem.Level);
                 if (skuInfo != null)
@@ -182,7 +182,7 @@ public class MarketCarItem : MarketItemBehav
         if (base.Buy())
         {
             startTimer = true;
-            ExpAt = DateTime.UtcNow.AddMinutes((double)MyItem.WaitingTime);
+            ExpAt = DateTime.UtcNow.AddMinutes(MyItem.WaitingTime);
             frequencyCount++;
             if (frequencyCount > 0 && Frequency != null)
             {
