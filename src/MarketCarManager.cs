@@ -140,9 +140,9 @@ public class MarketCarManager : MarketManager
         // tab 3 or above says to unlock the previous hood first.
         if (tier > WizardManager.Current.Profile.GetLastUnlockedHood())
         {
-            int diff = tier - WizardManager.Current.Profile.GetLastUnlockedHood();
+            int tiersAhead = tier - WizardManager.Current.Profile.GetLastUnlockedHood();
 
-            if (diff == 1)
+            if (tiersAhead == 1)
             {
                 tier++;
                 utiles.findChildByName<UILabel>(UnlockHoodPopup, "label").text = "Complete previous hood or unlock immediately with a season unlock";
@@ -166,12 +166,12 @@ public class MarketCarManager : MarketManager
             foreach (Transform child in page.transform)
             {
                 child.gameObject.SetActive(false);
-                MarketCarItem mci = child.gameObject.GetComponent<MarketCarItem>();
-                mci.Icon.File = string.Empty;
-                mci.Icon.enabled = false;
+                MarketCarItem carItem = child.gameObject.GetComponent<MarketCarItem>();
+                carItem.Icon.File = string.Empty;
+                carItem.Icon.enabled = false;
                 // The texture component is destroyed so hidden cells stop holding their old car
                 // image until Setup fills them again.
-                DestroyImmediate(mci.Icon.gameObject.GetComponent<UITexture>(), true);
+                DestroyImmediate(carItem.Icon.gameObject.GetComponent<UITexture>(), true);
 
             }
             page.SetActive(false);
@@ -197,13 +197,13 @@ public class MarketCarManager : MarketManager
         (
                 delegate(TelvabexProfile.ProfileV0.Market.Item x, TelvabexProfile.ProfileV0.Market.Item y)
                 {
-                    int compare = x.CPI.CompareTo(y.CPI);
-                    int compare2 = x.Price.CompareTo(y.Price);
-                    if (compare == 0)
+                    int cpiCompare = x.CPI.CompareTo(y.CPI);
+                    int priceCompare = x.Price.CompareTo(y.Price);
+                    if (cpiCompare == 0)
                     {
-                        return compare2;
+                        return priceCompare;
                     }
-                    return compare;
+                    return cpiCompare;
                 }
         );
 
@@ -240,10 +240,10 @@ public class MarketCarManager : MarketManager
                 GameObject car = page.transform.GetChild(childIndex).gameObject;
                 car.SetActive(true);
 
-                MarketCarItem mci = car.GetComponent<MarketCarItem>();
-                mci.manager = this;
-                mci.PageIndex = index;
-                mci.Setup(ItemList[i]);
+                MarketCarItem carItem = car.GetComponent<MarketCarItem>();
+                carItem.manager = this;
+                carItem.PageIndex = index;
+                carItem.Setup(ItemList[i]);
 
                 childIndex++;
             }
@@ -268,11 +268,11 @@ public class MarketCarManager : MarketManager
         }
 
         // Tab objects must be named "Tier" plus the car's level for the car's tier to be selected.
-        Action tier = utiles.findChildByName<Action>(this, "Tier" + item.Level);
+        Action tierTab = utiles.findChildByName<Action>(this, "Tier" + item.Level);
 
-        if (tier != null)
+        if (tierTab != null)
         {
-            tier.OnClick();
+            tierTab.OnClick();
         }
 
         // If the car is not found, the first page is shown.
