@@ -85,8 +85,8 @@ public class NumberJobApply : MonoBehaviour
     void onNumberplateChanged() {
         // Only the primary car decides whether the reset button shows. An empty plate string means
         // no plate is fitted.
-        TelvabexProfile.CarV0 newCurrentCar = WizardManager.Current.Profile.Garage.Cars[WizardManager.Current.Profile.Garage.PrimaryCar];
-        if (newCurrentCar.NumberPlate == string.Empty)
+        TelvabexProfile.CarV0 primaryCar = WizardManager.Current.Profile.Garage.Cars[WizardManager.Current.Profile.Garage.PrimaryCar];
+        if (primaryCar.NumberPlate == string.Empty)
         {
             utiles.enableChildrenByName(this.transform, false, "ResetButton");
         }
@@ -150,8 +150,8 @@ public class NumberJobApply : MonoBehaviour
             string country = GameRules.NumberPlateCode(number);
 
             // An owned plate whose country has no style of its own takes the generic first one.
-            string numberPrefab = (GameRules.NUMBERPLATES.FirstOrDefault(n => n.Code == country) ?? GameRules.NUMBERPLATES[0]).MenuPrefab;
-            GameObject toInstantiate = GetPrefab(numberPrefab);
+            string prefabPath = (GameRules.NUMBERPLATES.FirstOrDefault(n => n.Code == country) ?? GameRules.NUMBERPLATES[0]).MenuPrefab;
+            GameObject toInstantiate = GetPrefab(prefabPath);
             var go = Instantiate(toInstantiate) as GameObject;
             go.transform.parent = ItemList.transform;
             go.transform.localPosition = Vector3.zero;
@@ -176,27 +176,27 @@ public class NumberJobApply : MonoBehaviour
 
 
         //Add Reset
-        string numberNoPlatePrefab = "NumberPlate/DefaultNoNumberPlateUI";
-        GameObject nNnumberPrefab = GetPrefab(numberNoPlatePrefab);
-        GameObject nNgo = Instantiate(nNnumberPrefab) as GameObject;
+        string noPlatePrefabPath = "NumberPlate/DefaultNoNumberPlateUI";
+        GameObject noPlatePrefab = GetPrefab(noPlatePrefabPath);
+        GameObject noPlateItem = Instantiate(noPlatePrefab) as GameObject;
         // This name puts the reset entry after the plate entries when the table sorts its children
         // by name.
-        nNgo.name = "z9";
-        nNgo.transform.parent = ItemList.transform;
-        nNgo.transform.localPosition = Vector3.zero;
-        nNgo.transform.localScale = nNnumberPrefab.transform.localScale;
+        noPlateItem.name = "z9";
+        noPlateItem.transform.parent = ItemList.transform;
+        noPlateItem.transform.localPosition = Vector3.zero;
+        noPlateItem.transform.localScale = noPlatePrefab.transform.localScale;
 
 
-        var nNdragCamera = nNgo.GetComponent<UIDragCamera>();
-        nNdragCamera.draggableCamera = DraggableCamera;
+        var noPlateDragCamera = noPlateItem.GetComponent<UIDragCamera>();
+        noPlateDragCamera.draggableCamera = DraggableCamera;
 
-        Action nNnumberPlateSelect = nNgo.GetComponent<Action>();
+        Action noPlateAction = noPlateItem.GetComponent<Action>();
         // The click handler is only wired when both a NumberCustomizationManager and an Action
         // component exist. Otherwise the entry shows but does nothing.
-        if ((numberCustomizationManager != null) && (nNnumberPlateSelect != null))
+        if ((numberCustomizationManager != null) && (noPlateAction != null))
         {
 
-            nNnumberPlateSelect.OnClicked += (self, data) =>
+            noPlateAction.OnClicked += (self, data) =>
             {
                 numberCustomizationManager.StartNoCustomCoRoutine(null, null);
             };

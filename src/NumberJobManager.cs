@@ -131,9 +131,9 @@ public class NumberJobManager : MonoBehaviour
             string country = GameRules.NumberPlateCode(number);
 
             // An owned plate whose country has no style of its own takes the generic first one.
-            string numberPrefab = (GameRules.NUMBERPLATES.FirstOrDefault(n => n.Code == country) ?? GameRules.NUMBERPLATES[0]).MenuPrefab;
+            string prefabPath = (GameRules.NUMBERPLATES.FirstOrDefault(n => n.Code == country) ?? GameRules.NUMBERPLATES[0]).MenuPrefab;
             // The scale is not copied from the prefab here, unlike NumberJobApply.
-            var go = Instantiate(GetPrefab(numberPrefab)) as GameObject;
+            var go = Instantiate(GetPrefab(prefabPath)) as GameObject;
             go.transform.parent = ItemList.transform;
             go.transform.localPosition = Vector3.zero;
 
