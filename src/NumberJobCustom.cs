@@ -150,20 +150,20 @@ public class NumberJobCustom : MonoBehaviour
 
                         utiles.ClearChildren(suggestedNumberPlates.transform);
 
-                        foreach (NumberPlate numPl in reply.numbers)
+                        foreach (NumberPlate suggested in reply.numbers)
                         {
-                            string country = GameRules.NumberPlateCode(numPl.number);
+                            string country = GameRules.NumberPlateCode(suggested.number);
 
-                            GameRules.NumberPlate numPlate = GameRules.NUMBERPLATES.FirstOrDefault(n => n.Code == country);
-                            if (numPlate == null)
+                            GameRules.NumberPlate plateStyle = GameRules.NUMBERPLATES.FirstOrDefault(n => n.Code == country);
+                            if (plateStyle == null)
                             {
                                 // Plates whose country has no entry fall back to the "CG" style.
                                 // If "CG" is missing as well, First throws and the catch drops the
                                 // reply.
-                                numPlate = GameRules.NUMBERPLATES.First(n => n.Code == "CG");
+                                plateStyle = GameRules.NUMBERPLATES.First(n => n.Code == "CG");
                             }
 
-                            GameObject numberPrefab = GetPrefab(numPlate.MenuPrefabBuy);
+                            GameObject numberPrefab = GetPrefab(plateStyle.MenuPrefabBuy);
                             var go = Instantiate(numberPrefab) as GameObject;
                             go.transform.parent = suggestedNumberPlates.transform;
                             go.transform.localPosition = Vector3.zero; 
@@ -173,7 +173,7 @@ public class NumberJobCustom : MonoBehaviour
                             dragCamera.draggableCamera = suggestedNumberPlatesCamera;
 
                             var numberPlateSelect = go.GetComponent<NumberPlateSelect>();
-                            numberPlateSelect.SetupNumberPlate(numPl);
+                            numberPlateSelect.SetupNumberPlate(suggested);
                             numberPlateSelect.OnBuyEvent += (NumberPlateSelect sender) =>
                                 {
                                     Buy(sender.NPlate);
@@ -393,7 +393,7 @@ public class NumberJobCustom : MonoBehaviour
                     desiredRefresh = true;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
         }
