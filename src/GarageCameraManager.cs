@@ -27,10 +27,10 @@ public class GarageCameraManager : MonoBehaviour
 	
 	/////////////////////////////////////////
 	// switch from currentCamera to cameraName
-	public void SwitchToCamera(string d, float s, CameraTransitionType t)
+	public void SwitchToCamera(string cameraName, float seconds, CameraTransitionType transitionType)
 	{
 		// already heading to this camera
-		if(onDoneCamera == d) return;
+		if(onDoneCamera == cameraName) return;
 		
 		// A new switch mid-transition stops the old transition and queues its camera for
 		// destruction in onTransitionDone, not now.
@@ -49,7 +49,7 @@ public class GarageCameraManager : MonoBehaviour
 		}
 			
 		// get transition
-		lastCameraTrans = CameraTransition.Trans(currentCamera, d, s, t, onTransitionUpdate, onTransitionDone, null);
+		lastCameraTrans = CameraTransition.Trans(currentCamera, cameraName, seconds, transitionType, onTransitionUpdate, onTransitionDone, null);
 		// The transition camera becomes currentCamera, so a following switch starts from where the
 		// camera currently is.
 		if(lastCameraTrans != null)
@@ -61,7 +61,7 @@ public class GarageCameraManager : MonoBehaviour
 			currentCamera = lastCameraTrans.name;
 		}
 		
-		onDoneCamera = d;
+		onDoneCamera = cameraName;
 	}
 	
 	void onTransitionUpdate (float dt) {
