@@ -18,8 +18,7 @@ public class DriverBoard : MonoBehaviour {
        {			
             // The bar value is the stat as a fraction of 100, scaled by the level. Accuracy 50 at
             // level 2 gives 1.0, and higher values exceed the slider's 0 to 1 range.
-            float tgrip = ((float)driver.accuracy / 100) * (float)driver.level;
-            gripBar.sliderValue = tgrip;            
+            gripBar.sliderValue = ((float)driver.accuracy / 100) * driver.level;            
             gripBar.gameObject.SetActive(true);
             grip_dBar.gameObject.SetActive(false);
         }     
@@ -28,8 +27,7 @@ public class DriverBoard : MonoBehaviour {
     {
 		if (driver != null && powerBar != null && power_dBar != null)
        {			
-            float tpow = ((float)driver.AttackEnemyMinDist / 100) * (float)driver.level;
-            powerBar.sliderValue = tpow;          
+            powerBar.sliderValue = ((float)driver.AttackEnemyMinDist / 100) * driver.level;          
             powerBar.gameObject.SetActive(true);
             power_dBar.gameObject.SetActive(false);
         }     
@@ -38,8 +36,7 @@ public class DriverBoard : MonoBehaviour {
     {
 		if (driver != null && weightBar != null && weight_dBar != null)
 		{			
-		     float twei = ((float)driver.distance / 100) * (float)driver.level;
-		     weightBar.sliderValue = twei;          
+		     weightBar.sliderValue = ((float)driver.distance / 100) * driver.level;          
 		     weightBar.gameObject.SetActive(true);
 		     weight_dBar.gameObject.SetActive(false);
 		 }
