@@ -29,16 +29,15 @@ public class RotateTowards : MonoBehaviour
       targetCenter = target.position;
     }
 
-    Quaternion targetRot = Quaternion.LookRotation(targetCenter - transform.position);
-    transform.rotation = targetRot;	
+    transform.rotation = Quaternion.LookRotation(targetCenter - transform.position);	
 	}
 
   /// <summary>
-  /// Turns at once so there is no one-frame lag. tr must not be null.
+  /// Turns at once so there is no one-frame lag. newTarget must not be null.
   /// </summary>
-  public void UpdateTarget(Transform tr)
+  public void UpdateTarget(Transform newTarget)
   {
-    target = tr;
+    target = newTarget;
 
     Vector3 targetCenter;
     if (target.rigidbody)
@@ -50,7 +49,6 @@ public class RotateTowards : MonoBehaviour
       targetCenter = target.position;
     }
 
-    Quaternion targetRot = Quaternion.LookRotation(targetCenter - transform.position);
-    transform.rotation = targetRot;
+    transform.rotation = Quaternion.LookRotation(targetCenter - transform.position);
   }
 }
