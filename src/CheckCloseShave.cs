@@ -78,10 +78,10 @@ void OnTriggerStay(Collider collider)
   if (collider.tag == "CloseShave"
     && collider == lastCollider)
   {
-    float distance = rigidbody.velocity.magnitude;
+    float speed = rigidbody.velocity.magnitude;
     // Holds speed. Slowing to 10 or below inside the trigger clears lastCollider, so the exit
     // check no longer matches.
-    if (distance <= 10.0f)
+    if (speed <= 10.0f)
     {
       Reset();
     }
