@@ -25,12 +25,11 @@ public class CloseShaveLaser : MonoBehaviour
     {
       Debug.Log("Hit the shave: " + hit.point);
       float distance = Vector3.Distance(transform.position, hit.point);
-      float defference = Mathf.Abs(distance);
       rayColor = Color.green;
-      if (defference <= 10.0f)
+      if (distance <= 10.0f)
       {
         // A closer hit fills the meter more: 2.5 units gives 0.75, and 10 units gives 0.
-        closeShaveManager.meter.sliderValue = 1.0f - ((1.0f * defference) / 10.0f);
+        closeShaveManager.meter.sliderValue = 1.0f - ((1.0f * distance) / 10.0f);
       }
     }
     Debug.DrawRay(transform.position, transform.forward * 10.0f, rayColor);
