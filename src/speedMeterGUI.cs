@@ -17,33 +17,33 @@ public class progressBarGUI : MonoBehaviour
     public Color[] dcolors = new Color[] { Color.black };
 
     public bool smoothColoring = true;
-    private bool lastsc = true;
+    private bool lastSmoothColoring = true;
 
-    Color getObjectColor(int id, Color[] ocolors)
+    Color getObjectColor(int childIndex, Color[] palette)
     {
 
-        if (ocolors.Length == 0)
+        if (palette.Length == 0)
         {
             return Color.white;
         }
         // Maps child index onto the palette. For example, with 10 children and 3 colors, child 5
         // gives 1.5, so palette slot 1.
-        float colErr = Mathf.Clamp(((float)id * ocolors.Length) / transform.childCount, 0, ocolors.Length - 1);
+        float palettePos = Mathf.Clamp(((float)childIndex * palette.Length) / transform.childCount, 0, palette.Length - 1);
         if (smoothColoring == false)
         {
-            return ocolors[(int)colErr];
+            return palette[(int)palettePos];
         }
 
         // Shifting down by 0.2 moves the blend point, so a child sits closer to the lower palette
         // color.
-        colErr -= 0.2f;
-        int c1 = Mathf.Clamp((int)(colErr), 0, ocolors.Length - 1);
-        int c2 = Mathf.Clamp(c1 + 1, 0, ocolors.Length - 1);
-        float p = colErr - c1;
-        return Color.Lerp(ocolors[c1], ocolors[c2], p);
+        palettePos -= 0.2f;
+        int c1 = Mathf.Clamp((int)(palettePos), 0, palette.Length - 1);
+        int c2 = Mathf.Clamp(c1 + 1, 0, palette.Length - 1);
+        float p = palettePos - c1;
+        return Color.Lerp(palette[c1], palette[c2], p);
     }
 
-    private void refreshChildern()
+    private void refreshChildren()
     {
         // Integer division rounds down. For example, with 7 children and 50 percent, 3 bars are
         // lit.
@@ -72,11 +72,11 @@ public class progressBarGUI : MonoBehaviour
         progress = Mathf.Clamp(progress, 0, 100);
         // Sprites are recolored only when the progress or the coloring mode changes, not every
         // frame.
-        if (lastprogress != progress || smoothColoring != lastsc)
+        if (lastprogress != progress || smoothColoring != lastSmoothColoring)
         {
-            lastsc = smoothColoring;
+            lastSmoothColoring = smoothColoring;
             lastprogress = progress;
-            refreshChildern();
+            refreshChildren();
         }
     }
 }
@@ -141,7 +141,7 @@ public class speedMeterGUI : MonoBehaviour
         if (objects.rpmSprite)
         {
             // The red overlay fades as RPM rises: alpha is 0.5 at 0 RPM and 0 at 100.
-            objects.rpmSprite.color = new Color(1, 0, 0, 0.5f - 0.5f * (float)rpmValue / 100.0f);
+            objects.rpmSprite.color = new Color(1, 0, 0, 0.5f - 0.5f * rpmValue / 100.0f);
         }
 
         if (objects.petrolBar)
