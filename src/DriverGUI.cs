@@ -23,20 +23,20 @@ public class DriverGUI : MonoBehaviour
 	void Show()
 	{
 		gui.SetActive(true);    
-		CameraRotate obj = FindObjectOfType(typeof(CameraRotate)) as CameraRotate;
-		if (obj != null)
+		CameraRotate cameraRotate = FindObjectOfType(typeof(CameraRotate)) as CameraRotate;
+		if (cameraRotate != null)
 		{
-			obj.enabled = false;
+			cameraRotate.enabled = false;
 		}
 	}
 	public void HideAll()
 	{
-		CameraRotate obj = FindObjectOfType(typeof(CameraRotate)) as CameraRotate;
-		if (obj != null)
+		CameraRotate cameraRotate = FindObjectOfType(typeof(CameraRotate)) as CameraRotate;
+		if (cameraRotate != null)
 		{
             // Hands control back to the camera and tells it which GUI object closed.
-            obj.SendMessage("EnableGUI", this.gameObject, SendMessageOptions.DontRequireReceiver);
-			obj.enabled = true;
+            cameraRotate.SendMessage("EnableGUI", this.gameObject, SendMessageOptions.DontRequireReceiver);
+			cameraRotate.enabled = true;
 		}
 	}
 	void Update () {
@@ -54,10 +54,10 @@ public class DriverGUI : MonoBehaviour
 	}
 	public static RaycastHit lastHit;
 	
-	private bool checkIfNGUI(Vector2 mPos)
+	private bool checkIfNGUI(Vector2 screenPos)
 	{
 		 // When the raycast misses, falls back to UICamera.fallThrough, which may be null.
-		 SelectedGUIObj = UICamera.Raycast(mPos, ref lastHit) ? lastHit.collider.gameObject : UICamera.fallThrough;
+		 SelectedGUIObj = UICamera.Raycast(screenPos, ref lastHit) ? lastHit.collider.gameObject : UICamera.fallThrough;
 		
 		if (SelectedGUIObj == null)
 		return false;  
