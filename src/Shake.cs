@@ -4,7 +4,7 @@ public class Shake : MonoBehaviour {
   
   public float shakeTime = 1.0f;
   CatmullRomSplines shakeSpline;
-  Vector3 orginalPosition;
+  Vector3 originalPosition;
   public Vector3 shakeAmount;
 
   float elapsedShakeTime = 0.0f;
@@ -21,17 +21,17 @@ public class Shake : MonoBehaviour {
   void createShakeSpline()
   {
     shakeSpline = new CatmullRomSplines();
-    Vector3 newPos = Vector3.zero;
+    Vector3 offsetSum = Vector3.zero;
     for (int i = 0; i < 20; ++i)
     {
       float rndX = Random.Range(-1.0f, 1.0f);
       float rndY = Random.Range(-1.0f, 1.0f);
       float rndZ = Random.Range(-1.0f, 1.0f);
       Vector3 v = new Vector3(rndX, rndY, rndZ);
-      newPos += v;
+      offsetSum += v;
       shakeSpline.AddPoint(v);
     }
-	shakeSpline.AddPoint(-newPos);
+	shakeSpline.AddPoint(-offsetSum);
   }
 	
 	// Use this for initialization
@@ -39,7 +39,7 @@ public class Shake : MonoBehaviour {
   {
     createShakeSpline();
     // Captured once. Other changes to localPosition are overwritten every frame.
-    orginalPosition = transform.localPosition;
+    originalPosition = transform.localPosition;
 	}
 
 	// Update is called once per frame
@@ -61,6 +61,6 @@ public class Shake : MonoBehaviour {
     shakeVec.y = shakeVec.y * shakeAmount.y;
     shakeVec.z = shakeVec.z * shakeAmount.z;
 
-    transform.localPosition = orginalPosition + shakeVec;
+    transform.localPosition = originalPosition + shakeVec;
 	}
 }
