@@ -5,20 +5,20 @@ public class speedoNumber : MonoBehaviour
     bool[] logged = new bool[3];
 
     /// <summary>
-    /// Picks the child of sourceObject whose sprite matches one decimal digit. Id 3 is hundreds, 2
+    /// Picks the child of sourceObject whose sprite matches one decimal digit. Place 3 is hundreds, 2
     /// is tens, anything else is ones. sourceObject must have children for digits 0 to 9, in order.
     /// </summary>
-    GameObject getObject(GameObject sourceObject, int speedVal, int id)
+    GameObject getObject(GameObject sourceObject, int speedVal, int place)
     {
         speedVal = Mathf.Clamp(speedVal, 0, 999);
         // For example, 457 gives 4, then 5, then 7.
         int digit1 = speedVal / 100;
-        if (id == 3)
+        if (place == 3)
         {
             return sourceObject.transform.GetChild(digit1).gameObject;
         }
         int digit2 = (speedVal - digit1 * 100) / 10;
-        if (id == 2)
+        if (place == 2)
         {
             return sourceObject.transform.GetChild(digit2).gameObject;
         }
