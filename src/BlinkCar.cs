@@ -15,7 +15,7 @@ public class BlinkCar : MonoBehaviour
     public float blinkSpeed = 0.5f;
     int count;
 
-    bool state;
+    bool visible;
 
     void Start()
     {
@@ -30,8 +30,8 @@ public class BlinkCar : MonoBehaviour
     {
         count = 0;
 
-        // state starts false, so the first step shows the car.
-        state = !state;
+        // visible starts false, so the first step shows the car.
+        visible = !visible;
 
         StartCoroutine(blink());
     }
@@ -45,12 +45,12 @@ public class BlinkCar : MonoBehaviour
 
         foreach (Renderer ren in allRenderers)
         {
-            ren.gameObject.SetActive(state);
+            ren.gameObject.SetActive(visible);
         }
 
-        foreach (Projector sh in shadows)
+        foreach (Projector shadow in shadows)
         {
-            sh.gameObject.SetActive(state);
+            shadow.gameObject.SetActive(visible);
         }
 
         yield return new WaitForSeconds(blinkSpeed);
@@ -60,7 +60,7 @@ public class BlinkCar : MonoBehaviour
         if (count < blinkCount)
         {
             count++;
-            state = !state;
+            visible = !visible;
             StartCoroutine(blink());
         }
         else
