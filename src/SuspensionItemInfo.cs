@@ -57,20 +57,20 @@ public class SuspensionItemInfo : MonoBehaviour {
 		performanceBoard = pb;
 	}
 	
-	void initialize(string cat)
+	void initialize(string category)
 	{
 		int carIndex = WizardManager.Current.Profile.Garage.PrimaryCar;
-		string theModel = WizardManager.Current.Profile.Garage.Cars[carIndex].Model;
+		string carModel = WizardManager.Current.Profile.Garage.Cars[carIndex].Model;
 		
 		// An empty category keeps the category that is already set.
-		if (cat.Length > 0)
+		if (category.Length > 0)
 		{
-			CurrentCategory = cat;
+			CurrentCategory = category;
 		}
 		
 		//get items
 		CurrentItems = 
-			WizardManager.Current.Profile.MarketPlace.GetAllItemsByCar(theModel, CurrentCategory);
+			WizardManager.Current.Profile.MarketPlace.GetAllItemsByCar(carModel, CurrentCategory);
 		//init slots
 		foreach (GameObject go in slots)
 		{
