@@ -93,7 +93,7 @@ public class DoorTrigger : MonoBehaviour {
     }
   }
 
-  public void AddOccupant(CarOwner c)
+  public void AddOccupant(CarOwner owner)
   { 
     if (occupants == null)
     {
@@ -101,6 +101,6 @@ public class DoorTrigger : MonoBehaviour {
     }
 
     // Duplicates are allowed. Each exit removes one entry, so a car added twice needs two exits.
-    occupants.Add(c);
+    occupants.Add(owner);
   }
 }
