@@ -195,14 +195,14 @@ public class MechanicGUI : MonoBehaviour
 		if(wiz != null)
 		{
 			// -1 means no primary car; the screen then stays closed without any message.
-			int idx = wiz.Profile.Garage.PrimaryCar;
-			if(idx == -1) 
+			int carIndex = wiz.Profile.Garage.PrimaryCar;
+			if(carIndex == -1) 
 				{
 				Debug.Log("MechanicGUI:: primary car is -1");
 				return;
 				}
 			
-			TelvabexProfile.Car car = wiz.Profile.Garage.Cars[idx];
+			TelvabexProfile.Car car = wiz.Profile.Garage.Cars[carIndex];
 			// Cars whose latest key holds one of these prefixes cannot be upgraded, so the screen
 			// refuses to open and camera rotation is given back.
 			if(car.ToLastVersion().Key.Contains ("Premium_") || car.ToLastVersion().Key.Contains ("Boss_")|| car.ToLastVersion().Key.Contains ("Police_"))
