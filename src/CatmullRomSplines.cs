@@ -7,28 +7,28 @@ using System.Collections.Generic;
 /// </summary>
 public class CatmullRomSplines {
 	
-	private List<Vector3> vp;
+	private List<Vector3> points;
 	private float delta_t;
 	
 	public CatmullRomSplines() 
 	{
-		vp = new List<Vector3>();
+		points = new List<Vector3>();
 	}
 	
 	public void AddPoint(Vector3 v) 
 	{
-		vp.Add(v);
+		points.Add(v);
 		// Each point added shortens every segment. With 5 points, delta_t is 0.25.
-		delta_t = 1.0f / Mathf.Max(vp.Count - 1, 1);
+		delta_t = 1.0f / Mathf.Max(points.Count - 1, 1);
 	}
 	
-	private int bound(int pp) 
+	private int bound(int index) 
 	{
-		if(pp < 0)
+		if(index < 0)
 			return 0;
-		else if(pp >= vp.Count - 1)
-			return vp.Count - 1;
-		return pp;
+		else if(index >= points.Count - 1)
+			return points.Count - 1;
+		return index;
 	}
 	
 	public void GetInterpolatedPoint(float t, out Vector3 v) 
@@ -51,23 +51,23 @@ public class CatmullRomSplines {
 		
 		float ft = (t - delta_t * p) / delta_t;
 		
-		eq(ft, vp[p0], vp[p1], vp[p2], vp[p3], out v);
+		evaluateSegment(ft, points[p0], points[p1], points[p2], points[p3], out v);
 	}
 	
 	private int GetNumPoints()
 	{
-		return vp.Count;
+		return points.Count;
 	}
 	
 	private Vector3 GetPoint(int n) 
 	{
-		return vp[n];
+		return points[n];
 	}	
 	
 	/// <summary>
 	/// Gives p2 at t = 0 and p3 at t = 1, so the curve passes through the inner two points.
 	/// </summary>
-	private void eq(float t, Vector3 p1, Vector3 p2, Vector3 p3, Vector3 p4, out Vector3 v)
+	private void evaluateSegment(float t, Vector3 p1, Vector3 p2, Vector3 p3, Vector3 p4, out Vector3 v)
 	{
 		float t2 = t * t;
 		float t3 = t2 * t;
