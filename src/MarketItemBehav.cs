@@ -34,7 +34,7 @@ public class MarketItemBehav : MonoBehaviour
 			return false;
 		}
 		startTimer = true;
-		ExpAt = DateTime.UtcNow.AddMinutes((double)MyItem.WaitingTime);
+		ExpAt = DateTime.UtcNow.AddMinutes(MyItem.WaitingTime);
 		return true;
 	}
 
