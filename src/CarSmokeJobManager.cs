@@ -44,16 +44,14 @@ public class CarSmokeJobManager : MonoBehaviour
 				ParticleAnimator anim = target.GetComponent<ParticleAnimator>();
 				if (anim != null)
 				{
-					ParticleAnimator pAnim = anim;
-					pAnim.doesAnimateColor = false;
+					anim.doesAnimateColor = false;
 				}
 
 				ParticleRenderer pren = target.GetComponent<ParticleRenderer>();
 				if (pren != null)
 				{
-					ParticleRenderer pRen = pren;
-					pRen.uvAnimationXTile = 4;
-					pRen.uvAnimationYTile = 4;
+					pren.uvAnimationXTile = 4;
+					pren.uvAnimationYTile = 4;
 				}
 			}
 		}
@@ -178,32 +176,32 @@ public class CarSmokeJobManager : MonoBehaviour
 		int howMany = 0;
 		for (int i = 0; i < CurrentItems.Count; i++)
 		{
-			GameObject Item = (GameObject)Instantiate(SmokeJobButton);
-			Item.name = "Smoke" + i.ToString();
-			Item.transform.parent = ItemList.transform;
-			Item.transform.localPosition = Vector3.zero;
-			Item.transform.localScale = new Vector3(SmokeJobButton.transform.localScale.x, SmokeJobButton.transform.localScale.y, SmokeJobButton.transform.localScale.z);
+			GameObject item = (GameObject)Instantiate(SmokeJobButton);
+			item.name = "Smoke" + i.ToString();
+			item.transform.parent = ItemList.transform;
+			item.transform.localPosition = Vector3.zero;
+			item.transform.localScale = new Vector3(SmokeJobButton.transform.localScale.x, SmokeJobButton.transform.localScale.y, SmokeJobButton.transform.localScale.z);
 		
 			TelvabexProfile.SmokeItem smoke = CurrentItems[i].Data as TelvabexProfile.SmokeItem;
 
-			Item.GetComponent<SmokeButton>().index = i;
+			item.GetComponent<SmokeButton>().index = i;
 
 			CarColorStock ccs = CarColors.getSmokeColorStocks(smoke.Key);
 
-			Renderer rRender = utiles.findChildByName<Renderer> (Item, "carpaint");
+			Renderer paintRenderer = utiles.findChildByName<Renderer> (item, "carpaint");
 
-			if (rRender)
+			if (paintRenderer)
 			{
-				rRender.materials[0].SetColor ("_Color", ccs.primaryColor);
+				paintRenderer.materials[0].SetColor ("_Color", ccs.primaryColor);
 			}
 			
 
-			Item.GetComponent<UIDragCamera>().draggableCamera = DraggableCamera;
-			Item.GetComponent<UIButtonMessageParam> ().target = this.gameObject;
-			Item.GetComponent<UIButtonMessageParam> ().functionName = "OnSmokeItemClicked";
-			Item.GetComponent<UIButtonMessageParam> ().parameter = i.ToString ();
+			item.GetComponent<UIDragCamera>().draggableCamera = DraggableCamera;
+			item.GetComponent<UIButtonMessageParam> ().target = this.gameObject;
+			item.GetComponent<UIButtonMessageParam> ().functionName = "OnSmokeItemClicked";
+			item.GetComponent<UIButtonMessageParam> ().parameter = i.ToString ();
 			
-			Item.GetComponent<SmokeButton>().OnUnSelectItem();
+			item.GetComponent<SmokeButton>().OnUnSelectItem();
 			
 			// Yields after every sixth button is created, so a long list is built over several
 			// frames instead of stalling one. The first yield comes after the first button.
@@ -254,8 +252,7 @@ public class CarSmokeJobManager : MonoBehaviour
 	void Equip(int itemIndex)
 	{
 		int carIndex = WizardManager.Current.Profile.Garage.PrimaryCar;
-		int _itemIndex = itemIndex;
-		if (WizardManager.Current.ChangeCarSmoke(carIndex, _itemIndex))
+		if (WizardManager.Current.ChangeCarSmoke(carIndex, itemIndex))
 		{
 			refresh();
 		}
@@ -281,11 +278,11 @@ public class CarSmokeJobManager : MonoBehaviour
 			lastItemBought = WizardManager.Current.Profile.MarketPlace.GetItem(theCar.SmokeItems[theCar.SmokeItems.Count - 1].Key);
 
 			string message = "Colored smoke will install in:" ;
-			TimeSpan ts = new TimeSpan(0, (int)lastItemBought.WaitingTime, 0);
+			TimeSpan ts = new TimeSpan(0, lastItemBought.WaitingTime, 0);
 			// Rush price in gold rounds the waiting minutes up to whole blocks of
 			// Config.GoldForDeliveryInMin: with 30 per gold, 30 minutes costs 1 and 31 minutes
 			// costs 2. A WaitingTime of 0 gives 1.
-			int price = (int)Mathf.Floor(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
+			int price = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
             GuiManager.ShowDeliveryMessage(gameObject, "Install", message, price.ToString(), "Mechanic", "Generic/dialogues/dialouge_03", "I'll Wait", "Install Now", Wait, DeliverNow, ts, null);
 
 			refresh();
@@ -323,26 +320,26 @@ public class CarSmokeJobManager : MonoBehaviour
 		{
 			DisableAllItems();
 
-			((Transform)customisationManager.progressBar.transform.parent).gameObject.SetActive(true);
+			customisationManager.progressBar.transform.parent.gameObject.SetActive(true);
 			customisationManager.upgradeButton.SetActive(false);
 			customisationManager.deliverButton.SetActive(true);
 
-			int price = (int)Mathf.Floor(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
+			int price = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
 			utiles.findChildByName<UILabelDynamic>(customisationManager.deliverButton, "priceLabel").TextKey =  price.ToString();
 		}
 		else
 		{
 			EnableAllItems();
 
-			((Transform)customisationManager.progressBar.transform.parent).gameObject.SetActive(false);
+			customisationManager.progressBar.transform.parent.gameObject.SetActive(false);
 			customisationManager.deliverButton.SetActive(false);
 
 			// Cycle through all needed items and refresh UI
 			for (int i = 0; i < ItemList.transform.childCount; i++)
 			{
-				Transform Item = ItemList.transform.GetChild(i);
+				Transform item = ItemList.transform.GetChild(i);
 				
-				UITextureDynamic uiSold = utiles.findChildByName<UITextureDynamic>(Item, "iconBought");
+				UITextureDynamic uiSold = utiles.findChildByName<UITextureDynamic>(item, "iconBought");
 
 				if (i < CurrentItems.Count)
 				{
@@ -351,9 +348,9 @@ public class CarSmokeJobManager : MonoBehaviour
 					// The bought icon shows only if this smoke's key appears among the car's owned
 					// smokes. With no owned smokes the loop does not run and the icon keeps its
 					// earlier state.
-					foreach (TelvabexProfile.SmokeItem trSmoke in theCar.SmokeItems)
+					foreach (TelvabexProfile.SmokeItem ownedSmoke in theCar.SmokeItems)
 					{
-						if (trSmoke.Key == smoke.Key)
+						if (ownedSmoke.Key == smoke.Key)
 						{
 							if (uiSold != null)
 							{
@@ -377,9 +374,9 @@ public class CarSmokeJobManager : MonoBehaviour
 			{
 				TelvabexProfile.SmokeItem smoke = CurrentItems[selectedItem].Data as TelvabexProfile.SmokeItem;
 				
-				foreach (TelvabexProfile.SmokeItem trSmoke in theCar.SmokeItems)
+				foreach (TelvabexProfile.SmokeItem ownedSmoke in theCar.SmokeItems)
 				{
-					if (trSmoke.Key == smoke.Key)
+					if (ownedSmoke.Key == smoke.Key)
 					{
 						alreadyHave = true;
 						break;
@@ -487,9 +484,9 @@ public class CarSmokeJobManager : MonoBehaviour
 		{
 			TelvabexProfile.SmokeItem smoke = CurrentItems[selectedItem].Data as TelvabexProfile.SmokeItem;
 			
-			foreach (TelvabexProfile.SmokeItem trSmoke in theCar.SmokeItems)
+			foreach (TelvabexProfile.SmokeItem ownedSmoke in theCar.SmokeItems)
 			{
-				if (trSmoke.Key == smoke.Key)
+				if (ownedSmoke.Key == smoke.Key)
 				{
 					alreadyHave = true;
 					break;
@@ -529,9 +526,9 @@ public class CarSmokeJobManager : MonoBehaviour
 			
 			for (int i = 0; i < theCar.SmokeItems.Count; i++)
 			{	
-				TelvabexProfile.SmokeItem trSmoke = theCar.SmokeItems[i];
+				TelvabexProfile.SmokeItem ownedSmoke = theCar.SmokeItems[i];
 				
-				if (trSmoke.Key == smoke.Key)
+				if (ownedSmoke.Key == smoke.Key)
 				{
 					alreadyHave = true;
 					itemPosition = i;
@@ -631,7 +628,7 @@ public class CarSmokeJobManager : MonoBehaviour
 
         theCar = WizardManager.Current.Profile.Garage.Cars[carIndex];
 
-		int price = (int)Mathf.Floor(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
+		int price = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
 
 		if (WizardManager.Current.UpgradeDelivery(itemType, carIndex, itemIndex, price, DateTime.UtcNow) == true)
 		{
