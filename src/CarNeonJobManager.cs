@@ -131,10 +131,10 @@ public class CarNeonJobManager
 			// CurrentItems. Selection and pricing depend on that mapping.
 			item.GetComponent<NeonButton>().index = i;
             CarColorStock ccs = CarColors.getNeonColorStocks(neon.Key);
-            Renderer rRender = utiles.findChildByName<Renderer>(item, "carpaint");
-			if(rRender)
+            Renderer paintRenderer = utiles.findChildByName<Renderer>(item, "carpaint");
+			if(paintRenderer)
 			{
-				rRender.materials[0].SetColor("_Color", ccs.primaryColor);
+				paintRenderer.materials[0].SetColor("_Color", ccs.primaryColor);
 			}
 			item.GetComponent<UIDragCamera>().draggableCamera = DraggableCamera;
 			item.GetComponent<UIButtonMessageParam>().target = gameObject;
@@ -186,8 +186,7 @@ public class CarNeonJobManager
 	private void Equip(int itemIndex)
 	{
 		int carIndex = WizardManager.Current.Profile.Garage.PrimaryCar;
-        int type = itemIndex;
-		if(WizardManager.Current.ChangeCarNeonColor(carIndex, type))
+		if(WizardManager.Current.ChangeCarNeonColor(carIndex, itemIndex))
 		{
 			refresh();
 		}
@@ -207,13 +206,13 @@ public class CarNeonJobManager
 			// assumes BuyItem appends the new colour to the end of that list.
 			lastItemBought = WizardManager.Current.Profile.MarketPlace.GetItem(theCar.NeonColorItems[theCar.NeonColorItems.Count - 1].Key);
 			string message = "Neon will install in:";
-			TimeSpan ts = new TimeSpan((int)0,(int)lastItemBought.WaitingTime,(int)0);
+			TimeSpan ts = new TimeSpan(0,lastItemBought.WaitingTime,0);
 			// Gold to skip the install: one unit per started block of Config.GoldForDeliveryInMin
 			// minutes. With a block of 10, a 25-minute wait costs (24/10)+1 = 3, and exactly 20
 			// minutes costs (19/10)+1 = 2. The division is integer division, so Floor has nothing
 			// left to round.
-			int count = (int)Mathf.Floor((float)(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin))+ 1;
-			GuiManager.ShowDeliveryMessage(gameObject, "Install", message, count.ToString(), "Mechanic", "Generic/dialogues/dialouge_03", "I'll Wait", "Install Now", Wait, DeliverNow, ts, null);
+			int price = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin)+ 1;
+			GuiManager.ShowDeliveryMessage(gameObject, "Install", message, price.ToString(), "Mechanic", "Generic/dialogues/dialouge_03", "I'll Wait", "Install Now", Wait, DeliverNow, ts, null);
 			refresh();
 		}
 		else
@@ -254,8 +253,8 @@ public class CarNeonJobManager
 			customisationManager.deliverButton.SetActive(true);
 			// Same rounding as in Buy and DeliverNow. If the formula changes, change all three, or
 			// the price on the button will differ from the price charged.
-			int count = (int)Mathf.Floor((float)(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin))+ 1;
-			utiles.findChildByName<UILabelDynamic>(customisationManager.deliverButton, "priceLabel").TextKey = count.ToString();
+			int price = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin)+ 1;
+			utiles.findChildByName<UILabelDynamic>(customisationManager.deliverButton, "priceLabel").TextKey = price.ToString();
 		}
 		else
 		{
@@ -340,26 +339,26 @@ public class CarNeonJobManager
 				}
 				if(customisationManager != null && isActivated)
 				{
-					string temp = string.Empty;
+					string time = string.Empty;
 					// Only non-zero parts are added, so 1h 0m 5s reads "1h 5s left". Hours count
 					// whole days too.
 					if(ts.TotalHours >= 1)
 					{
-						temp += ((int)ts.TotalHours).ToString() + "h ";
+						time += ((int)ts.TotalHours).ToString() + "h ";
 					}
 					if(ts.Minutes > 0)
 					{
-						temp += ts.Minutes.ToString() + "m ";
+						time += ts.Minutes.ToString() + "m ";
 					}
 					if(ts.Seconds > 0)
 					{
-						temp += ts.Seconds.ToString() + "s ";
+						time += ts.Seconds.ToString() + "s ";
 					}
-					temp += "left";
-					customisationManager.timeLeftLabel.TextKey = temp;
+					time += "left";
+					customisationManager.timeLeftLabel.TextKey = time;
 					// The bar fills from 0 to 1 as the remaining time falls. With a WaitingTime of
 					// 30 minutes and 12 minutes left, it shows 1 - 12/30 = 0.6.
-					customisationManager.progressBar.sliderValue = 1f - (float)(ts.TotalMinutes / (double)lastItemBought.WaitingTime);
+					customisationManager.progressBar.sliderValue = 1f - (float)(ts.TotalMinutes / lastItemBought.WaitingTime);
 				}
 			} 
 			else 
@@ -377,7 +376,7 @@ public class CarNeonJobManager
 		{
 			t.gameObject.GetComponent<NeonButton>().OnUnSelectItem();
 			t.gameObject.GetComponent<NeonButton>().DisableBoughtIcon();
-			(t.gameObject.collider as Collider).enabled = false;
+			t.gameObject.collider.enabled = false;
 		}
 	}
 
@@ -386,7 +385,7 @@ public class CarNeonJobManager
 		foreach (Transform t in ItemList.transform)
 		{
 			t.gameObject.GetComponent<NeonButton>().EnableBoughtIcon();
-			(t.gameObject.collider as Collider).enabled = true;
+			t.gameObject.collider.enabled = true;
 
 		}
 	}
@@ -525,7 +524,7 @@ public class CarNeonJobManager
 		theCar = WizardManager.Current.Profile.Garage.Cars[carIndex];
 		// Has to match the figure shown in Buy and refresh. Here it is passed to UpgradeDelivery
 		// as the amount to charge.
-		int gemsNeeded = (int)Mathf.Floor((float)(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin))+ 1;
+		int gemsNeeded = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin)+ 1;
 		if(WizardExtender.UpgradeDelivery(WizardManager.Current, itemType, carIndex, itemIndex, gemsNeeded, DateTime.UtcNow))
 		{
 			GuiManager.HideDeliveryMessage(false);
