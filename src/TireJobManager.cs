@@ -155,16 +155,16 @@ public class TireJobManager : MonoBehaviour {
             TireColorItem color = (TireColorItem)CurrentItems[i].Data;
 
             item.GetComponent<PaintButton>().index = i;
-            MeshRenderer mRender = utiles.findChildByName<MeshRenderer>(item, "carpaint");
-            if (mRender != null)
+            MeshRenderer paintRenderer = utiles.findChildByName<MeshRenderer>(item, "carpaint");
+            if (paintRenderer != null)
             {
                 CarColorStock2 ccs = CarColors.getCarColorStock2(color.Key);
 
                 if (ccs != null)
                 {
-                    mRender.materials[0].SetColor("_Color", ccs.primaryColor);
-                    mRender.materials[0].SetColor("_SecondaryColor", ccs.secondaryColor);
-                    mRender.materials[0].SetColor("_ReflectColor", ccs.reflectionColor);
+                    paintRenderer.materials[0].SetColor("_Color", ccs.primaryColor);
+                    paintRenderer.materials[0].SetColor("_SecondaryColor", ccs.secondaryColor);
+                    paintRenderer.materials[0].SetColor("_ReflectColor", ccs.reflectionColor);
                 }
 
             }
@@ -209,7 +209,7 @@ public class TireJobManager : MonoBehaviour {
     void OnTireColorItemClicked(string index)
     {
         // Only buttons built in LoadItems send this message, and they always send a numeric index.
-        int theIndex = int.Parse(index);
+        int itemIndex = int.Parse(index);
         theCar = WizardManager.Current.Profile.Garage.Cars[WizardManager.Current.Profile.Garage.PrimaryCar];
 
         if (theCar == null || theCar.TireColors == null)
@@ -223,15 +223,14 @@ public class TireJobManager : MonoBehaviour {
             return;
         }
 
-        Select(theIndex);
+        Select(itemIndex);
     }
 
     void Equip(int itemIndex)
     {
         int carIndex = WizardManager.Current.Profile.Garage.PrimaryCar;
-        int tireColorIndex = itemIndex;
 
-        if (WizardManager.Current.ChangeCarTireColor(carIndex, tireColorIndex))
+        if (WizardManager.Current.ChangeCarTireColor(carIndex, itemIndex))
         {
             //success
             refresh();
@@ -256,11 +255,11 @@ public class TireJobManager : MonoBehaviour {
             
             string title = "Painting will finish in:";
 
-            TimeSpan newTime = new TimeSpan(0, (int)lastItemBought.WaitingTime, 0);
+            TimeSpan newTime = new TimeSpan(0, lastItemBought.WaitingTime, 0);
             // Gold cost is one unit for each started block of GoldForDeliveryInMin minutes. For
             // example, 30 minutes with 10 per gold gives floor(29/10)+1 = 3. The same formula
             // appears in refresh and DeliverNow.
-            int theCost = (int)Mathf.Floor(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
+            int theCost = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
             GuiManager.ShowDeliveryMessage(gameObject,
                                             "Tire",
                                             title,
@@ -314,7 +313,7 @@ public class TireJobManager : MonoBehaviour {
             customisationManager.upgradeButton.SetActive(false);
             customisationManager.deliverButton.SetActive(true);
 
-            int theCost = (int)Mathf.Floor(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
+            int theCost = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
             utiles.findChildByName<UILabelDynamic>(customisationManager.deliverButton, "priceLabel").TextKey =
                 theCost.ToString();
         }
@@ -357,7 +356,7 @@ public class TireJobManager : MonoBehaviour {
                 }
             }
 
-            bool isTireColorItem = false;
+            bool isOwned = false;
             if (selectedItem >= 0 && selectedItem < CurrentItems.Count)
             {
                 TireColorItem check = (TireColorItem)CurrentItems[selectedItem].Data;
@@ -365,14 +364,14 @@ public class TireJobManager : MonoBehaviour {
                 {
                     if (theCar.TireColors[i].Key == check.Key)
                     {
-                        isTireColorItem = true;
+                        isOwned = true;
                         break;
                     }
                 }
             }
             // The buy button is hidden when the selected colour is already owned or nothing is
             // selected.
-            if ((isTireColorItem == true) || (selectedItem < 0))
+            if ((isOwned == true) || (selectedItem < 0))
             {
                 customisationManager.upgradeButton.SetActive(false);
             }
@@ -477,7 +476,7 @@ public class TireJobManager : MonoBehaviour {
 
 
         theCar = WizardManager.Current.Profile.Garage.Cars[WizardManager.Current.Profile.Garage.PrimaryCar];
-        bool isTireColorItem = false;
+        bool isOwned = false;
         if (selectedItem >= 0 && selectedItem < CurrentItems.Count)
         {
             TireColorItem check = (TireColorItem)CurrentItems[selectedItem].Data;
@@ -485,13 +484,13 @@ public class TireJobManager : MonoBehaviour {
             {
                 if (theCar.TireColors[i].Key == check.Key)
                 {
-                    isTireColorItem = true;
+                    isOwned = true;
                     break;
                 }
             }
         }
         // Only an unowned, selected colour can be bought.
-        if ((isTireColorItem == true) || (selectedItem < 0))
+        if ((isOwned == true) || (selectedItem < 0))
         {
             //if theitem is already purchased
             return;
@@ -623,14 +622,14 @@ public class TireJobManager : MonoBehaviour {
 
         int primaryCarIndex = WizardManager.Current.Profile.Garage.PrimaryCar;
         // The job being finished is always the last colour in the car's list.
-        int primaryTireColorIndex = WizardManager.Current.Profile.Garage.Cars[primaryCarIndex].TireColors.Count-1;
-        int cost = (int)Mathf.Floor(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
+        int lastTireColorIndex = WizardManager.Current.Profile.Garage.Cars[primaryCarIndex].TireColors.Count-1;
+        int cost = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
 
         theCar = WizardManager.Current.Profile.Garage.Cars[primaryCarIndex];
 
         // When the upgrade fails, a shop prompt appears only if gems are below the cost. Otherwise
         // the failure is silent.
-        if (WizardManager.Current.UpgradeDelivery(itemType, primaryCarIndex, primaryTireColorIndex, cost, DateTime.UtcNow))
+        if (WizardManager.Current.UpgradeDelivery(itemType, primaryCarIndex, lastTireColorIndex, cost, DateTime.UtcNow))
         {
             //enough money to upgrade
             GuiManager.HideDeliveryMessage();
@@ -650,7 +649,7 @@ public class TireJobManager : MonoBehaviour {
                     Index = WizardManager.Current.Profile.Garage.GetCarIndexInReverse(theCar.Key)
                 });
 
-            Equip(primaryTireColorIndex);
+            Equip(lastTireColorIndex);
         }
         else if (WizardManager.Current.Profile.Gems < cost)
         {
