@@ -102,13 +102,13 @@ public class PaintJobManager : MonoBehaviour {
 			ColorItem color = CurrentItems[i].Data as ColorItem;
 			item.GetComponent<PaintButton>().index = i;
 
-			MeshRenderer mRender = utiles.findChildByName<MeshRenderer>(item, "carpaint");
-			if (mRender != null) {
+			MeshRenderer paintRenderer = utiles.findChildByName<MeshRenderer>(item, "carpaint");
+			if (paintRenderer != null) {
 				CarColorStock ccs = CarColors.getCarColorStock(color.Key);
 				if (ccs != null) {
-					mRender.materials[0].SetColor("_Color", ccs.primaryColor);
-					mRender.materials[0].SetColor("_SecondaryColor", ccs.secondaryColor);
-					mRender.materials[0].SetColor("_ReflectColor", ccs.reflectionColor);
+					paintRenderer.materials[0].SetColor("_Color", ccs.primaryColor);
+					paintRenderer.materials[0].SetColor("_SecondaryColor", ccs.secondaryColor);
+					paintRenderer.materials[0].SetColor("_ReflectColor", ccs.reflectionColor);
 				}
 			}
 			item.GetComponent<UIDragCamera>().draggableCamera = DraggableCamera;
@@ -142,7 +142,7 @@ public class PaintJobManager : MonoBehaviour {
 	}
 
 	void OnPaintItemClicked(string index) {
-		int d = int.Parse(index);
+		int itemIndex = int.Parse(index);
 		theCar = WizardManager.Current.Profile.Garage.Cars[WizardManager.Current.Profile.Garage.PrimaryCar];
 		if (theCar == null || theCar.BodyColors == null) {
 			return;
@@ -151,13 +151,12 @@ public class PaintJobManager : MonoBehaviour {
 			return;
 		}
 		// Paint Now! or paint next
-		Select(d);
+		Select(itemIndex);
 	}
 
 	void Equip(int itemIndex) {
-		int index = WizardManager.Current.Profile.Garage.PrimaryCar;
-		int paintJob = itemIndex;
-		bool success = WizardManager.Current.ChangeCarColor(index, paintJob);
+		int carIndex = WizardManager.Current.Profile.Garage.PrimaryCar;
+		bool success = WizardManager.Current.ChangeCarColor(carIndex, itemIndex);
 		if (success) {
 			refresh();
 		}
@@ -175,12 +174,12 @@ public class PaintJobManager : MonoBehaviour {
 			// one just bought and now being painted.
 			lastItemBought = WizardManager.Current.Profile.MarketPlace.GetItem(theCar.BodyColors[theCar.BodyColors.Count - 1].Key);
 			string title = "Painting will finish in:";
-			TimeSpan newTime = new TimeSpan(0, (int)lastItemBought.WaitingTime, 0);
+			TimeSpan newTime = new TimeSpan(0, lastItemBought.WaitingTime, 0);
 			// Gold to finish the paint job now is one gold per started block of
 			// GoldForDeliveryInMin minutes. With 30 as that config value: 30 minutes gives
 			// (29/30)+1 = 1, and 31 minutes gives (30/30)+1 = 2. The division is integer, so Floor
 			// adds nothing.
-			int price = (int)Mathf.Floor((float)(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin)) + 1;
+			int price = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
 			GuiManager.ShowDeliveryMessage(this.gameObject, "Paint", title, price.ToString(), "Mechanic", "Generic/dialogues/dialouge_03",
 				"I'll Wait", "Paint Now",
 				Wait, DeliverNow, newTime, null);
@@ -210,7 +209,7 @@ public class PaintJobManager : MonoBehaviour {
 			customisationManager.progressBar.transform.parent.gameObject.SetActive(true);
 			customisationManager.upgradeButton.SetActive(false);
 			customisationManager.deliverButton.SetActive(true);
-			int price = (int)Mathf.Floor((float)(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin)) + 1;
+			int price = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
 			utiles.findChildByName<UILabelDynamic>(customisationManager.deliverButton, "priceLabel").TextKey = price.ToString();
 		} else {
 			EnableAllItems();
@@ -218,20 +217,20 @@ public class PaintJobManager : MonoBehaviour {
 			customisationManager.deliverButton.SetActive(false);
 			for (int i=0;i<ItemList.transform.childCount;i++) {
 				Transform child = ItemList.transform.GetChild(i);
-				UITextureDynamic toggle = utiles.findChildByName<UITextureDynamic>(child, "iconBought");
+				UITextureDynamic boughtIcon = utiles.findChildByName<UITextureDynamic>(child, "iconBought");
 				if (i < CurrentItems.Count) {
 					ColorItem paintItem = CurrentItems[i].Data as ColorItem;
 					foreach (ColorItem paintJob in theCar.BodyColors) {
 						if (paintJob.Key == paintItem.Key) {
-							if (toggle!=null) {
+							if (boughtIcon!=null) {
 								// The loop breaks on a match. So the icon ends up enabled only if
 								// this item's key is among the car's colours.
-								toggle.enabled = true;
+								boughtIcon.enabled = true;
 							}
 							break;
 						} else  {
-							if (toggle!=null) {
-								toggle.enabled = false;
+							if (boughtIcon!=null) {
+								boughtIcon.enabled = false;
 							}
 						}
 					}
@@ -365,10 +364,10 @@ public class PaintJobManager : MonoBehaviour {
 					// with gold whenever Gold is above 0.
 					if (CurrentItems[_selectedItem].Price == 0 && CurrentItems[_selectedItem].Gold == 0) {
 						moneyIcon.File = string.Empty;
-						UITexture labelDynamic = moneyIcon.gameObject.GetComponent<UITexture>();
-						if (labelDynamic) { DestroyImmediate(labelDynamic, true); }
-						UISpritDynamic spraiteDynamic = moneyIcon.gameObject.GetComponent<UISpritDynamic>();
-						if (spraiteDynamic) { DestroyImmediate(spraiteDynamic, true); }
+						UITexture moneyTexture = moneyIcon.gameObject.GetComponent<UITexture>();
+						if (moneyTexture) { DestroyImmediate(moneyTexture, true); }
+						UISpritDynamic moneySprite = moneyIcon.gameObject.GetComponent<UISpritDynamic>();
+						if (moneySprite) { DestroyImmediate(moneySprite, true); }
 						moneyIcon.gameObject.SetActive(false);
 						moneyLabel.TextKey = "FREE";
 					}
@@ -415,7 +414,7 @@ public class PaintJobManager : MonoBehaviour {
 		// The job being rushed is always the newest colour, the last in BodyColors.
 		int itemIndex = WizardManager.Current.Profile.Garage.Cars[carIndex].BodyColors.Count - 1;
 		theCar = WizardManager.Current.Profile.Garage.Cars[carIndex];
-		int price = (int)Mathf.Floor((float)(((int)lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin)) + 1;
+		int price = (int)Mathf.Floor((lastItemBought.WaitingTime - 1) / Config.GoldForDeliveryInMin) + 1;
 		bool success = WizardExtender.UpgradeDelivery(WizardManager.Current, itemType, carIndex, itemIndex, price, DateTime.UtcNow);
 		if(success) {
 			GuiManager.HideDeliveryMessage(false);
