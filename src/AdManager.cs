@@ -15,7 +15,7 @@ public class AdManager : MonoBehaviour
     static int PauseSessionCount        = 0;
     static int MarketSessionCount        = 0;
     static int SocialSessionCount        = 0;
-    static int WatchingReplySessionCount = 0;
+    static int WatchingReplaySessionCount = 0;
     static int GiftSessionCount          = 0;
 
     /// <summary>
@@ -37,9 +37,9 @@ public class AdManager : MonoBehaviour
         // before Start runs.
         Supersonic.Agent.start();
         string userid         = WizardManager.Current.Profile.Name;
-        string rewardedVideo  = "YOUR_SUPERSONIC_APP_KEY";
+        string appKey         = "YOUR_SUPERSONIC_APP_KEY";
 
-        Supersonic.Agent.initRewardedVideo(rewardedVideo,userid);
+        Supersonic.Agent.initRewardedVideo(appKey,userid);
 
         if (Advertisement.isSupported) 
         {
@@ -119,18 +119,18 @@ public class AdManager : MonoBehaviour
         // Int Random.Range excludes its upper bound, so with Min 2 and Max 5 the threshold is 2, 3
         // or 4. It is drawn again on every call, so the same count can pass on one call and fail
         // on the next.
-        int sc = UnityEngine.Random.Range(
+        int sessionThreshold = UnityEngine.Random.Range(
                                            _user.AdConfigValues.MinSessionToDisplayAd,
                                            _user.AdConfigValues.MaxSessionToDisplayAd);
 
-        TimeSpan diffHours = DateTime.Now - LastAdDisplayAt;
+        TimeSpan sinceLastAd = DateTime.Now - LastAdDisplayAt;
 
         // The gap is compared in minutes and must be strictly greater than TimeDiffBetweenEachAd.
         // The field starts at DateTime.MinValue, so the first check in a run always passes the
         // gap.
-        if (diffHours.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
+        if (sinceLastAd.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
             AdsCount < _user.AdConfigValues.MaxAdsPerDay &&
-            WinningSessionCount >= sc
+            WinningSessionCount >= sessionThreshold
             )
         {
             Debug.Log("Showing Winning Ads");
@@ -164,15 +164,15 @@ public class AdManager : MonoBehaviour
 
         FailureSessionCount++;
 
-        int sc = UnityEngine.Random.Range(
+        int sessionThreshold = UnityEngine.Random.Range(
                                            _user.AdConfigValues.MinSessionToDisplayAd,
                                            _user.AdConfigValues.MaxSessionToDisplayAd);
 
-        TimeSpan diffHours = DateTime.Now - LastAdDisplayAt;
+        TimeSpan sinceLastAd = DateTime.Now - LastAdDisplayAt;
 
-        if (diffHours.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
+        if (sinceLastAd.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
             AdsCount < _user.AdConfigValues.MaxAdsPerDay &&
-            FailureSessionCount >= sc
+            FailureSessionCount >= sessionThreshold
             )
         {
             Debug.Log("Showing Failure Ads");
@@ -205,9 +205,9 @@ public class AdManager : MonoBehaviour
         // one. A threshold of 1 or less lets every call pass on count.
         PauseSessionCount++;
 
-        TimeSpan diffHours = DateTime.Now - LastAdDisplayAt;
+        TimeSpan sinceLastAd = DateTime.Now - LastAdDisplayAt;
 
-        if (diffHours.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
+        if (sinceLastAd.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
             AdsCount < _user.AdConfigValues.MaxAdsPerDay &&
             PauseSessionCount >= _user.AdConfigValues.SessionCountForPauseScreenAds
            )
@@ -241,9 +241,9 @@ public class AdManager : MonoBehaviour
 
         MarketSessionCount++;
 
-        TimeSpan diffHours = DateTime.Now - LastAdDisplayAt;
+        TimeSpan sinceLastAd = DateTime.Now - LastAdDisplayAt;
 
-        if (diffHours.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
+        if (sinceLastAd.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
             AdsCount < _user.AdConfigValues.MaxAdsPerDay &&
             MarketSessionCount >= _user.AdConfigValues.SessionCountForAfterMarketAds
            )
@@ -275,9 +275,9 @@ public class AdManager : MonoBehaviour
 
         SocialSessionCount++;
 
-        TimeSpan diffHours = DateTime.Now - LastAdDisplayAt;
+        TimeSpan sinceLastAd = DateTime.Now - LastAdDisplayAt;
 
-        if (diffHours.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
+        if (sinceLastAd.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
             AdsCount < _user.AdConfigValues.MaxAdsPerDay &&
             SocialSessionCount >= _user.AdConfigValues.SessionCountForSocialInteractionAds
            )
@@ -308,17 +308,17 @@ public class AdManager : MonoBehaviour
         if (_user.CompletedTutorial > -1 && _user.CompletedTutorial < _user.TotalTutorial)
             return;
 
-        WatchingReplySessionCount++;
+        WatchingReplaySessionCount++;
 
-        TimeSpan diffHours = DateTime.Now - LastAdDisplayAt;
+        TimeSpan sinceLastAd = DateTime.Now - LastAdDisplayAt;
 
-        if (diffHours.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
+        if (sinceLastAd.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
             AdsCount < _user.AdConfigValues.MaxAdsPerDay &&
-            WatchingReplySessionCount >= _user.AdConfigValues.SessionCountForAfterWatchingReplayAds
+            WatchingReplaySessionCount >= _user.AdConfigValues.SessionCountForAfterWatchingReplayAds
            )
         {
             Debug.Log("Showing after watching replay Ads");
-            WatchingReplySessionCount = 0;
+            WatchingReplaySessionCount = 0;
             AdsCount = AdsCount + 1;
             LastAdDisplayAt = DateTime.Now;
 
@@ -336,9 +336,9 @@ public class AdManager : MonoBehaviour
 
         GiftSessionCount++;
 
-        TimeSpan diffHours = DateTime.Now - LastAdDisplayAt;
+        TimeSpan sinceLastAd = DateTime.Now - LastAdDisplayAt;
 
-        if (diffHours.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
+        if (sinceLastAd.TotalMinutes > _user.AdConfigValues.TimeDiffBetweenEachAd &&
             AdsCount < _user.AdConfigValues.MaxAdsPerDay &&
             GiftSessionCount >= _user.AdConfigValues.SessionCountForGiftInteractionsAds
            )
