@@ -552,13 +552,13 @@ public class AdManager : MonoBehaviour
     static void CollectFuel(Action self, object data)
     {
         Debug.Log("Collecting Fuel");
-        WizardManager.Current.WatchVideoReward(TelvabexProfile.V0_WatchVideoReward.VideoRewardType.Fuel, (int)1);
+        WizardManager.Current.WatchVideoReward(TelvabexProfile.V0_WatchVideoReward.VideoRewardType.Fuel, 1);
     }
 
     static void CollectNos(Action self, object data)
     {
         Debug.Log("Collecting Nos");
-        WizardManager.Current.WatchVideoReward(TelvabexProfile.V0_WatchVideoReward.VideoRewardType.Nos, (int)1);
+        WizardManager.Current.WatchVideoReward(TelvabexProfile.V0_WatchVideoReward.VideoRewardType.Nos, 1);
 
     }
 
