@@ -185,24 +185,23 @@ public class FacebookManager : MonoBehaviour
 
         Debug.Log(" invitable friends.Count : " + friendsList.Count);
 
-        List<TelvabexProfile.FacebookFriend> friendDict = new List<TelvabexProfile.FacebookFriend>();
+        List<TelvabexProfile.FacebookFriend> invitableFriends = new List<TelvabexProfile.FacebookFriend>();
         for (int i = 0; i < friendsList.Count; i++)
         {
-            Dictionary<string, object> dictt = (Dictionary<string, object>)friendsList[i];
-            friendDict.Add(new TelvabexProfile.FacebookFriend
+            Dictionary<string, object> friendData = (Dictionary<string, object>)friendsList[i];
+            invitableFriends.Add(new TelvabexProfile.FacebookFriend
             {
-                FBId = (string)dictt["id"],
-                FBName = (string)dictt["name"],
+                FBId = (string)friendData["id"],
+                FBName = (string)friendData["name"],
             });
 
-            Dictionary<string, object> picture = (Dictionary<string, object>)((Dictionary<string, object>)dictt["picture"])["data"];
+            Dictionary<string, object> picture = (Dictionary<string, object>)((Dictionary<string, object>)friendData["picture"])["data"];
 
-            // j always equals i and indexes the entry added just above.
-            int j = i;
+            // i indexes the entry added just above.
             object o = string.Empty;
             if (picture.TryGetValue("url", out o))
             {
-                friendDict[j].FBPhotoUrl = (string)o;
+                invitableFriends[i].FBPhotoUrl = (string)o;
             }
         }
 
@@ -210,7 +209,7 @@ public class FacebookManager : MonoBehaviour
         // A new list replaces the old one instead of clearing it, so any code still holding the
         // old list keeps the old entries.
         p.FacebookFriends = new List<TelvabexProfile.FacebookFriend>();
-        serverUtiles.AddRange(p.FacebookFriends, friendDict);
+        serverUtiles.AddRange(p.FacebookFriends, invitableFriends);
 
         Debug.Log(" WizardManager.Current.Profile.FacebookFriends.Count : " + WizardManager.Current.Profile.FacebookFriends.Count);
 
