@@ -154,12 +154,12 @@ public class Inbox : MonoBehaviour
 
     private void Hide()
     {
-        ((Camera)DragCamera.gameObject.camera).enabled = false;
+        DragCamera.gameObject.camera.enabled = false;
     }
 
     private void Show()
     {
-        ((Camera)DragCamera.gameObject.camera).enabled = true;
+        DragCamera.gameObject.camera.enabled = true;
     }
 
 
