@@ -128,9 +128,8 @@ public class PRNotification : MonoBehaviour
 
       // At this stage, let's assume the driver/car is always in CalendarEvent
       // game mode, and let's use the unlock level to decide which hood to go.
-      int item_level = profile.MarketPlace.GetItem(MyNotification.Data).Level - 1;
+      lastUnlockedHood = profile.MarketPlace.GetItem(MyNotification.Data).Level - 1;
       // Item levels count from 1 and area indices from 0, so an item of Level 3 selects Areas[2].
-      lastUnlockedHood = item_level;
 
       // Enter Calendar mode.
       for (int i = 0; i < profile.Areas[lastUnlockedHood].Garages.Count; i++)
@@ -142,15 +141,15 @@ public class PRNotification : MonoBehaviour
         }
       }
       // The first game of the chosen garage is always used.
-      TelvabexProfile.GamePropertyV0 gamed = profile.Areas[lastUnlockedHood].Garages[garage].Games[game];
-      if (gamed != null)
+      TelvabexProfile.GamePropertyV0 gameProperty = profile.Areas[lastUnlockedHood].Garages[garage].Games[game];
+      if (gameProperty != null)
       {
-        gamed.RandomizeGameProperty();
-        gamed.SetupCareerAI();
+        gameProperty.RandomizeGameProperty();
+        gameProperty.SetupCareerAI();
 
         // Replaces any earlier restriction with a list holding only this notification's item ID.
-        gamed.MarketRestriction = new System.Collections.Generic.List<string>();
-        gamed.MarketRestriction.Add(MyNotification.Data);
+        gameProperty.MarketRestriction = new System.Collections.Generic.List<string>();
+        gameProperty.MarketRestriction.Add(MyNotification.Data);
 
         // LoadCar passes its car with no driver, LoadDriver its driver with no car; null
         // selections only when neither is found.
@@ -166,9 +165,9 @@ public class PRNotification : MonoBehaviour
 
         TeamVSTeam teamVSTeam = TeamVSTeam.Create();
 
-        if (gamed != null)
+        if (gameProperty != null)
         {
-          teamVSTeam.overrideGame = gamed;
+          teamVSTeam.overrideGame = gameProperty;
         }
       }
       else
