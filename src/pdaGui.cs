@@ -81,9 +81,9 @@ public class PdaGUI : MonoBehaviour {
     public void UpdateAchievementNotification() {
         if(AchievementNotificationObject!=null)
             AchievementNotificationObject.SetActive(false);
-        top_menu_gui _top = FindObjectOfType(typeof(top_menu_gui)) as top_menu_gui;
-        if (_top == null) return;
-        int notificationCount = _top.checkAchievementNotification();
+        top_menu_gui topMenu = FindObjectOfType(typeof(top_menu_gui)) as top_menu_gui;
+        if (topMenu == null) return;
+        int notificationCount = topMenu.checkAchievementNotification();
         if(notificationCount > 0) {
             AchievementNotificationObject.SetActive(true);
             utiles.findChildByName<UILabel>(AchievementNotificationObject, "notificationLabel").text = notificationCount + "";
@@ -96,16 +96,16 @@ public class PdaGUI : MonoBehaviour {
     public void UpdateBattleNotificationCount() {
         if (BattleNotificationObject != null)
             BattleNotificationObject.SetActive(false);
-        top_menu_gui _top = FindObjectOfType(typeof(top_menu_gui)) as top_menu_gui;
-        if (_top == null) return;
+        top_menu_gui topMenu = FindObjectOfType(typeof(top_menu_gui)) as top_menu_gui;
+        if (topMenu == null) return;
         ProfileV0 p = WizardManager.Current.Profile;
         // Only defence battles newer than the seen count are shown. Zero or a negative count hides
         // the badge.
-        int Count = p.GetDefenceBattleCount() - p.BattleLogsNotificationsCount;
-        if (Count > 0)
+        int unseenCount = p.GetDefenceBattleCount() - p.BattleLogsNotificationsCount;
+        if (unseenCount > 0)
         {
             BattleNotificationObject.SetActive(true);
-            utiles.findChildByName<UILabel>(BattleNotificationObject, "notificationLabel").text = Count + "";
+            utiles.findChildByName<UILabel>(BattleNotificationObject, "notificationLabel").text = unseenCount + "";
         }
     }
     #endregion
@@ -159,17 +159,17 @@ public class PdaGUI : MonoBehaviour {
         // is visible.
         if (gameObject.activeSelf) {
             List<Achievement> all = WizardManager.Current.Profile.Achievements.achievements;
-            List<Achievement> list = new List<Achievement>();
+            List<Achievement> goldAchievements = new List<Achievement>();
             for (int i = 0; i < all.Count; i++) {
                 if (all[i].Gold != 0) {
-                    list.Add(all[i]);
+                    goldAchievements.Add(all[i]);
                 }
             }
             // Achievements that are complete but unclaimed come first. The rest are ordered by
             // progress, highest first. Count / CountToDo is evaluated before the result is stored
             // in a float, so if both are integers it rounds down and every unfinished item ties at
             // 0.
-            list.Sort(delegate(Achievement p1, Achievement p2) {
+            goldAchievements.Sort(delegate(Achievement p1, Achievement p2) {
                 float pc1 = p1.Count / p1.CountToDo;
                 float pc2 = p2.Count / p2.CountToDo;
                 if (p1.Count >= p1.CountToDo && !p1.Claimed) {
@@ -180,8 +180,8 @@ public class PdaGUI : MonoBehaviour {
                 }
                 return pc2.CompareTo(pc1);
             });
-            UIDraggableRoot configTable = utiles.findChildByName<UIDraggableRoot>(gameObject, "offset");
-            configTable.Items = list;
+            UIDraggableRoot achievementRoot = utiles.findChildByName<UIDraggableRoot>(gameObject, "offset");
+            achievementRoot.Items = goldAchievements;
             AchievmentDragabbleCamera.gameObject.camera.enabled = true;
         }
     }
@@ -234,9 +234,9 @@ public class PdaGUI : MonoBehaviour {
         StopCoroutine("LoadItems");
     }
     void hideLogs() {
-        battleLogsGui _battleLogsGui = FindObjectOfType(typeof(battleLogsGui)) as battleLogsGui;
-        if(_battleLogsGui != null) {
-            DestroyImmediate(_battleLogsGui.gameObject,true); 
+        battleLogsGui logsGui = FindObjectOfType(typeof(battleLogsGui)) as battleLogsGui;
+        if(logsGui != null) {
+            DestroyImmediate(logsGui.gameObject,true); 
         }
     }
 
