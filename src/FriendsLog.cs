@@ -55,8 +55,7 @@ public class FriendsLog : MonoBehaviour
                             // load, two days from now, and only if there is at least one entry.
                             if (count == 0)
                             {
-                                System.DateTime now = System.DateTime.Now;
-                                NotificationManager.ScheduleNotification(NotificationManager.NotificationType.WhatFriendsUpto, null, now.AddDays(2));
+                                NotificationManager.ScheduleNotification(NotificationManager.NotificationType.WhatFriendsUpto, null, System.DateTime.Now.AddDays(2));
                             }
 
                             count++;

@@ -81,8 +81,7 @@ public class RecieveGifts : MonoBehaviour
 
                             if (count == 0)
                             {
-                                System.DateTime now = System.DateTime.Now;
-                                NotificationManager.ScheduleNotification(NotificationManager.NotificationType.ReceiveGift, null, now.AddDays(2));
+                                NotificationManager.ScheduleNotification(NotificationManager.NotificationType.ReceiveGift, null, System.DateTime.Now.AddDays(2));
                             }
 
                             // At most 10 rows are shown. The id tracking above stops at the entry
