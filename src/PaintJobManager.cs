@@ -265,7 +265,7 @@ public class PaintJobManager : MonoBehaviour {
 		if (theCar.PrimaryColor != theCar.BodyColors.Count - 1 && isUpgrading) {
 			// we are on the upgrade screen
 			if (theCar.BodyColors[theCar.BodyColors.Count-1].DeliverAt > DateTime.UtcNow) {
-				TimeSpan DurationTime = theCar.BodyColors[theCar.BodyColors.Count - 1].DeliverAt.Subtract(DateTime.UtcNow);
+				TimeSpan timeLeft = theCar.BodyColors[theCar.BodyColors.Count - 1].DeliverAt.Subtract(DateTime.UtcNow);
 				if (customisationManager == null) {
 					customisationManager = FindObjectOfType(typeof(CustomizationManager)) as CustomizationManager;
 				}
@@ -274,20 +274,20 @@ public class PaintJobManager : MonoBehaviour {
 					string result = string.Empty;
 					// Zero parts are left out, so 1h 0m 5s shows as "1h 5s left". Hours count whole
 					// days too.
-					if (DurationTime.TotalHours >= 1) {
-						result = result + ((int)DurationTime.TotalHours).ToString() + "h ";
+					if (timeLeft.TotalHours >= 1) {
+						result = result + ((int)timeLeft.TotalHours).ToString() + "h ";
 					}
-					if (DurationTime.Minutes > 0) {
-						result = result + DurationTime.Minutes.ToString() + "m ";
+					if (timeLeft.Minutes > 0) {
+						result = result + timeLeft.Minutes.ToString() + "m ";
 					}
-					if (DurationTime.Seconds > 0) {
-						result = result + DurationTime.Seconds.ToString() + "s ";
+					if (timeLeft.Seconds > 0) {
+						result = result + timeLeft.Seconds.ToString() + "s ";
 					}
 					result = result + "left";
 					customisationManager.timeLeftLabel.TextKey = result;
 					// Progress runs from 0 at purchase to 1 at delivery. With WaitingTime 60 and
 					// 15 minutes left, it is 1 - 15/60 = 0.75.
-					customisationManager.progressBar.sliderValue = 1 - (float)(DurationTime.TotalMinutes / lastItemBought.WaitingTime);
+					customisationManager.progressBar.sliderValue = 1 - (float)(timeLeft.TotalMinutes / lastItemBought.WaitingTime);
 				}
 			} else {
 				// ready to equip last item.

@@ -397,7 +397,7 @@ public class TireJobManager : MonoBehaviour {
         {
             if (theCar.TireColors[theCar.TireColors.Count - 1].DeliverAt > DateTime.UtcNow)
             {
-                TimeSpan newTime = theCar.TireColors[theCar.TireColors.Count - 1].DeliverAt.Subtract(DateTime.UtcNow);
+                TimeSpan timeLeft = theCar.TireColors[theCar.TireColors.Count - 1].DeliverAt.Subtract(DateTime.UtcNow);
 
                 if (customisationManager == null)
                 {
@@ -411,17 +411,17 @@ public class TireJobManager : MonoBehaviour {
                         string times = string.Empty;
                         // Zero parts are left out. For example, 1h 0m 5s is shown as "1h 5s left";
                         // hours count whole days too.
-                        if (newTime.TotalHours >= 1)
+                        if (timeLeft.TotalHours >= 1)
                         {
-                            times = times + ((int)newTime.TotalHours).ToString() + "h ";
+                            times = times + ((int)timeLeft.TotalHours).ToString() + "h ";
                         }
-                        if (newTime.Minutes > 0)
+                        if (timeLeft.Minutes > 0)
                         {
-                            times = times + newTime.Minutes.ToString() + "m ";
+                            times = times + timeLeft.Minutes.ToString() + "m ";
                         }
-                        if (newTime.Seconds > 0)
+                        if (timeLeft.Seconds > 0)
                         {
-                            times = times + newTime.Seconds.ToString() + "s ";
+                            times = times + timeLeft.Seconds.ToString() + "s ";
                         }
                         times = times + "left";
 
@@ -429,7 +429,7 @@ public class TireJobManager : MonoBehaviour {
                         // Progress is 1 minus the remaining share of WaitingTime. For example, 15
                         // minutes left of 60 gives 0.75.
                         customisationManager.progressBar.sliderValue =
-                            1 - (float)(newTime.TotalMinutes / lastItemBought.WaitingTime);
+                            1 - (float)(timeLeft.TotalMinutes / lastItemBought.WaitingTime);
                     }
                 }
             }
