@@ -125,7 +125,7 @@ public class CarNeonJobManager
 			item.name = "NeonColor" + i.ToString();
 			item.transform.parent = ItemList.transform;
 			item.transform.localPosition = Vector3.zero;
-			item.transform.localScale = new Vector3(NeonJobButton.transform.localScale.x, NeonJobButton.transform.localScale.y, NeonJobButton.transform.localScale.z);
+			item.transform.localScale = NeonJobButton.transform.localScale;
 			NeonColorItem neon = CurrentItems[i].Data as NeonColorItem;
 			// The button index, the name suffix and the click parameter all equal the position in
 			// CurrentItems. Selection and pricing depend on that mapping.

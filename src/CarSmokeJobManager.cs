@@ -180,7 +180,7 @@ public class CarSmokeJobManager : MonoBehaviour
 			item.name = "Smoke" + i.ToString();
 			item.transform.parent = ItemList.transform;
 			item.transform.localPosition = Vector3.zero;
-			item.transform.localScale = new Vector3(SmokeJobButton.transform.localScale.x, SmokeJobButton.transform.localScale.y, SmokeJobButton.transform.localScale.z);
+			item.transform.localScale = SmokeJobButton.transform.localScale;
 		
 			TelvabexProfile.SmokeItem smoke = CurrentItems[i].Data as TelvabexProfile.SmokeItem;
 

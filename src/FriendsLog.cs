@@ -64,7 +64,7 @@ public class FriendsLog : MonoBehaviour
                             go.transform.localPosition = Vector3.zero;
                             // Parenting under the grid changes the world transform, so local
                             // position and scale are set again from the prefab.
-                            go.transform.localScale = new Vector3(Prefab.transform.localScale.x, Prefab.transform.localScale.y, Prefab.transform.localScale.z);
+                            go.transform.localScale = Prefab.transform.localScale;
                             go.GetComponent<UIDragCamera>().draggableCamera = DragCamera;
                             go.GetComponent<FBFriendActivity>().Setup(req);
 
@@ -102,7 +102,7 @@ public class FriendsLog : MonoBehaviour
             GameObject go = Instantiate(NoActivityPrefab) as GameObject;
             go.transform.parent = Offset.transform;
             go.transform.localPosition = Vector3.zero;
-            go.transform.localScale = new Vector3(NoActivityPrefab.transform.localScale.x, NoActivityPrefab.transform.localScale.y, NoActivityPrefab.transform.localScale.z);
+            go.transform.localScale = NoActivityPrefab.transform.localScale;
             go.GetComponent<UIDragCamera>().draggableCamera = DragCamera;
 
             TelvabexProfile.Wizard.NotifyFriendPayload payload = new TelvabexProfile.Wizard.NotifyFriendPayload();

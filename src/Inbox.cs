@@ -86,7 +86,7 @@ public class Inbox : MonoBehaviour
                         var go = Instantiate(Prefab) as GameObject;
                         go.transform.parent = Table.transform;
                         go.transform.localPosition = Vector3.zero;
-                        go.transform.localScale = new Vector3(Prefab.transform.localScale.x, Prefab.transform.localScale.y, Prefab.transform.localScale.z);
+                        go.transform.localScale = Prefab.transform.localScale;
                         
                         go.GetComponent<InboxNotification>().Setup(notif);
 
@@ -126,7 +126,7 @@ public class Inbox : MonoBehaviour
             go.transform.parent = Table.transform;
             go.transform.localPosition = Vector3.zero;
 
-            go.transform.localScale = new Vector3(Prefab.transform.localScale.x, Prefab.transform.localScale.y, Prefab.transform.localScale.z);
+            go.transform.localScale = Prefab.transform.localScale;
 
             PRManager.Notification notif = new PRManager.Notification
             {

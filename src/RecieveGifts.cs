@@ -94,7 +94,7 @@ public class RecieveGifts : MonoBehaviour
                             GameObject go = Instantiate(Prefab) as GameObject;
                             go.transform.parent = Offset.transform;
                             go.transform.localPosition = Vector3.zero;
-                            go.transform.localScale = new Vector3(Prefab.transform.localScale.x, Prefab.transform.localScale.y, Prefab.transform.localScale.z);
+                            go.transform.localScale = Prefab.transform.localScale;
                             go.GetComponent<UIDragCamera>().draggableCamera = DragCamera;
                             go.GetComponent<FBRecieveGift>().Setup(req);
                         }

@@ -147,8 +147,7 @@ public class TireJobManager : MonoBehaviour {
             item.name = "TireColor" + i.ToString();
             item.transform.parent = ItemList.transform;
             item.transform.localPosition = Vector3.zero;
-            item.transform.localScale = new Vector3(PaintJobButton.transform.localScale.x, PaintJobButton.transform.localScale.y,
-                PaintJobButton.transform.localScale.z);
+            item.transform.localScale = PaintJobButton.transform.localScale;
 
             // Every item in the TireColor category is expected to carry a TireColorItem as its
             // Data. Any other type throws here.
